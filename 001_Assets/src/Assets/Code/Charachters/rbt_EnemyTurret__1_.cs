@@ -1,0 +1,40 @@
+using Modules.Enemies;
+using UnityEngine;
+using UnityEngine.UI;
+using Vector2 = UnityEngine.Vector2;
+
+namespace Characters
+{
+    public class EnemyFlamethrowerTurretEntity : EnemyEntity
+    {
+        public const string ID = "rbt_EnemyFlamethrowerTurret";
+        public const string CHARACTER_NAME = "EN_FlamethrowerTurret_name";
+        public const string CHARACTER_DESCRIPTION = "EN_FlamethrowerTurret_description";
+        public const float CHARACTER_MOVEMENT_VELOCITY = 0f;
+        public const bool CAN_I_MOVE_THROUGH_TILES = false;
+        public const bool CAN_ATTACK_MULTIPLE_TIMES = true;
+
+        public EnemyFlamethrowerTurretEntity() : base(
+            GenerateSpecs(ID, CHARACTER_NAME, CHARACTER_DESCRIPTION, CHARACTER_MOVEMENT_VELOCITY, true),
+            "",
+            EnemyFlamethrowerTurretWeaponEntity.New(),
+            CAN_I_MOVE_THROUGH_TILES,
+            new EnemyLogicFlamethrowerTurret(),
+            true,
+            new NoOverheatEffects(),
+            soundMovementStrings,
+            stopMovementSoundStrings)
+        { }
+
+        public static EnemyFlamethrowerTurretEntity New() => new EnemyFlamethrowerTurretEntity();
+
+        public static readonly string[] soundMovementStrings = new string[]
+        {
+            "mch_wheels_walk_sound"
+        };
+        public static readonly string[] stopMovementSoundStrings = new string[]
+        {
+            "mch_wheels_walkstop_sound"
+        };
+    }
+}

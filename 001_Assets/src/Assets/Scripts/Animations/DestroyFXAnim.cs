@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyFXAnim : MonoBehaviour
+{
+    public void DestroyFX()
+    {
+        Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,264 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LevelDeAll_Sm01 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Sm01";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Sm01 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Sm01(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Sm01(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Sm02 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Sm02";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Sm02 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Sm02(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Sm02(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Sm03 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Sm03";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Sm03 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Sm03(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Sm03(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(12, 12);
+		sideOffsetFogStartingPoint = new Vector2Int(0, 2);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Sm04 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Sm04";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Sm04 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Sm04(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Sm04(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Sm05 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Sm05";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Sm05 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Sm05(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Sm05(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Sm06 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Sm06";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Sm06 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Sm06(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Sm06(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Md01 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Md01";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Md01 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Md01(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Md01(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Md02 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Md02";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Md02 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Md02(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Md02(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(13, 15);
+		sideOffsetFogStartingPoint = new Vector2Int(1, 1);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class DiagonalsCommand : AreaCommand
+{
+    private bool shouldStopIfObstacle;
+    private bool shouldIgnoreWater;
+    private bool ifIsStoppingOnObstacleShouldIncludeLastTile;
+
+    public DiagonalsCommand(float _executeTime, Characters.CharacterBehaviour _attacker, Vector2Int _tilePosition, int _radius, bool _shouldStopIfObstacle, bool _shouldIgnoreWater, bool _shouldIncludeObstacles, bool _shouldIncludeAttackableThings, bool _shouldIncludeInitialTile, bool _ifIsStoppingOnObstacleShouldIncludeLastTile) : base(_executeTime, _attacker, _tilePosition, _radius, _shouldIncludeObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile)
+    {
+        shouldStopIfObstacle = _shouldStopIfObstacle;
+        shouldIgnoreWater = _shouldIgnoreWater;
+        ifIsStoppingOnObstacleShouldIncludeLastTile = _ifIsStoppingOnObstacleShouldIncludeLastTile;
+    }
+
+    public override List<TileBehaviour> PeekGizmo()
+    {
+        return attacker.currentLevelReferences.currentTileManager.myEntity.CalcuteFourTileDiagonals(attacker.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(tilePosition), radius, shouldStopIfObstacle, shouldIgnoreWater, shouldIncludeObstacles, shouldIncludeAttackableThings, shouldIncludeInitialTile, ifIsStoppingOnObstacleShouldIncludeLastTile);
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class WideLineCommand : AreaCommand
+{
+    private bool shouldStopIfObstacle;
+    private bool shouldIgnoreWater;
+    private bool ifIsStoppingOnObstacleShouldIncludeLastTile;
+    private int rangeHor;
+    public WideLineCommand(float _executeTime, Characters.CharacterBehaviour _attacker, Vector2Int _tilePosition, int _radius,int _radiusHorizontal, bool _shouldStopIfObstacle, bool _shouldIgnoreWater, bool _shouldIncludeObstacles, bool _shouldIncludeAttackableThings, bool _shouldIncludeInitialTile, bool _ifIsStoppingOnObstacleShouldIncludeLastTile) : base(_executeTime, _attacker, _tilePosition, _radius, _shouldIncludeObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile)
+    {
+        shouldStopIfObstacle = _shouldStopIfObstacle;
+        shouldIgnoreWater = _shouldIgnoreWater;
+        ifIsStoppingOnObstacleShouldIncludeLastTile = _ifIsStoppingOnObstacleShouldIncludeLastTile;
+        rangeHor = _radiusHorizontal;
+    }
+
+    public override List<TileBehaviour> PeekGizmo()
+    {
+        TileBehaviour targetTile = attacker.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition());
+        TileBehaviour endTile = attacker.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(tilePosition);
+        return attacker.currentLevelReferences.currentTileManager.myEntity.CalculateWideHorizontalLine(targetTile, endTile, radius, rangeHor, shouldStopIfObstacle, shouldIgnoreWater, shouldIncludeObstacles, shouldIncludeAttackableThings, shouldIncludeInitialTile, ifIsStoppingOnObstacleShouldIncludeLastTile);
+    }
+}

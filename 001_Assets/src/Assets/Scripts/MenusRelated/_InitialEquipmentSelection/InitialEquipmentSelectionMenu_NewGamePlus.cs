@@ -1,0 +1,50 @@
+using Backend;
+using DG.DemiLib;
+using DG.Tweening;
+using Factions;
+using MBT;
+using Misc;
+using Modules;
+using GameLog;
+using PathOfAchievement;
+using Projectiles;
+using Rewired;
+using UI.MechaCustomizationMenu;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
+{
+    public class InitialEquipmentSelectionMenu_NewGamePlus : MonoBehaviour
+    {
+        [SerializeField] GameObject newGamePlusPanel;
+        
+        [SerializeField] public GameObject newGamePlusButton;
+        [SerializeField] TweenLauncher nGPButtonTL;
+
+        [SerializeField] GameObject closeNGPButton;
+        [SerializeField] GameObject nGPBackground;
+        
+
+        public void SetScrollbar(Scrollbar scrollbar, int target, int qty)
+        {
+            scrollbar.value = 1 - (float)target / (qty - 1);
+        }
+        
+        public void OnNewGamePlusButtonClicked()
+        {
+            newGamePlusPanel.SetActive(true);
+            nGPBackground.SetActive(true);
+            
+            nGPButtonTL.LaunchSequence(0);
+            closeNGPButton.SetActive(true);
+        }
+
+        public void OnCloseNGPButtonClicked()
+        {
+            nGPButtonTL.LaunchSequence(1);
+            closeNGPButton.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,59 @@
+public class StoreContractUpgradeTwoModules : StoreContractEntity
+{
+	//Contract Info
+	public const string _ID = "upg_upgradedModule";
+	private const string NAME_DESCRIPTION = "upg_upgradedModule_NameDescription";
+	private const string CHALLENGE_DESCRIPTION = "upg_upgradedModule_ChallengeDescription";
+	private const string REWARD_DESCRIPTION = "upg_upgradedModule_RewardDescription";
+
+	private const int COST = 1100;
+
+	private const string CHALLENGE_NUMBER_TEXT = "upg_upgradedModule_ChallengeNumberText";
+	private const string DEADLINE_NUMBER_TEXT = "battles_left";
+	private const int MAX_CHALLENGE_COUNT = 1;
+	private const int MAX_DEADLINE_COUNT = 1;
+
+	// Upgrade Info
+	private const int UPGRADE_MODIFIER = 2;
+
+	// Flags to determine behaviour on describing text
+	private const bool usesGetPermanentUpgradeCuantitativeEffectAsReward = false;
+	private const bool usesChallengeForParseDescription = true;
+	private const bool isPercentaje = false;
+	private const int newReward = 2;
+    private const bool isRewardNgpModifier = false;
+
+    private StoreContractUpgradeTwoModules() : base(_ID, NAME_DESCRIPTION, CHALLENGE_DESCRIPTION, REWARD_DESCRIPTION, CHALLENGE_NUMBER_TEXT, DEADLINE_NUMBER_TEXT,
+														 COST, MAX_CHALLENGE_COUNT, MAX_DEADLINE_COUNT, isPercentaje, usesGetPermanentUpgradeCuantitativeEffectAsReward,
+                                                         usesChallengeForParseDescription, newReward, isRewardNgpModifier)
+	{
+	}
+
+	public static StoreContractUpgradeTwoModules New()
+	{
+		return new StoreContractUpgradeTwoModules();
+	}
+
+	public override bool HasEnded(out bool hasBeenCompleted)
+	{
+		hasBeenCompleted = false;
+
+		if (currentDeadlineProgress >= maxDeadlineCount)
+		{
+			return true;
+		}
+
+		if (currentChallengeProgress >= maxChallengeCount)
+		{
+			hasBeenCompleted = true;
+			return true;
+		}
+
+		return false;
+	}
+
+	public override int GetPermanentUpgradeCuantitativeEffect()
+	{
+		return UPGRADE_MODIFIER;
+	}
+}

@@ -1,0 +1,47 @@
+using Characters;
+using Characters.Enemies;
+using Modules.Commands;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Boss1OverheatEffects : IOverheatEffect
+{
+    private const int RADIUS = 2;
+    private const int OVERHEATED_DAMAGE = 500;
+	private const float cameraVelocity = 5f;
+
+	public List<Command> GetOverheatedEffectsCommands(EnemyBehaviour _overheatedEnemy)
+	{
+        List<TileBehaviour> myTilesToPaint = _overheatedEnemy.currentLevelReferences.currentTileManager.myEntity
+            .CalculateTilesInCircleWithInterior(_overheatedEnemy.myEnemyEntity.currentCharacterInfo.currentTile, RADIUS);
+
+        List<Command> listOfCommandsToReturn = new List<Command>();
+
+		listOfCommandsToReturn.Add(new CommandMoveCamera(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour,
+			new Vector2Int(Mathf.FloorToInt(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour.MyCameraEntity.aimedTilePos.x), Mathf.FloorToInt(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour.MyCameraEntity.aimedTilePos.z)),
+			_overheatedEnemy.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(),
+			cameraVelocity, 2.25f));
+
+		listOfCommandsToReturn.Add(new CommandWait(0.2f));
+
+        listOfCommandsToReturn.Add(new PaintTilesToAttackEnemiesCommand(0.5f, myTilesToPaint, true));
+
+		listOfCommandsToReturn.Add(new InstantiateOverheatIconCommand(0, _overheatedEnemy));
+
+		listOfCommandsToReturn.Add(new CommandInstantiateFX(1, _overheatedEnemy.gameObject.transform, RepresentationPool.instance.fx_katapunBoss1));
+
+        listOfCommandsToReturn.Add(new PlaySoundCommand(0f, "rbt_enemy_overheat_sound"));
+
+        listOfCommandsToReturn.Add(new AddDamageCommandInTiles(0.5f, _overheatedEnemy, myTilesToPaint, OVERHEATED_DAMAGE));
+
+        listOfCommandsToReturn.Add(new PaintTilesToAttackEnemiesCommand(0.5f, myTilesToPaint, false));
+
+        listOfCommandsToReturn.Add(new DestroyOverheatIconCommand(0, _overheatedEnemy));
+
+        listOfCommandsToReturn.Add(new PaintTilesToPreviewAttackCommand(0, myTilesToPaint));
+
+		listOfCommandsToReturn.Add(new CommandWait(0.5f));
+
+        return listOfCommandsToReturn;
+	}
+}

@@ -1,0 +1,154 @@
+using Characters;
+using System.Collections.Generic;
+
+public class MapSettingAct1: MapSettingsActs{
+    public MapSettingAct1()
+    {
+        minNumberOfLayers = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minNumberOfLayers", 1);
+        maxNumberOfLayers = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxNumberOfLayers", 1);
+        eventNodePercentaje = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "eventNodePercentaje", 1);
+        storeNodePercentaje = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "storeNodePercentaje", 1);
+        soonestLayerEventNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "soonestLayerEventNode", 1);
+        minDistanceLayerEventNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minDistanceLayerEventNode", 1);
+        maxDistanceLayerEventNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxDistanceLayerEventNode", 1);
+        soonestLayerStoreNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "soonestLayerStoreNode", 1);
+        minDistanceLayerStoreNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minDistanceLayerStoreNode", 1);
+        maxDistanceLayerStoreNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxDistanceLayerStoreNode", 1);
+        snowProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "snowProbability", 1);
+        desertProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "desertProbability", 1);
+        grassProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "grassProbability", 1);
+        lavaProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "lavaProbability", 1);
+        weightObjectivesList = new List<WeightObjectives>();
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightDestAll", 1), 5, RunNodeTypeCombat.ObjectiveType.DestroyAll));
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightDestObj", 1), 5, RunNodeTypeCombat.ObjectiveType.DestroyObjective));
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightDefend", 1), 5, RunNodeTypeCombat.ObjectiveType.Defend));
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightFlee", 1), 5, RunNodeTypeCombat.ObjectiveType.Flee));
+        tilesPerEnemyVariety = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "tilesPerEnemyVariety", 1);
+        maxEnemyVarietyInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxEnemyVarietyInLevel", 1);
+        enemyConfigAct = new List<EnemyConfig>();
+        enemyConfigAct.Add(new EnemyConfig(new ScorpionBaseEnemyEntity(), "EM1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Escorpión Normal %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new ScorpionAttractEnemyEntity(), "EM2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Escorpión Root %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new ScorpionWideEnemyEntity(), "EM3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Escorpión Ancho %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new TankBaseEnemyEntity(), "ED1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Tank Normal %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new TankAreaEnemyEntity(), "ED2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Tank Area %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new TankPushEnemyEntity(), "ED3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Tank Push %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new ChargerLaserEnemyEntity(), "EC1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Charger Line %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new ChargeAreaEnemyEntity(), "EC2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Charger Area %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new ChargeFlameThrowerEnemyEntity(), "EC3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Charger Flamethrower %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new JetDashEnemyEntity(), "EJ1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Jet Dash %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new JetBomberEnemyEntity(), "EJ2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Jet Bomber %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new JetKamikazeEnemyEntity(), "EJ3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Jet Kamikaze %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new SpiderHealEntity(), "ES1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Healer %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new SpiderHeatOrColdEntity(), "ES2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Heat/Cold %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new SpiderRootEntity(), "ES3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Teleport %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new EnemyBasicTurretEntity(), "ETB", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Basic Turret %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new EnemyFlamethrowerTurretEntity(), "ETF", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Flamethrower Turret %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new EnemyMorterTurretEntity(), "ETM", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Morter Turret %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new Boss1Entity(), "EBO1", 0));
+        enemyConfigAct.Add(new EnemyConfig(new Boss2ColdEntity(), "EBO2COLD", 0));
+        enemyConfigAct.Add(new EnemyConfig(new Boss2HotEntity(), "EBO2HOT", 0));
+        enemyConfigAct.Add(new EnemyConfig(new Boss3Entity(), "EBO3", 0));
+        minPercentajeEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minPercentajeEnemiesInLevel", 1);
+        minPercentajeObjectivesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minPercentajeObjectivesInLevel", 1);
+        modifierPerLevelCompleted = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "modifierPerLevelCompleted", 1);
+        extraEnemyHealthPerAct = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "extraEnemyHealthPerAct", 1);
+        extraEnemyDamagePerAct = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "extraEnemyDamagePerAct", 1);
+        modifierPerMechaDeath = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "modifierPerMechaDeath", 1);
+        middlePointmodifierPerHealthMean = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "middlePointmodifierPerHealthMean", 1);
+        middlePointmodifierPerLevelModulesMean = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "middlePointmodifierPerLevelModulesMean", 1);
+        turnsPerEnemy = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "turnsPerEnemy", 1);
+        turnsPerTile = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "turnsPerTile", 1);
+        percentajeWeapon = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Weapon %", 1);
+        percentajeSpecialAbility = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Special Ability %", 1);
+        percentajeCore = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Core %", 1);
+        weightModuleLevel = new List<WeightLevelModule>();
+        weightModuleLevel.Add(new WeightLevelModule((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Level 1 %", 1),1));
+        weightModuleLevel.Add(new WeightLevelModule((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Level 2 %", 1),2));
+        weightModuleLevel.Add(new WeightLevelModule((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Level 3 %", 1),3));
+        levelCompletedCurrencyReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelCompletedCurrencyReward", 1);
+        levelEnemyKilledCurrencyReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelEnemyKilledCurrencyReward", 1);
+        levelRewardPerOptimalTurn = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelRewardPerOptimalTurn", 1);
+        levelCompletedExperienceReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelCompletedExperienceReward", 1);
+        levelEnemyKilledExperienceReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelEnemyKilledExperienceReward", 1);
+        maxNumberOfModulesPerCombat = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxNumberOfModulesPerCombat", 1);
+        buildingDestroyedMoney = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "buildingDestroyedMoney", 1);
+        buildingDestroyedLessHealth = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "buildingDestroyedLessHealth", 1);
+
+    }
+}
+
+public class MapSettingAct2: MapSettingsActs{
+    public MapSettingAct2()
+    {
+        maxNumberOfLayers = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxNumberOfLayers", 2);
+        minNumberOfLayers = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minNumberOfLayers", 2);
+        eventNodePercentaje = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "eventNodePercentaje", 2);
+        storeNodePercentaje = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "storeNodePercentaje", 2);
+        soonestLayerEventNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "soonestLayerEventNode", 2);
+        minDistanceLayerEventNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minDistanceLayerEventNode", 2);
+        maxDistanceLayerEventNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxDistanceLayerEventNode", 2);
+        soonestLayerStoreNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "soonestLayerStoreNode", 2);
+        minDistanceLayerStoreNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minDistanceLayerStoreNode", 2);
+        maxDistanceLayerStoreNode = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxDistanceLayerStoreNode", 2);
+        snowProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "snowProbability", 2);
+        desertProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "desertProbability", 2);
+        grassProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "grassProbability", 2);
+        lavaProbability = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "lavaProbability", 2);
+        weightObjectivesList = new List<WeightObjectives>();
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightDestAll", 2), 5, RunNodeTypeCombat.ObjectiveType.DestroyAll));
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightDestObj", 2), 5, RunNodeTypeCombat.ObjectiveType.DestroyObjective));
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightDefend", 2), 5, RunNodeTypeCombat.ObjectiveType.Defend));
+        weightObjectivesList.Add(new WeightObjectives((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "WeightFlee", 2), 5, RunNodeTypeCombat.ObjectiveType.Flee));
+        tilesPerEnemyVariety = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "tilesPerEnemyVariety", 2);
+        maxEnemyVarietyInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxEnemyVarietyInLevel", 2);
+        enemyConfigAct = new List<EnemyConfig>();
+        enemyConfigAct.Add(new EnemyConfig(new ScorpionBaseEnemyEntity(), "EM1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Escorpión Normal %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new ScorpionAttractEnemyEntity(), "EM2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Escorpión Root %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new ScorpionWideEnemyEntity(), "EM3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Escorpión Ancho %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new TankBaseEnemyEntity(), "ED1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Tank Normal %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new TankAreaEnemyEntity(), "ED2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Tank Area %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new TankPushEnemyEntity(), "ED3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Tank Push %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new ChargerLaserEnemyEntity(), "EC1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Charger Line %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new ChargeAreaEnemyEntity(), "EC2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Charger Area %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new ChargeFlameThrowerEnemyEntity(), "EC3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Charger Flamethrower %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new JetDashEnemyEntity(), "EJ1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Jet Dash %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new JetBomberEnemyEntity(), "EJ2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Jet Bomber %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new JetKamikazeEnemyEntity(), "EJ3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Jet Kamikaze %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new SpiderHealEntity(), "ES1", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Healer %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new SpiderHeatOrColdEntity(), "ES2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Heat/Cold %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new SpiderRootEntity(), "ES3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Teleport %", 2)));
+        enemyConfigAct.Add(new EnemyConfig(new EnemyBasicTurretEntity(), "ETB", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Basic Turret %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new EnemyFlamethrowerTurretEntity(), "ETF", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Flamethrower Turret %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new EnemyMorterTurretEntity(), "ETM", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Morter Turret %", 1)));
+        enemyConfigAct.Add(new EnemyConfig(new Boss1Entity(), "EBO1", 0));
+        enemyConfigAct.Add(new EnemyConfig(new Boss2HotEntity(), "EBO2HOT", 0));
+        enemyConfigAct.Add(new EnemyConfig(new Boss2ColdEntity(), "EBO2COLD", 0));
+        enemyConfigAct.Add(new EnemyConfig(new Boss3Entity(), "EBO3", 0));
+        minPercentajeEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minPercentajeEnemiesInLevel", 2);
+        minPercentajeObjectivesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "minPercentajeObjectivesInLevel", 2);
+        modifierPerLevelCompleted = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "modifierPerLevelCompleted", 2);
+        extraEnemyHealthPerAct = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "extraEnemyHealthPerAct", 2);
+        extraEnemyDamagePerAct = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "extraEnemyDamagePerAct", 2);
+        modifierPerMechaDeath = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "modifierPerMechaDeath", 2);
+        middlePointmodifierPerHealthMean = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "middlePointmodifierPerHealthMean", 2);
+        middlePointmodifierPerLevelModulesMean = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "middlePointmodifierPerLevelModulesMean", 2);
+        turnsPerEnemy = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "turnsPerEnemy", 2);
+        turnsPerTile = (float)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "turnsPerTile", 2);
+        percentajeWeapon = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Weapon %", 2);
+        percentajeSpecialAbility = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Special Ability %", 2);
+        percentajeCore = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Core %", 2);
+        weightModuleLevel = new List<WeightLevelModule>();
+        weightModuleLevel.Add(new WeightLevelModule((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Level 1 %", 2),1));
+        weightModuleLevel.Add(new WeightLevelModule((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Level 2 %", 2),2));
+        weightModuleLevel.Add(new WeightLevelModule((int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Level 3 %", 2),3));
+        levelCompletedCurrencyReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelCompletedCurrencyReward", 2);
+        levelEnemyKilledCurrencyReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelEnemyKilledCurrencyReward", 2);
+        levelRewardPerOptimalTurn = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelRewardPerOptimalTurn", 2);
+        levelCompletedExperienceReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelCompletedExperienceReward", 2);
+        levelEnemyKilledExperienceReward = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "levelEnemyKilledExperienceReward", 2);
+        maxNumberOfModulesPerCombat = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "maxNumberOfModulesPerCombat", 2);
+        buildingDestroyedMoney = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "buildingDestroyedMoney", 2);
+        buildingDestroyedLessHealth = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "buildingDestroyedLessHealth", 2);
+
+    }
+}

@@ -1,0 +1,7 @@
+public class TileEntityBasic : TileEntity
+{
+    public TileEntityBasic()
+    {
+        SetNavigationState(TileMovementState.Basic);
+    }
+}

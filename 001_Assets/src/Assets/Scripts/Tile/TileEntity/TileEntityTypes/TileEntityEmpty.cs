@@ -1,0 +1,7 @@
+public class TileEntityEmpty : TileEntity
+{
+    public TileEntityEmpty()
+    {
+        SetNavigationState(TileMovementState.Empty);
+    }
+}

@@ -1,0 +1,7 @@
+public class TileEntityObstacle : TileEntity
+{
+    public TileEntityObstacle()
+    {
+        SetNavigationState(TileMovementState.Obstacle);
+    }
+}

@@ -1,0 +1,7 @@
+public class TileEntityWater : TileEntity
+{
+    public TileEntityWater()
+    {
+        SetNavigationState(TileMovementState.Water);
+    }
+}

@@ -1,0 +1,13 @@
+public class ModuleToSellButtonStore : ModuleButtonStore
+{
+	public override void OnButtonPressed()
+	{
+		myShopUiManager.OpenConfirmateModule(module, ButtonPrice, this, firstPurchase: false);
+		myRunManager.currentRunUIManager.RefreshUI();
+		myShopUiManager.firstMenuButton = base.gameObject;
+	}
+
+	public override void BlockButtonBecauseNotEnoughMoney()
+	{
+	}
+}

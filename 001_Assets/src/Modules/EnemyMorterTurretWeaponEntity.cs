@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using Characters;
+using Modules.Commands;
+using UnityEngine;
+
+namespace Modules.Enemies
+{
+    /// <summary>
+    /// Módulo de ataque del EnemyMorterTurret: ataque en área
+    /// </summary>
+    public class EnemyMorterTurretWeaponEntity : AttackModuleEntity
+    {
+        private const float BASE_PROJECTILE_VELOCITY = 5f;
+        private const int WEAPON_IMPACT_AREA = 1;
+        private const int RADIUS = 4; //Radio de detección para apuntar al objetivo
+        
+        public new static string _ID => "rbt_EnemyMorterTurret";
+
+        private EnemyMorterTurretWeaponEntity() : base(DATA , BASE_PROJECTILE_VELOCITY)
+        {
+        }
+
+        //Datos del módulo
+        public static readonly AttackModuleData DATA = new AttackModuleData(_ID, "", "", AttackModuleType.Weapon,
+                                                                            RepresentationPool.RangeType.DIAMOND, RepresentationPool.ImpactType.CROSS);
+        public static AttackModuleEntity New() => new EnemyMorterTurretWeaponEntity();
+        
+        //Retorna el efecto de la animación del proyectile del ataque, parábola
+        public override MovementTrail GetAttackEffectAnimation() => new ParableTrail();
+
+        //Retorna las tiles que pueden recibir daño
+        public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
+        {
+            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, countCenter: false, visible: true, canExecute: true);
+        }
+
+        //Retorna la lista de comandos para ejecutar el ataque del EnemyMorterTurret
+        public override List<Command> GetCommandAttacks(CharacterBehaviour attacker , Vector2Int selectedTilePosition)
+        {
+            List<TileBehaviour> _impactTiles = GetWeaponImpactAreaCommand(attacker, selectedTilePosition).PeekGizmo();
+            List<Command> attackCommands = new List<Command>();
+
+            attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, true));
+            attackCommands.Add(new RotateCharacterTorsoCommand(0.4f, attacker, selectedTilePosition));
+            attackCommands.Add(new PlaySoundCommand(0, "modWP_MissileLauncher_sound", false));
+            attackCommands.Add(new PlayAnimationCommand(0, attacker, "shoot"));
+            attackCommands.Add(new CommandScreenShake(0 , 0.3f , 0.1f , 50 , true , attacker.currentLevelReferences.currentCameraBehaviour));
+            attackCommands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition (), selectedTilePosition, projectileVelocity , 2.25f));
+            attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_boss3MortarTurretProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, true));
+            attackCommands.Add(new CommandScreenShake(0 , 0.4f , 0.3f , 40 , true , attacker.currentLevelReferences.currentCameraBehaviour));
+            attackCommands.Add(new ModuleAttackInPositionCommand(0 , _impactTiles , attacker , selectedTilePosition)); //Ataque que recibe las tiles afectadas
+            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_boss3MortarTurretHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y)));
+            attackCommands.Add(new CommandDeleteInvencibility(0, _impactTiles));
+            attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, false));
+            
+            return attackCommands;
+        }
+
+        //Retorna las tiles seleccionables para el ataque del EnemyMorterTurret
+        public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
+        {
+            return new RhombusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, needsEmptyColumn: false, countCenter: false, visible: true, canExecute: false);
+        }
+    }
+}

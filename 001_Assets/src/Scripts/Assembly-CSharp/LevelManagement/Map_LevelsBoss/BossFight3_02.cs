@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BossFight3_02 : LevelLayout
+{
+	public const string _ID = "BossFight3_02";
+
+	public static LevelLayout New()
+	{
+		return LevelLayout.New("BossFight3_02");
+	}
+
+	public static BossFight3_02 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new BossFight3_02(csvLogicLayout, csvVisualLayout);
+	}
+
+	private BossFight3_02(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+		: base("BossFight3_02", csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, base.ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyBoss;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new DestroyBoss()
+		};
+		minDestObs = 200;
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}

@@ -1,0 +1,9 @@
+namespace Characters
+{
+    public enum CharacterEffects
+    {
+        Root,
+        Overheated,
+        Heated,
+    }
+}

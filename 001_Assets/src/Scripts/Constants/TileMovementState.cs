@@ -1,0 +1,7 @@
+public enum TileMovementState
+{
+    Basic,
+    Obstacle,
+    Water,
+    Empty
+}

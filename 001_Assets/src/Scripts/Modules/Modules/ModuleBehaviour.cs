@@ -1,0 +1,8 @@
+using Modules;
+using UnityEngine;
+
+namespace Modules {
+    public class ModuleBehaviour : MonoBehaviour {
+        public Transform proyectileSpawnTransform;
+    }
+}

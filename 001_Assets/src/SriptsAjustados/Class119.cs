@@ -1,0 +1,8 @@
+using Modules;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ModuleLevelUIElementBehaviour : MonoBehaviour
+{
+	public Image circleToChange;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CheatsReferences
+{
+   public GameObject cheatsMenu;
+   public RunManagerBehaviour cheatRunManagerBehaviour;
+   public LevelManager cheatLevelManager;
+}

@@ -1,0 +1,11 @@
+namespace Characters
+{
+    public enum CharacterStates
+    {
+        Idle, 
+        Move, 
+        Attack, 
+        Spawning,
+        Empty,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Characters
+{
+    public enum EnemyAIStates
+    {
+        Idle, 
+        Patrolling, 
+        MovingToTarget, 
+        Attacking,
+    }
+}

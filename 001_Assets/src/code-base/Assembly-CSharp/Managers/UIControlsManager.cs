@@ -1,0 +1,11 @@
+namespace PlayerControl
+{
+    public enum UIActionButtonsTypes
+    {
+        move,
+        attack,
+        cooling,
+        weapon,
+        ability
+    }
+}

@@ -1,0 +1,7 @@
+namespace Modules {
+    public enum AttackModuleType
+    {
+        Weapon,
+        Ability
+    }
+}

@@ -1,0 +1,9 @@
+namespace Modules
+{
+    public interface ILevelable
+    {
+        int ModuleLevel { get; }
+        string GetName();
+        void SetModuleLevel(int value);
+    }
+}

@@ -1,0 +1,10 @@
+namespace PlayerControl
+{
+    internal enum PlayerTurnState
+    {
+        Idle,
+        Selecting,
+        UsingSelectedMechaState,
+        ExecutingPreviewState,
+    }
+}

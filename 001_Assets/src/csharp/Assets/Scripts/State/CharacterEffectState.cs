@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public abstract class CharacterEffectState
+{
+    public int myID;
+
+    public CharacterEffectState(int id)
+    {
+        myID = id;
+    }
+
+    public abstract bool CanEnterState();
+    public virtual void OnEnter() { }
+    public virtual void OnStartTurn() { }
+    public virtual void OnEndTurn() { }
+    public virtual void OnExit() { }
+}

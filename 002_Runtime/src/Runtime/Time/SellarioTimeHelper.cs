@@ -1,0 +1,13 @@
+using BraraVio.Unity.Runtime.Common.Asserts;
+using UnityEngine;
+
+namespace BraraVio.Unity.Runtime.Time
+{
+    public class SellarioTimeHelper : MonoBehaviour
+    {
+        private void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+    }
+}

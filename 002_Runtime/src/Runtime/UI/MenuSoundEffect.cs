@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BraraVio.Unity.Runtime.UI
+{
+    internal class MenuSoundEffect : MonoBehaviour
+    {
+    }
+}
