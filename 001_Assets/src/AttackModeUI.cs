@@ -4,9 +4,9 @@ using TMPro;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
+using Characters;
 using Characters.Mechas;
 using Modules;
-using RoundManagementSpace;
 using System.Collections;
 
 public class AttackModeUI : MonoBehaviour

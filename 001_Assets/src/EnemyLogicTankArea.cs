@@ -1,7 +1,6 @@
 using Characters;
 using Modules;
 using UnityEngine;
-using Utils;
 using Characters.Enemies;
 
 public class EnemyLogicTankBase : EnemyAbstractLogicAi

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PG.UI.EventCommands;
 
 public class Events
 {

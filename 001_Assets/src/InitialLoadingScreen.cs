@@ -1,3 +1,4 @@
+using Backend;
 using BraraVio.Unity.Runtime.Common.Logging;
 using BraraVio.Unity.Runtime.Saves;
 using BraraVio.Unity.Runtime.Users;
@@ -38,11 +39,11 @@ public class InitialLoadingScreen : LoadingScreen
         }
 
         _hasRequestedEngage = true;
-        MbsUsers.Engage((result, user) =>
+        SellarioUsers.Engage((result, user) =>
         {
-            MbsLogger.LogError($"Engagement complete with result: {result}");
+            SellarioLogger.LogError($"Engagement complete with result: {result}");
 
-            if (result == MbsUsers.EngageResult.Success)
+            if (result == SellarioUsers.EngageResult.Success)
             {
                 IgnitedSteelSaves.LoadGeneralData(OnGeneralDataLoaded);
             }
@@ -53,11 +54,11 @@ public class InitialLoadingScreen : LoadingScreen
         });
     }
 
-    private void OnGeneralDataLoaded(MbsSaves.LoadResult result)
+    private void OnGeneralDataLoaded(SellarioSaves.LoadResult result)
     {
-        MbsLogger.LogWarning($"Main data loaded with result {result}");
+        SellarioLogger.LogWarning($"Main data loaded with result {result}");
 
-        MbsLogger.LogInfo("Engagement complete");
+        SellarioLogger.LogInfo("Engagement complete");
         FindObjectOfType<MasterUI>().Init();
         DestroyLoadingScreen();
     }

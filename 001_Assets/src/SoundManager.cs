@@ -108,7 +108,7 @@ public class SoundManager : MonoBehaviour
         m_audioMixer.SetFloat("sfxVolume", IgnitedSteelOptions.GetMixedVolumeSfx());
     }
 
-    public void PlaySound(string audioName, bool randomPitch)
+    public void PlaySound(string audioName, bool randomPitch = false)
     {
         if (m_soundFXDictionary.ContainsKey(audioName))
         {
@@ -132,7 +132,7 @@ public class SoundManager : MonoBehaviour
         PlaySound(soundList[Random.Range(0, soundList.Count)], randomPitch);
     }
 
-    public void PlayLoopedSoundFx(string audioName, bool randomPitch, bool _isAmbientSound)
+    public void PlayLoopedSoundFx(string audioName, bool randomPitch = false, bool _isAmbientSound = false)
     {
         ref AudioSource auxAudioSource = ref (_isAmbientSound ? ref m_loopedAmbienceSoundsAudioSource : ref m_loopedSoundsAudioSource);
 
@@ -153,7 +153,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void StopLoopedSoundFx(bool _isAmbient)
+    public void StopLoopedSoundFx(bool _isAmbient = false)
     {
         if (_isAmbient)
         {

@@ -271,7 +271,7 @@ namespace Characters
 		{
 			switch (biomeType)
 			{
-				case RepresentationPool.BiomeType.Ice:
+				case RepresentationPool.BiomeType.Snow:
 				return 0.5f;
 				case RepresentationPool.BiomeType.Desert:
 				return 1.5f;

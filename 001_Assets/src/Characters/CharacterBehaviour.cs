@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Modules.Enums;
 using UnityEngine;
 using Characters.Enemies;
 using Characters.Mechas;
-using Extensions.Push;
 using Modules.Commands;
 using Tutorial;
+using UI;
 namespace Characters
 {
     public abstract class CharacterBehaviour : MonoBehaviour, IDamageable

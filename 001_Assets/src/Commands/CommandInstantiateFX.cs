@@ -21,7 +21,7 @@ public class CommandInstantiateFX : Command
         parentPositionAndRotation = true;
     }
 
-    public CommandInstantiateFX(float _executeTime, Transform _transformParent, GameObject _FxIdToInstantiate, bool _shouldStayAsChild) : base(_executeTime)
+    public CommandInstantiateFX(float _executeTime, Transform _transformParent, GameObject _FxIdToInstantiate, bool _shouldStayAsChild = false) : base(_executeTime)
     {
         FxIdToInstantiate = _FxIdToInstantiate;
 

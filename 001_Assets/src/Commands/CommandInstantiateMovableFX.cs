@@ -20,7 +20,7 @@ public class CommandInstantiateMovableFX : Command
 
     bool takeMaxTimeAsExecuteTime;
 
-    public CommandInstantiateMovableFX(Characters.CharacterBehaviour _characterParent, GameObject _FxIdToInstantiate, MovementTrail _trailToExecute, Vector2Int _endPosition, float _fxVelocityMagnitude, bool _hasToLookForward) : base(0)
+    public CommandInstantiateMovableFX(Characters.CharacterBehaviour _characterParent, GameObject _FxIdToInstantiate, MovementTrail _trailToExecute, Vector2Int _endPosition, float _fxVelocityMagnitude, bool _hasToLookForward = true) : base(0)
     {
         characterParent = _characterParent;
         FxIdToInstantiate = _FxIdToInstantiate;

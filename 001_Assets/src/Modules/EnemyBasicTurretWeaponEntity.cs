@@ -28,7 +28,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
         }
 
         //Retorna la lista de comandos para ejecutar el ataque del EnemyBasicTurretWeapon
@@ -44,7 +44,7 @@ namespace Modules.Enemies
             attackCommands.Add(new PlayAnimationCommand(0, attacker, "shoot"));
             attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_boss3NormalTurretProjectile , GetAttackEffectAnimation() , selectedTilePosition, projectileVelocity , true));
             attackCommands.Add(new ModuleAttackInPositionCommand(0 , _impactTiles , attacker , selectedTilePosition)); //Ataque que recibe las tiles afectadas
-            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_boss3NormalTurretHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y)));
+            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_boss3NormalTurretHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y), Quaternion.identity));
             attackCommands.Add(new CommandDeleteInvencibility(0, _impactTiles));
             attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, false));
             
@@ -54,7 +54,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del EnemyBasicTurretWeapon
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RhombusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, needsEmptyColumn: false, countCenter: false, visible: true, canExecute: false);
+            return new RhombusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, false, false, true, false);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new ConeCommand(0,attacker, selectedTilePosition, RADIUS , countCenter: false, visible: true , canExecute: false);
+            return new ConeCommand(0,attacker, selectedTilePosition, RADIUS , false, true , false);
         }
 
         //Retorna la lista de comandos para ejecutar el ataque del flametrower turret
@@ -60,7 +60,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del flamethrower turret
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new CrossCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, needsEmptyRadius: true, needsEmptyColumn: false, countCenter: false, visible: true, canExecute: false);
+            return new CrossCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, true, false, false, true, false);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
         }
 
         //Retorna la lista de comandos para ejecutar el ataque del EnemyMorterTurret
@@ -49,7 +49,7 @@ namespace Modules.Enemies
             attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_boss3MortarTurretProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, true));
             attackCommands.Add(new CommandScreenShake(0 , 0.4f , 0.3f , 40 , true , attacker.currentLevelReferences.currentCameraBehaviour));
             attackCommands.Add(new ModuleAttackInPositionCommand(0 , _impactTiles , attacker , selectedTilePosition)); //Ataque que recibe las tiles afectadas
-            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_boss3MortarTurretHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y)));
+            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_boss3MortarTurretHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y), Quaternion.identity));
             attackCommands.Add(new CommandDeleteInvencibility(0, _impactTiles));
             attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, false));
             
@@ -59,7 +59,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del EnemyMorterTurret
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RhombusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, needsEmptyColumn: false, countCenter: false, visible: true, canExecute: false);
+            return new RhombusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, false, false, true, false);
         }
     }
 }

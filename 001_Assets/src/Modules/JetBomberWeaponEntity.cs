@@ -31,7 +31,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, RADIUS_TILES_ATTACKED, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, RADIUS_TILES_ATTACKED, false, true, true);
         }
 
         //Retorna la lista de comandos para ejecutar el ataque del jetbomber
@@ -54,7 +54,7 @@ namespace Modules.Enemies
                 attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_JetbomberProjectile, GetAttackEffectAnimation(), _impactTiles[i].myEntity.GetTileCoordinates(), _randomTime, true));
                 attackCommands.Add(new CommandScreenShake(0 , 0.2f , 0.15f , 60 , true , attacker.currentLevelReferences.currentCameraBehaviour));
                 attackCommands.Add(new PlaySoundCommand(0, "modWP_GrenadeLauncher_sound", false));
-                attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_JetbomberHit, _impactTiles[i].myEntity.GetTileCoordinatesInVector3()));
+                attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_JetbomberHit, _impactTiles[i].myEntity.GetTileCoordinatesInVector3(), Quaternion.identity));
                 attackCommands.Add(new PlayRandomSoundFromList(0, SoundString.IMPACT_EXPLOSION_LIST_SOUNDS, false));
             }
             
@@ -68,7 +68,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del jetbomber
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RadiusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS_AREA_ATTACK, countCenter: false, visible: true, canExecute: false);
+            return new RadiusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS_AREA_ATTACK, false, true, false);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, RADIUS_EXPLOSION, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, RADIUS_EXPLOSION, false, true, true);
         }
 
         //Retorna la lista de comandos para ejecutar el ataque del jetkamikaze
@@ -49,7 +49,7 @@ namespace Modules.Enemies
             attackCommands.Add(new PlayRandomSoundFromList(0, SoundString.IMPACT_EXPLOSION_LIST_SOUNDS, false));
             attackCommands.Add(new CommandScreenShake(0 , 0.5f , 0.3f , 60 , true , attacker.currentLevelReferences.currentCameraBehaviour));
             attackCommands.Add(new ModuleAttackInPositionCommand(0 , _impactTiles , attacker , selectedTilePosition)); //Ataque que recibe las tiles afectadas
-            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_JetKamikazeHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y)));
+            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_JetKamikazeHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y), Quaternion.identity));
             attackCommands.Add(new CommandDeleteInvencibility(0, _impactTiles));
             attackCommands.Add(new PlayRandomSoundFromList(0, SoundString.IMPACT_EXPLOSION_LIST_SOUNDS, false));
             attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, false));
@@ -61,7 +61,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del jetkamikaze
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RadiusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, countCenter: false, visible: true, canExecute: false);
+            return new RadiusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, false, true, false);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(executionWaitTimeInSeconds: 0, attacker, selectedTilePosition, radius: WEAPON_IMPACT_AREA, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
         }
         //Retorna la lista de comandos para ejecutar el ataque del sapider heal
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
@@ -44,7 +44,7 @@ namespace Modules.Enemies
             
             attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_SpiderHealProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, true));
             attackCommands.Add(new AddHealthInAreaCommand(0 , _impactTiles , attacker , selectedTilePosition)); //Ataque que recibe las tiles afectadas
-            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_SpiderHealHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y)));
+            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_SpiderHealHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y), Quaternion.identity));
             attackCommands.Add(new PlayRandomSoundFromList(0, SoundString.HEAL_LIST_SOUNDS, false));
             attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, false));
             
@@ -54,7 +54,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del spider heal
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RhombusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, needsEmptyColumn: false, countCenter: false, visible: true, canExecute: false);
+            return new RhombusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, false, false, true, false);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(executionWaitTimeInSeconds: 0, attacker, selectedTilePosition, radius: WEAPON_IMPACT_AREA, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
         }
         
         //Retorna la lista de comandos para ejecutar el ataque del sapider heat/cold
@@ -50,7 +50,7 @@ namespace Modules.Enemies
             attackCommands.Add(new CommandScreenShake(0 , 0.5f , 0.3f , 60 , true , attacker.currentLevelReferences.currentCameraBehaviour));
             attackCommands.Add(new ModuleAttackInPositionCommand(0 , _impactTiles , attacker , selectedTilePosition)); //Ataque que recibe las tiles afectadas
             attackCommands.Add(new AddHeatOrColdCommand(0,_impactTiles , HEAT_TO_ATTACK)); //Reduce el calor en 300 o +500 de frió a las tiles afectadas
-            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_SpiderHeatColdHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y)));
+            attackCommands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_SpiderHeatColdHit, new Vector3(selectedTilePosition.x, .5f, selectedTilePosition.y), Quaternion.identity));
             attackCommands.Add(new CommandDeleteInvencibility(0, _impactTiles));
             attackCommands.Add(new PaintTilesToAttackEnemiesCommand(0.25f, _impactTiles, false));
             
@@ -60,7 +60,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del spider heat/cold
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RhombusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, needsEmptyColumn: false, countCenter: false, visible: true, canExecute: false);
+            return new RhombusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, false, false, true, false);
         }
     }
 }

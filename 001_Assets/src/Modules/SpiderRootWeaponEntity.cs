@@ -33,7 +33,7 @@ namespace Modules.Enemies
         //Retorna las tiles que pueden recibir daño
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(executionWaitTimeInSeconds: 0, attacker, selectedTilePosition, radius: WEAPON_IMPACT_AREA, countCenter: false, visible: true, canExecute: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
         }
         
         //Retorna la lista de comandos para ejecutar el ataque del sapider root
@@ -63,7 +63,7 @@ namespace Modules.Enemies
         //Retorna las tiles seleccionables para el ataque del spider root
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RadiusCommand(executionWaitTimeInSeconds: 0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), radius: RADIUS, countCenter: false, visible: true, canExecute: false);
+            return new RadiusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), RADIUS, false, true, false);
         }
         
 

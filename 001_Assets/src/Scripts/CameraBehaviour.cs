@@ -129,7 +129,7 @@ public class CameraBehaviour : MonoBehaviour
     /// <summary>
     /// Se encarga de pasar al estado de seguimiento de un GameObject.
     /// </summary>
-    public void StartCameraStateFollowingGameObject(GameObject objectToCenterOn, float zoom)
+    public void StartCameraStateFollowingGameObject(GameObject objectToCenterOn, float zoom = 3f)
     {
         MyCameraEntity.actualCameraState = MyCameraEntity.actualCameraState.TryChange(new CameraStateFollowingObject(2, this, objectToCenterOn, zoom));
     }

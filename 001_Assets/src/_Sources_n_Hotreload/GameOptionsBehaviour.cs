@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Backend;
-using Localization;
 using BraraVio.Unity.Runtime.Localization;
 
 using UnityEngine;
@@ -11,8 +10,6 @@ using TMPro;
 
 using BraraVio.Unity.Runtime.Common;
 
-using Mechas;
-using Sounds;
 
 public class GameOptionsBehaviour : MonoBehaviour
 {

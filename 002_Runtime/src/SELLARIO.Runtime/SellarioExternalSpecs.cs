@@ -44,6 +44,16 @@ namespace BraraVio.Unity.Runtime
         public bool UseSteamCloud;
     }
 
+    public struct SellarioGameSpecPs4
+    {
+        public bool Enabled;
+    }
+
+    public struct SellarioGameSpecSwitch
+    {
+        public bool Enabled;
+    }
+
     public struct Overrides
     {
         public bool OverrideUserColorArray;

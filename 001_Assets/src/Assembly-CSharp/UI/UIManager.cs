@@ -14,6 +14,7 @@ using RunSystems;
 using UI.GameMenusBehaviours.InitialEquipmentSelectionMenu.RunMapUI;
 using Vector3 = UnityEngine.Vector3;
 using Rewired;
+using States;
 
 public class UIManager : MonoBehaviour
 {
@@ -187,7 +188,7 @@ public class UIManager : MonoBehaviour
         float biomeEffectNumber = (Characters.CharacterEntity.GetBiomeHeatMultiplier(myBiomeType) - 1f) * 100f;
         biomeEffectIcon.sprite = RepresentationPool.instance.GetUISpritesRepresentation(myBiomeType.ToString());
 
-        if(myBiomeType == RepresentationPool.BiomeType.None)
+        if(myBiomeType == RepresentationPool.BiomeType.Default)
             biomeEffectText.text = "<b>" + LocalizationManager.GetLocalizedValue(currentTileManagerEntity.currentRunNodeTypeEntity.GetBiomeDescription(), biomeEffectText) + ":</b> \n" + biomeEffectNumber.ToString() + "% " + LocalizationManager.GetLocalizedValue("heat_generated", biomeEffectText);
 
         if (myBiomeType == RepresentationPool.BiomeType.Desert)
@@ -238,7 +239,7 @@ public class UIManager : MonoBehaviour
     {
         RunNodeTypeCombat.ObjectiveType myObjective = currentLevelReferences.currentTileManager.myEntity.currentLevelInfoToCreate.myObjective;
 
-        if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyEnemies)
+        if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyAll)
             textToChange.text = LocalizationManager.GetLocalizedValue("objetive_Destroy", textToChange);
         else if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyObjective)
             textToChange.text = LocalizationManager.GetLocalizedValue("objetive_DestroyObj", textToChange);
@@ -518,7 +519,7 @@ public class UIManager : MonoBehaviour
     {
         RunNodeTypeCombat.ObjectiveType myObjective = currentLevelReferences.currentTileManager.myEntity.currentLevelInfoToCreate.myObjective;
 
-        if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyEnemies)
+        if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyAll)
             initialLevelObjectivesCount = currentLevelReferences.currentEnemyControl.MyEntity.activeEnemiesInLevel.Count;
         else if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyObjective || myObjective == RunNodeTypeCombat.ObjectiveType.Defend)
             initialLevelObjectivesCount = currentLevelReferences.currentLevelManager.MyEntity.levelObjectives.Count;
@@ -539,7 +540,7 @@ public class UIManager : MonoBehaviour
     {
         RunNodeTypeCombat.ObjectiveType myObjective = currentLevelReferences.currentTileManager.myEntity.currentLevelInfoToCreate.myObjective;
 
-        if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyEnemies)
+        if (myObjective == RunNodeTypeCombat.ObjectiveType.DestroyAll)
         {
             progressNameText.SetText(LocalizationManager.GetLocalizedValue("objective_DestroyProgress", progressNameText));
 

@@ -149,7 +149,7 @@ public class MapGeneratorEntity
 
         for (int i = 0; i < allEventsUnlockedForThisRun.Count; i++)
         {
-            if (runManagerEntity.currentRunAct == (int)allEventsUnlockedForThisRun[i].myAct || allEventsUnlockedForThisRun[i].myAct == Acts.ALLACTS)
+            if (runManagerEntity.currentRunAct == (int)allEventsUnlockedForThisRun[i].myAct || allEventsUnlockedForThisRun[i].myAct == EventInfo.Acts.ALLACTS)
             {
                 eventsToLoadInThisAct.Add(allEventsUnlockedForThisRun[i]);
             }

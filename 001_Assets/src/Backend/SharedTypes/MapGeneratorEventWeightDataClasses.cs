@@ -6,11 +6,11 @@ public class EventWeightData : Modules.IUnlockable
 {
     public readonly string eventId;
     public readonly int baseWeight;
-    public readonly Acts acts;
+    public readonly EventInfo.Acts acts;
 
     public readonly Events.EventInfoConstructor EventInfoConstructor;
 
-    public EventWeightData(string eventId, int baseWeight, Acts acts, Events.EventInfoConstructor ctor)
+    public EventWeightData(string eventId, int baseWeight, EventInfo.Acts acts, Events.EventInfoConstructor ctor)
     {
         this.eventId = eventId;
         this.baseWeight = baseWeight;
@@ -29,7 +29,7 @@ public class EventWeights : Modules.IUnlockable
     private int _currentWeight;
     private int initialWeight;
     private EventInfo _myEvent;
-    public readonly Acts myAct;
+    public readonly EventInfo.Acts myAct;
     public bool haveIAppearedInGame;
     public int eventsPassedSinceMyLastAppearance;
     public bool amICurrentlyASecondPartEvent;
@@ -42,7 +42,7 @@ public class EventWeights : Modules.IUnlockable
     {
         get { return _myEvent; }
     }
-    public EventWeights(int _baseWeight, EventInfo myEvent, Acts _myAct)
+    public EventWeights(int _baseWeight, EventInfo myEvent, EventInfo.Acts _myAct)
     {
         EventWeightGuid = Guid.NewGuid();
         initialWeight = _baseWeight;
@@ -61,7 +61,7 @@ public class EventWeights : Modules.IUnlockable
         initialWeight = saveData.InitialWeight;
         _currentWeight = saveData.CurrentWeight;
         _myEvent = eventData.EventInfoConstructor();
-        myAct = (Acts)saveData.Act;
+        myAct = (EventInfo.Acts)saveData.Act;
         haveIAppearedInGame = false;
         eventsPassedSinceMyLastAppearance = 0;
     }

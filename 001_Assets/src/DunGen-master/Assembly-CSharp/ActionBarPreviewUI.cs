@@ -21,7 +21,7 @@ public class ActionBarPreviewUI : MonoBehaviour
 	public void Init(Sprite currentSprite, PlayerControl.UIActionButtonsTypes backgroundColor)
 	{
 		actionBarIcon.sprite = currentSprite;
-		if (backgroundColor == PlayerControl.UIActionButtonsTypes.movement)
+		if (backgroundColor == PlayerControl.UIActionButtonsTypes.move)
 		{
 			actionBarBackground.sprite = MovementBackgroundColor;
 		}

@@ -1,6 +1,6 @@
 using System;
 using Cysharp.Text;
-using TorroVik.ZaltaVio;
+using DeckRX.ZaltaVio;
 using Modules;
 using RunSystems;
 using TMPro;

@@ -28,7 +28,7 @@ public class ModuleButtonStore : BaseStoreButton
 		SpriteState spriteState = storeModuleButton.spriteState;
 		if (module is AttackModuleEntity attackModule)
 		{
-			if (attackModule.attackType == AttackModuleType.Primary)
+			if (attackModule.attackType == AttackModuleType.Weapon)
 			{
 				backgroundModuleImage.sprite = RepresentationPool.instance.uiSprSquareModuleRed;
 				spriteState.highlightedSprite = RepresentationPool.instance.uiSprSquareModuleRedHighlight;
@@ -78,7 +78,7 @@ public class ModuleButtonStore : BaseStoreButton
 		base.OnButtonPressed();
 		if (myRunManager.MyEntity.currentInventory.currentRunCurrency >= ButtonPrice)
 		{
-			myShopUiManager.OpenConfirmateModule(module, ButtonPrice, this, firstPurchase: true);
+			myShopUiManager.OpenConfirmateModule(module, ButtonPrice, this, true);
 		}
 		else
 		{

@@ -2,7 +2,7 @@ public class ModuleToSellButtonStore : ModuleButtonStore
 {
 	public override void OnButtonPressed()
 	{
-		myShopUiManager.OpenConfirmateModule(module, ButtonPrice, this, firstPurchase: false);
+		myShopUiManager.OpenConfirmateModule(module, ButtonPrice, this, false);
 		myRunManager.currentRunUIManager.RefreshUI();
 		myShopUiManager.firstMenuButton = base.gameObject;
 	}

@@ -12,7 +12,7 @@ public class SellModuleButtonStore : BaseStoreButton
 
 	public override void OnButtonPressed()
 	{
-		myShopUiManager.OpenConfirmateSellModules(firstPurchase: false);
+		myShopUiManager.OpenConfirmateSellModules(false);
 		base.OnButtonPressed();
 	}
 

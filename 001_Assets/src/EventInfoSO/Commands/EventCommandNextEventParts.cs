@@ -1,4 +1,4 @@
-using Events;
+using static Events;
 using System;
 using UnityEngine;
 
@@ -20,7 +20,7 @@ namespace EventCommandsEffects
                 nextPart.firstEventPart = currEvent;
             }
 
-            EventWeights newEvent = new EventWeights(25, currEvent.nextEvent, Acts.ALLACTS);
+            EventWeights newEvent = new EventWeights(25, currEvent.nextEvent, EventInfo.Acts.ALLACTS);
             _eventUIManager.currentRunManager.MyEntity.secondPartEventsForThisRun.Add(newEvent);
             int randSpawn = UnityEngine.Random.Range(0, currentActMap.EventsForThisRunCount);
             int newWeight = currentActMap.GetEventForThisRun(randSpawn).weight;

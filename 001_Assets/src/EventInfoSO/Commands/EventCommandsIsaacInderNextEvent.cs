@@ -1,4 +1,4 @@
-using Events;
+using static Events;
 using UnityEngine;
 
 namespace EventCommandsEffects

@@ -6,7 +6,6 @@ using Characters.Mechas;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 using Random = UnityEngine.Random;
 
 public class EnemyLogicBoss3 : EnemyAbstractLogicAi

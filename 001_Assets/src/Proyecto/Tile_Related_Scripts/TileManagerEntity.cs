@@ -254,7 +254,7 @@ public class TileManagerEntity
         return ActualTilesLineLogic(_initialTile, currentDirection, _range, _shoudlStopIfObstacle, _shouldIgnoreWater, _shouldIncludeObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile, _ifIsStoppingOnObstacleShouldIncludeLastTile);
     }
 
-    public List<TileBehaviour> CalculateTilesInLine(TileBehaviour _initialTile, TileManagerEntity.Directions _direction, int _range, bool _shouldStopIfObstacle, bool _shouldIgnoreWater, bool _shouldIncludeObstacles, bool _shouldIncludeAttackableThings, bool _shouldIncludeInitialTile, bool _ifIsStoppingOnObstacleShouldIncludeLastTile)
+    public List<TileBehaviour> CalculateTilesInLine(TileBehaviour _initialTile, TileManagerEntity.Directions _direction, int _range, bool _shouldStopIfObstacle = true, bool _shouldIgnoreWater = false, bool _shouldIncludeObstacles = false, bool _shouldIncludeAttackableThings = false, bool _shouldIncludeInitialTile = false, bool _ifIsStoppingOnObstacleShouldIncludeLastTile = false)
     {
         currentDirection = _direction;
         return ActualTilesLineLogic(_initialTile, currentDirection, _range, _shouldStopIfObstacle, _shouldIgnoreWater, _shouldIncludeObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile, _ifIsStoppingOnObstacleShouldIncludeLastTile);
@@ -1092,7 +1092,7 @@ public class TileManagerEntity
         return GetListWithTilesToReturn(newListToReturn, _initialTile, shouldIncludeObstacles, _shouldIncludeAttackableThings);
     }
 
-    public List<TileBehaviour> CalculateTilesInCircleWithInterior(TileBehaviour _initialTile, int _radius, bool _shouldIncludeObstacles, bool _shouldIncludeAttackableThings, bool _shouldIncludeInitialTile)
+    public List<TileBehaviour> CalculateTilesInCircleWithInterior(TileBehaviour _initialTile, int _radius, bool _shouldIncludeObstacles = false, bool _shouldIncludeAttackableThings = true, bool _shouldIncludeInitialTile = false)
     {
         HashSet<TileBehaviour> hashTilesToReturn = new HashSet<TileBehaviour>();
         for (int i = 0; i <= _radius; i++)

@@ -13,14 +13,14 @@ public abstract class TileElementEntity
     public TileBehaviour currentTile;
     public TileEffectState tileElementEffect;
 
-    public TileElementEntity(string _id, string _description, bool _isDestructible, bool _isNavegable, int _maxHealth, bool _hasInfoPanel)
+    public TileElementEntity(string _id, string _description, bool isDestroyable, bool isNavigable, int _maxHealth, bool hasInfoPanel)
     {
         id = _id;
         description = _description;
-        isDestructible = _isDestructible;
-        isNavigable = _isNavegable;
+        isDestructible = isDestroyable;
+        this.isNavigable = isNavigable;
         maxHealth = _maxHealth;
-        hasInfoPanel = _hasInfoPanel;
+        this.hasInfoPanel = hasInfoPanel;
 
         currentHealth = maxHealth;
         currentHealthPreview = currentHealth;

@@ -6,6 +6,17 @@ using System.Collections.Generic;
 /// </summary>
 public class EventInfo
 {
+    /// <summary>
+    /// Act in which an event can appear (ACT1..ACT3 equal the run's act index).
+    /// </summary>
+    public enum Acts
+    {
+        ACT1,
+        ACT2,
+        ACT3,
+        ALLACTS
+    }
+
     public string id;
     
     public string initialDescriptionText;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Entities.ModulesSlotRuntimeObjects;
 using UnityEngine;
 
 public abstract class RunNodeType

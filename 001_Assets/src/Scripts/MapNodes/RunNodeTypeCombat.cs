@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Entities.ModulesSlotRuntimeObjects;
 using UI;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -118,8 +117,8 @@ public class RunNodeTypeCombat : RunNodeType
                 var moduleType = moduleScriptableObject.ModuleType;
                 switch (moduleType)
                 {
-                    case Modules.ModuleData.Type.AttackModule:
-                    case Modules.ModuleData.Type.ArtifactModule:
+                    case Modules.ModuleData.Type.Weapon:
+                    case Modules.ModuleData.Type.Ability:
                         this.modulesList.Add(
                             Modules.AttackModuleEntity.NewInstance(moduleId));
                         break;
@@ -150,7 +149,7 @@ public class RunNodeTypeCombat : RunNodeType
 
     public override void Serialize(ref Backend.SaveGameStruct_RunNode result)
     {
-        result.RunNodeType = Backend.RunNodeTypes.Enum_Combat;
+        result.RunNodeType = (uint)Backend.SaveGameStruct_RunNodeType.Combat;
         result.Combat_LevelLayoutId = _myLevelLayoutId;
         result.Combat_ObjectiveType = (uint)this.myObjective;
         result.Combat_BiomeType = (uint)myBiomePlanet;
@@ -507,22 +506,22 @@ public class RunNodeTypeCombat : RunNodeType
         List<string[,]> zoneList4x4 = new List<string[,]>();
         List<string[,]> zoneList5x5 = new List<string[,]>();
 
-        List<Object> files = new List<Object>(Resources.LoadAll("Levels/Quadrants/Q2/"));
+        List<UnityEngine.Object> files = new List<UnityEngine.Object>(Resources.LoadAll("Levels/Quadrants/Q2/"));
         for (int i = 0; i < files.Count; i++)
         {
             zoneList2x2.Add(ExcelCSVParser.GetCSVGrid((TextAsset) files[i]));
         }
-        files = new List<Object>(Resources.LoadAll("Levels/Quadrants/Q3/"));
+        files = new List<UnityEngine.Object>(Resources.LoadAll("Levels/Quadrants/Q3/"));
         for (int i = 0; i < files.Count; i++)
         {
             zoneList3x3.Add(ExcelCSVParser.GetCSVGrid((TextAsset) files[i]));
         }
-        files = new List<Object>(Resources.LoadAll("Levels/Quadrants/Q4/"));
+        files = new List<UnityEngine.Object>(Resources.LoadAll("Levels/Quadrants/Q4/"));
         for (int i = 0; i < files.Count; i++)
         {
             zoneList4x4.Add(ExcelCSVParser.GetCSVGrid((TextAsset) files[i]));
         }
-        files = new List<Object>(Resources.LoadAll("Levels/Quadrants/Q5/"));
+        files = new List<UnityEngine.Object>(Resources.LoadAll("Levels/Quadrants/Q5/"));
         for (int i = 0; i < files.Count; i++)
         {
             zoneList5x5.Add(ExcelCSVParser.GetCSVGrid((TextAsset) files[i]));

@@ -1,4 +1,3 @@
-using Entities.ModulesSlotRuntimeObjects;
 using UI;
 using UnityEngine;
 
@@ -26,6 +25,6 @@ public class RunNodeTypeEvent : RunNodeType
     
     public override void Serialize(ref Backend.SaveGameStruct_RunNode result)
     {
-        result.RunNodeType = Backend.RunNodeTypes.Enum_Event;
+        result.RunNodeType = (uint)Backend.SaveGameStruct_RunNodeType.Event;
     }
 }

@@ -4,7 +4,6 @@ using Characters.Enemies;
 using Characters.Mechas;
 using PlayerControl.States;
 using UnityEngine;
-using PlayerControl.Transitions;
 using Tutorial;
 
 namespace PlayerControl

@@ -1,4 +1,3 @@
-using InputEvents;
 using RunSystems;
 using System.Collections.Generic;
 using UnityEngine;

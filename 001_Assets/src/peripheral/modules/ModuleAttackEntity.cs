@@ -1,11 +1,7 @@
-using Enums;
 using Characters;
-using MyBox;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Upgrades;
-using Upgrades.Treelike;
 using Modules.Commands;
 
 namespace Modules.Enemies
@@ -37,7 +33,7 @@ namespace Modules.Enemies
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            Command RadiusCommand = new RadiusCommand(0, attacker, selectedTilePosition, RADIUS);
+            Command RadiusCommand = new RadiusCommand(0, attacker, selectedTilePosition, RADIUS, false, true, true);
             return RadiusCommand;
         }
         
@@ -54,7 +50,7 @@ namespace Modules.Enemies
 
 			
 			//Adding all the subcommands
-			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea));
+			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea, true));
 			commands.Add(new RotateCharacterCommand(0, attacker, selectedTilePosition));
             commands.Add(new PlayAnimationCommand(0, attacker, "orbitalsatellite"));
             commands.Add(new CommandScreenShake(0, 0.4f, 0.15f, 60, true, attacker.currentLevelReferences.currentCameraBehaviour));
@@ -111,15 +107,15 @@ namespace Modules.Enemies
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            Command ImpactAreaCommand = new RadiusCommand(0, attacker, selectedTilePosition, 0);
+            Command ImpactAreaCommand = new RadiusCommand(0, attacker, selectedTilePosition, 0, false, true, true);
             return ImpactAreaCommand;
         }
         
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
 			//Creating the commands that are reused/aggregated into others
-            Command getAttackDistanceCommand = new LineCommand(0, attacker, selectedTilePosition, 4, diagonalsFirst: false, attackOnClick: false, 
-                                                                removeGizmosFirst: true, artificialTargetPosition: true, forAttack: true);
+            Command getAttackDistanceCommand = new LineCommand(0, attacker, selectedTilePosition, 4, false, false, 
+                                                                true, true, true);
 
             List<TileBehaviour> gizmo = getAttackDistanceCommand.PeekGizmo();
             List<TileBehaviour> impactArea;
@@ -145,7 +141,7 @@ namespace Modules.Enemies
 
 			
 			//Adding all the subcommands
-			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea));
+			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea, true));
 			commands.Add(new RotateCharacterCommand(0f, attacker, selectedTilePosition));
             commands.Add(new PlayAnimationCommand(0, attacker, "lunge"));
             commands.Add(new PlayLoopedSoundCommand(0, "rbt_Beam Laser_attack_sound"));
@@ -173,8 +169,8 @@ namespace Modules.Enemies
 
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            Command crossCommand = new CrossCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), 4, diagonalsFirst: false, 
-            center: false, clockwise90: false, attackOnClick: true, removeGizmosFirst: false, artificialTargetPosition: false);
+            Command crossCommand = new CrossCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), 4, false, 
+            false, false, true, false, false);
 
             return crossCommand;
         }
@@ -206,7 +202,7 @@ namespace Modules.Enemies
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            Command ImpactAreaCommand = new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA);
+            Command ImpactAreaCommand = new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
             return ImpactAreaCommand;
         }
         
@@ -223,7 +219,7 @@ namespace Modules.Enemies
 
 			
 			//Adding all the subcommands
-			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea));
+			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea, true));
 			commands.Add(new RotateCharacterTorsoCommand(0.4f, attacker, selectedTilePosition));
             commands.Add(new CommandScreenShake(0, 0.3f, 0.1f, 50, true, attacker.currentLevelReferences.currentCameraBehaviour));
             commands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), 
@@ -327,7 +323,7 @@ namespace Modules.Enemies
 
 					if(tile!=null)
 					{
-						lineTileStorage.AddRange(attacker.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInLine(tile, dir, RADIUS));
+						lineTileStorage.AddRange(attacker.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInLine(tile, dir, RADIUS, true, false, false, true, false, false));
 						
 						while(tilesInEachLineCorrector.Count < lineTileStorage.Count)
 							tilesInEachLineCorrector.Add(new List<TileBehaviour>());
@@ -356,7 +352,7 @@ namespace Modules.Enemies
 				tile = attacker.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition
 							(attacker.MyCharacterEntity.currentCharacterInfo.currentTile.myEntity.GetTileCoordinates());
 
-				lineTileStorage.AddRange(attacker.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInLine(tile, dir, RADIUS));
+				lineTileStorage.AddRange(attacker.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInLine(tile, dir, RADIUS, true, false, false, true, false, false));
 						
 				while(tilesInEachLineCorrector.Count < lineTileStorage.Count)
 					tilesInEachLineCorrector.Add(new List<TileBehaviour>());
@@ -375,7 +371,7 @@ namespace Modules.Enemies
 
 			
 			//Adding all the subcommands
-			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea));
+			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea, true));
 			commands.Add(new RotateCharacterCommand(0, attacker, selectedTilePosition));
             commands.Add(new PlayAnimationCommand(0, attacker, "firepillars"));
             commands.Add(new CommandWait(0.8f));
@@ -442,7 +438,7 @@ namespace Modules.Enemies
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            Command RadiusCommand = new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA);
+            Command RadiusCommand = new RadiusCommand(0, attacker, selectedTilePosition, WEAPON_IMPACT_AREA, false, true, true);
             return RadiusCommand;
         }
         
@@ -456,7 +452,7 @@ namespace Modules.Enemies
 			List<Command> commands = new List<Command>();
 			
 			//Adding all the subcommands
-			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea));
+			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea, true));
 			commands.Add(new RotateCharacterCommand(0.4f, attacker, selectedTilePosition));
             commands.Add(new CommandScreenShake(0, 0.3f, 0.1f, 50, true, attacker.currentLevelReferences.currentCameraBehaviour));
             commands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), 
@@ -532,7 +528,7 @@ namespace Modules.Enemies
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            Command RadiusCommand = new RadiusCommand(0, attacker, selectedTilePosition, RADIUS);
+            Command RadiusCommand = new RadiusCommand(0, attacker, selectedTilePosition, RADIUS, false, true, true);
             return RadiusCommand;
         }
         
@@ -549,7 +545,7 @@ namespace Modules.Enemies
 
 			
 			//Adding all the subcommands
-			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea));
+			commands.Add(new PaintTilesToAttackEnemiesCommand(0.4f, impactArea, true));
 			commands.Add(new RotateCharacterCommand(0, attacker, selectedTilePosition));
             commands.Add(new PlayAnimationCommand(0, attacker, "orbitalsatellite"));
             commands.Add(new PlaySoundCommand(0, "rbt_charger area_attack_sound"));

@@ -1,4 +1,3 @@
-using BraraVio.Unity.Runtime.Common.Asserts;
 using UnityEngine;
 
 namespace BraraVio.Unity.Runtime.Time

@@ -58,7 +58,7 @@ namespace BraraVio.Unity.Runtime.UI
             if (_hasFocus && _panicMode)
             {
                 _rect.GetWorldCorners(_worldCorners);
-                Vector2 mousePos = Input.mousePosition;
+                Vector2 mousePos = UnityEngine.Input.mousePosition;
                 if (mousePos.x < _worldCorners[0].x || mousePos.x > _worldCorners[2].x ||
                     mousePos.y < _worldCorners[0].y || mousePos.y > _worldCorners[2].y)
                 {

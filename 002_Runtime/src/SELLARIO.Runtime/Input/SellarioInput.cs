@@ -6,7 +6,7 @@ namespace BraraVio.Unity.Runtime.Input
     internal interface IPlatformInput : INativeInput
     {
         bool IsVirtualKeyboardSupported();
-        void OpenVirtualKeyboard(SellarioInput.VirtualKeyboardSpec spec, SellarioInput.VirtualKeyboardKeyboardCallback callback);
+        void OpenVirtualKeyboard(MbsInput.VirtualKeyboardSpec spec, MbsInput.VirtualKeyboardKeyboardCallback callback);
     }
 
     /// <summary>

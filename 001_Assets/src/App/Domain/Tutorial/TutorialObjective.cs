@@ -14,7 +14,7 @@ namespace Tutorial
         public const string _ID = "cameraMovement_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_CameraMovement_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveCameraMovement() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -46,7 +46,7 @@ namespace Tutorial
         public const string _ID = "placeMechas_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_PlaceMechas_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectivePlaceMechas(Vector3? _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -77,7 +77,7 @@ namespace Tutorial
         public const string _ID = "startToPlay_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_StartToPlay_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveStartToPlay() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -97,7 +97,7 @@ namespace Tutorial
         public const string _ID = "mechaSelection_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_MechaSelection_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveMechaSelection(Vector3 _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -129,7 +129,7 @@ namespace Tutorial
         public const string _ID = "mechaReselection_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_MechaSelection_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveMechaReselection() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -160,7 +160,7 @@ namespace Tutorial
         public const string _ID = "mechaMovement_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_MechaMovement_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveMechaMovement(Vector3 _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -190,7 +190,7 @@ namespace Tutorial
         public const string _ID = "selectAttack_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_SelectAttack_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveSelectAttack() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -220,7 +220,7 @@ namespace Tutorial
         public const string _ID = "mechaAttack_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_MechaAttack_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveMechaAttack(Vector3 _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -250,7 +250,7 @@ namespace Tutorial
         public const string _ID = "actionPoints_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_ActionPoints_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveActionPoints() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -280,7 +280,7 @@ namespace Tutorial
         public const string _ID = "executeTurn_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_ExecuteTurn_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveExecuteTurn() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -310,7 +310,7 @@ namespace Tutorial
         public const string _ID = "mechaAbilitySelect_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_AbilitySelect_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveAbilitySelect() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -340,7 +340,7 @@ namespace Tutorial
         public const string _ID = "killEnemyInPreview_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_KillEnemy_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveKillEnemyInPreview(Vector3 _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -361,7 +361,7 @@ namespace Tutorial
         public const string _ID = "killEnemy_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_KillEnemy_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveKillEnemy(Vector3 _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -382,7 +382,7 @@ namespace Tutorial
         public const string _ID = "levelObjectives_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_LevelObjectives_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveLevelObjectives() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -402,7 +402,7 @@ namespace Tutorial
         public const string _ID = "killAllEnemiesInLevel_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_KillAllEnemiesInLevel_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveKillAllEnemiesInLevel() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -422,7 +422,7 @@ namespace Tutorial
         public const string _ID = "jumpKillEnemy_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_JumpAndKillAllEnemiesInLevel_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.right;
+        private const PanelPosition PANEL_POSITION = PanelPosition.right;
 
         private TutorialObjectiveJumpAndKillEnemiesInLevel() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -442,7 +442,7 @@ namespace Tutorial
         public const string _ID = "allMechsActions_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_AllMechsActions_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveAllMechsActions() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -462,7 +462,7 @@ namespace Tutorial
         public const string _ID = "tileBuildingsinfo_ID";
         private const string CHALLENGE_DESCRIPTION = "city_penalty";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveBuildings() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -482,7 +482,7 @@ namespace Tutorial
         public const string _ID = "entergarageInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_StarMapInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveStarMapInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -503,7 +503,7 @@ namespace Tutorial
         public const string _ID = "selectGarage_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_SelectGarage_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveSelectGarage() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -523,7 +523,7 @@ namespace Tutorial
         public const string _ID = "selectPlanet_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_SelectPlanet_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveSelectPlanet(Vector3 _arrowPosition) : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -543,7 +543,7 @@ namespace Tutorial
         public const string _ID = "enterPlanet_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_EnterPlanet_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveEnterPlanet() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -563,7 +563,7 @@ namespace Tutorial
         public const string _ID = "nodesExplanation_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_NodesExplanation";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveNodesExplanation() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -583,7 +583,7 @@ namespace Tutorial
         public const string _ID = "addMechas_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_addMechas_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveAddMechas() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -603,7 +603,7 @@ namespace Tutorial
         public const string _ID = "garageInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_GarageInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveGarageInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -623,7 +623,7 @@ namespace Tutorial
         public const string _ID = "garageMainWeaponSelect_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_GarageMainWeaponSelect_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveGarageMainWeaponSelect() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -643,7 +643,7 @@ namespace Tutorial
         public const string _ID = "garageNewWeaponSelect_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_NewWeaponSelect_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveGarageNewWeaponSelect() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -663,7 +663,7 @@ namespace Tutorial
         public const string _ID = "garageMainWeaponEquip_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_GarageMainWeaponEquip_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveGarageMainWeaponEquip() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -683,7 +683,7 @@ namespace Tutorial
         public const string _ID = "exitGarage_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_ExitGarage_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.rightUp;
+        private const PanelPosition PANEL_POSITION = PanelPosition.rightUp;
 
         private TutorialObjectiveExitGarage() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -703,7 +703,7 @@ namespace Tutorial
         public const string _ID = "abilityAttackInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_AbilityAttack_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveAbilityAttackInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -723,7 +723,7 @@ namespace Tutorial
         public const string _ID = "tileEffectsinfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_TileEffectsInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveTileEffectsInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -743,7 +743,7 @@ namespace Tutorial
         public const string _ID = "coolingActionInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_CoolingActionInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveCoolingActionInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -763,7 +763,7 @@ namespace Tutorial
         public const string _ID = "heatEffectsInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_HeatEffectInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveHeatEffectsInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -783,7 +783,7 @@ namespace Tutorial
         public const string _ID = "overhetedEffectInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_OverheatedEffectInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveOverheatEffectsInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -803,7 +803,7 @@ namespace Tutorial
         public const string _ID = "overhetedEffectTaunt_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_EnemyHeatEffectTaunt_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveOverheatEffectsTaunt() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -823,7 +823,7 @@ namespace Tutorial
         public const string _ID = "enemyHeatEffectsInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_EnemyHeatEffectInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveEnemyHeatEffectsInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {
@@ -843,7 +843,7 @@ namespace Tutorial
         public const string _ID = "enemyOverhetedEffectInfo_ID";
         private const string CHALLENGE_DESCRIPTION = "tut_EnemyOverhetedEffectInfo_description";
         private const int MAX_CHALLENGE_COUNT = 1;
-        private const TutorialObjectiveViews.PanelPosition PANEL_POSITION = TutorialObjectiveViews.PanelPosition.center;
+        private const PanelPosition PANEL_POSITION = PanelPosition.center;
 
         private TutorialObjectiveEnemyOverheatEffectsInfo() : base(_ID, CHALLENGE_DESCRIPTION, MAX_CHALLENGE_COUNT, PANEL_POSITION)
         {

@@ -33,5 +33,6 @@ namespace Backend
         Combat,
         Store,
         Event,
+        Empty,
     }
 }

@@ -339,7 +339,7 @@ public class GarageMenuBehaviour : MonoBehaviour
             switch (newModule)
             {
                 case AttackModuleEntity entity:
-                    if (entity.attackType == AttackModuleType.mainWeapon)
+                    if (entity.attackType == AttackModuleType.Weapon)
                     {
                         mainWeaponButton.newModuleFeedback.SetActive(true);
                     }
@@ -432,7 +432,7 @@ public class GarageMenuBehaviour : MonoBehaviour
         if (moduleEquippedToCompare is AttackModuleEntity)
         {
             var attackModuleEntity = moduleEquippedToCompare as AttackModuleEntity;
-            if (attackModuleEntity.attackType == AttackModuleType.mainWeapon)
+            if (attackModuleEntity.attackType == AttackModuleType.Weapon)
             {
                 currentModuleGO = Instantiate(RepresentationPool.instance.prefab_EquippedAttackModuleButton,
                     currentModuleInstatiatePosition.transform);
@@ -472,7 +472,7 @@ public class GarageMenuBehaviour : MonoBehaviour
         {
             var attackModuleEQuipped = moduleEquipped as AttackModuleEntity;
             AttackModuleEntity attackModuleToCompare = (AttackModuleEntity)moduleToCompare;
-            if (attackModuleEQuipped.attackType == AttackModuleType.mainWeapon)
+            if (attackModuleEQuipped.attackType == AttackModuleType.Weapon)
             {
                 comparingModuleGO = Instantiate(RepresentationPool.instance.prefab_EquippedAttackModuleButton,
                     comparingModuleInstatiatePosition.transform);
@@ -513,7 +513,7 @@ public class GarageMenuBehaviour : MonoBehaviour
         if (_newModuleEntity is AttackModuleEntity)
         {
             var attackModule = _newModuleEntity as AttackModuleEntity;
-            if (attackModule.attackType == AttackModuleType.mainWeapon)
+            if (attackModule.attackType == AttackModuleType.Weapon)
             {
                 if (MyEntity.availableWeapons.Contains(attackModule))
                 {
@@ -639,7 +639,7 @@ public class GarageMenuBehaviour : MonoBehaviour
             if (nextModuleToEquip is AttackModuleEntity)
             {
                 var moduleType = nextModuleToEquip as AttackModuleEntity;
-                if (moduleType.attackType == AttackModuleType.mainWeapon)
+                if (moduleType.attackType == AttackModuleType.Weapon)
                 {
                     OnModulesButtonClicked(0);
                 }

@@ -87,12 +87,12 @@ public class TileBehaviour : MonoBehaviour
         tileEffectObject = effectToAdd.gameObject;
     }
 
-    public void RemoveTileEffect(bool _isOverWritingTile)
+    public void RemoveTileEffect(bool executeInmediatly)
     {
         if (myEntity.tileEffectState != null)
         {
             myEntity.tileEffectState = null;
-            if (_isOverWritingTile)
+            if (executeInmediatly)
             {
                 Destroy(tileEffectObject);
             }
@@ -153,25 +153,25 @@ public class TileBehaviour : MonoBehaviour
     #endregion
 
     #region MOVEMENTFEEDBACK FUNCTIONS
-    public void SetTileStateFeedbackMove(bool state, bool isTrasparent)
+    public void SetTileStateFeedbackMove(bool state, bool isTrasparent = false)
     {
         spriteStateMoveGizmo.gameObject.SetActive(state);
         SetTrasparency(spriteStateMoveGizmo, isTrasparent);
     }
 
-    public void SetTileStateFeedbackAttack(bool state, bool isTrasparent)
+    public void SetTileStateFeedbackAttack(bool state, bool isTrasparent = false)
     {
         spriteStateAttackGizmo.gameObject.SetActive(state);
         SetTrasparency(spriteStateAttackGizmo, isTrasparent);
     }
 
-    public void SetTileStateFeedbackDamage(bool state, bool isTrasparent)
+    public void SetTileStateFeedbackDamage(bool state, bool isTrasparent = false)
     {
         spriteStateDamageGizmo.gameObject.SetActive(state);
         SetTrasparency(spriteStateDamageGizmo, isTrasparent);
     }
 
-    public void SetTileStateFeedbackHeal(bool state, bool isTrasparent)
+    public void SetTileStateFeedbackHeal(bool state, bool isTrasparent = false)
     {
         spriteStateHealGizmo.gameObject.SetActive(state);
         SetTrasparency(spriteStateHealGizmo, isTrasparent);

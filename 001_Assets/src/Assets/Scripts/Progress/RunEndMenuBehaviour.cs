@@ -1,4 +1,4 @@
-using TorroVik.ZaltaVio;
+using DeckRX.ZaltaVio;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
@@ -70,7 +70,7 @@ public class RunEndMenuBehaviour : MonoBehaviour
 
     [SerializeField]
     GameObject continueButton;
-    public void Init(bool _playerhasWon, string _loseCondition)
+    public void Init(bool _playerhasWon, string _loseCondition = null)
     {
         currentRunManagerEntity = TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.currentRunManagerEntity;
 

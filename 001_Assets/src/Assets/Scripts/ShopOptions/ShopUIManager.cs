@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using Modules;
 using Characters;
 using Cysharp.Text;
+using States;
 
 public class ShopUIManager : MonoBehaviour
 {
@@ -119,7 +120,7 @@ public class ShopUIManager : MonoBehaviour
                     {
                         AttackModuleEntity m = typeNode.modulesToSellList[i].module as AttackModuleEntity;
 
-                        if (a == 0 && m.attackType != AttackModuleType.Primary) continue;
+                        if (a == 0 && m.attackType != AttackModuleType.Weapon) continue;
                         if (a == 1 && m.attackType != AttackModuleType.Ability) continue;
                     }
                     else if( a == 2)
@@ -571,7 +572,7 @@ public class ShopUIManager : MonoBehaviour
 
         if (tempAttackModule != null)
         {
-            if (tempAttackModule.attackType == AttackModuleType.Primary)
+            if (tempAttackModule.attackType == AttackModuleType.Weapon)
             {
                 inventory.availableWeapons.Remove(tempAttackModule);
             }

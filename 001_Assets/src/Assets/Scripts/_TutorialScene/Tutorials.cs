@@ -1,8 +1,7 @@
 using System;
 using Backend;
-using Backend.Characters.Mechas;
+using BraraVio.UnityProject.DataStructures;
 using Characters.Mechas;
-using JetBrains.Annotations;
 using UnityEngine;
 
 namespace Tutorial
@@ -21,7 +20,7 @@ namespace Tutorial
             {
                 IsValid = true,
                 CurrentAct = 0,
-                CurrentRunManagerState = (int)RunManagerEntity.RunManagerState.Combat,
+                CurrentRunManagerState = (int)RunManagerStates.OnEvent,
                 Mechas = new[] { savedMecha },
                 MapGenerator = mapGenerator,
                 GuidCurrentNode = guidCurrentNode,
@@ -69,7 +68,7 @@ namespace Tutorial
             SaveGameStruct_RunNode node0 = new SaveGameStruct_RunNode
             {
                 Guid = guid0,
-                RunNodeType = (uint)RunNodeEntity.RunNodeType.combat,
+                RunNodeType = (uint)SaveGameStruct_RunNodeType.Combat,
                 LocalSale = new Vec3(x: 1, y: 1, z: 1),
                 GuidsIncoming = null,
                 GuidsOutgoing = new[] { guid1 },
@@ -84,7 +83,7 @@ namespace Tutorial
             SaveGameStruct_RunNode node1 = new SaveGameStruct_RunNode
             {
                 Guid = guid1,
-                RunNodeType = (uint)RunNodeEntity.RunNodeType.combat,
+                RunNodeType = (uint)SaveGameStruct_RunNodeType.Combat,
                 LocalSale = new Vec3(x: 1, y: 1, z: 1),
                 GuidsIncoming = new[] { guid0 },
                 GuidsOutgoing = new[] { guid2, guid3 },
@@ -100,7 +99,7 @@ namespace Tutorial
             SaveGameStruct_RunNode node2 = new SaveGameStruct_RunNode
             {
                 Guid = guid2,
-                RunNodeType = (uint)RunNodeEntity.RunNodeType.empty,
+                RunNodeType = (uint)SaveGameStruct_RunNodeType.Empty,
                 LocalPosition = new Vec3(x: 0, y: -20, z: 0),
                 LocalSale = new Vec3(x: 1, y: 1, z: 1),
                 GuidsIncoming = new[] { guid1 },
@@ -111,7 +110,7 @@ namespace Tutorial
             SaveGameStruct_RunNode node3 = new SaveGameStruct_RunNode
             {
                 Guid = guid3,
-                RunNodeType = (uint)RunNodeEntity.RunNodeType.empty,
+                RunNodeType = (uint)SaveGameStruct_RunNodeType.Empty,
                 LocalPosition = new Vec3(x: 0, y: 20, z: 0),
                 LocalSale = new Vec3(x: 1, y: 1, z: 1),
                 GuidsIncoming = new[] { guid1 },
@@ -122,7 +121,7 @@ namespace Tutorial
             SaveGameStruct_RunNode node4 = new SaveGameStruct_RunNode
             {
                 Guid = guid4,
-                RunNodeType = (uint)RunNodeEntity.RunNodeType.@event,
+                RunNodeType = (uint)SaveGameStruct_RunNodeType.Event,
                 LocalSale = new Vec3(x: 1, y: 1, z: 1),
                 GuidsIncoming = new[] { guid2, guid3 },
                 GuidsOutgoing = new[] { guid5 },
@@ -132,7 +131,7 @@ namespace Tutorial
             SaveGameStruct_RunNode node5 = new SaveGameStruct_RunNode
             {
                 Guid = guid5,
-                RunNodeType = (uint)RunNodeEntity.RunNodeType.combat,
+                RunNodeType = (uint)SaveGameStruct_RunNodeType.Combat,
                 LocalSale = new Vec3(x: 1, y: 1, z: 1),
                 GuidsIncoming = new[] { guid4 },
                 GuidsOutgoing = null,

@@ -7,7 +7,6 @@ using Modules;
 using Steamworks;
 using TMPro;
 using UI.GameMenusBehaviours.InitialEquipmentSelectionMenu;
-using UI.Menu;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -945,7 +944,7 @@ public class InitialEquipmentSelectionMenuBehaviour : MonoBehaviour, ILoadble
         _popupCustomizePilotName.gameObject.SetActive(true);
         _popupCustomizePilotName.RequestPilotName(pilotId, baseName, currentName, (result, customName) =>
         {
-            if (result == PilotCustomizeNamePopup.Result.Confirm)
+            if (result == PilotCustomizeNamePopup.Result.Success)
             {
                 _currentEquipment.RegisterCustomPilotName(pilotId, customName);
             }

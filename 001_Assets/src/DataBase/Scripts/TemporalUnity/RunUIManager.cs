@@ -1,15 +1,13 @@
 using System.Collections.Generic;
 using Characters;
 using Cysharp.Text;
-using DataBase.Scripts.UI.GameMenusBehaviours.InitialEquipmentSelectionMenu.RunMapUI;
 using Modules;
 using RunSystems;
 using TMPro;
 using UI.GameMenusBehaviours.InitialEquipmentSelectionMenu.RunMapUI;
-using UI_Sound;
 using UnityEngine;
 using UnityEngine.UI;
-using Event = Contracts.Event;
+using States;
 
 public class RunUIManager : MonoBehaviour
 {

@@ -1,11 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
-using Backend.Unlocks;
 using BraraVio.Unity.Runtime;
 using BraraVio.Unity.Runtime.Achievements;
 using BraraVio.Unity.Runtime.Common;
 using BraraVio.Unity.Runtime.Common.Logging;
 using BraraVio.Unity.Runtime.Localization;
-using Mechas;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -26,12 +24,12 @@ namespace Backend
 		{
 			DontDestroyOnLoad( gameObject );
 
-			MbsLogger.LogInfo( "Game setting up!" );
+			SellarioLogger.LogInfo( "Game setting up!" );
 
 			IgnitedSteelAchievements.Init();
 			IgnitedSteelUnlocks.Init();
 
-			var mbsGameSpec = new MbsGameSpec
+			var mbsGameSpec = new SellarioGameSpec
 			{
 				GameData = new GameData
 				{
@@ -46,7 +44,7 @@ namespace Backend
 					AchievementIds		= IgnitedSteelAchievements.RegisterAchievements(),
 					LocalAchievementsCanvas	= null
 				},
-				Steam = new MbsGameSpecSteam
+				Steam = new SellarioGameSpecSteam
 				{
 					Enabled	= true,
 					AppId	= 0
@@ -59,15 +57,15 @@ namespace Backend
 				}
 			};
 
-			MbsGame.Prepare(mbsGameSpec);
-			MbsLogger.LogInfo("MbsGame::Prepare SUCCESS");
+			SellarioGame.Prepare(mbsGameSpec);
+			SellarioLogger.LogInfo("MbsGame::Prepare SUCCESS");
 		}
 
 
 
 		public void Start()
 		{
-			MbsGame.Start();
+			SellarioGame.Start();
 
 			IgnitedSteelOptions.FirstLoad();
 			LocalizationManager.SetUp( csvLocalizationFile );
@@ -76,21 +74,21 @@ namespace Backend
 			Application.targetFrameRate = 60;
 
 			SingletonBehaviour<RenderingController>.Get().SetupGraphics();
-			MbsGame.Update();
+			SellarioGame.Update();
 
 			SceneManager.LoadScene( "Splash" );
 		}
 
 		public void Update()
 		{
-			MbsGame.Update();
+			SellarioGame.Update();
 		}
 
 		public void OnDestroy()
 		{
 			IgnitedSteelUnlocks.CleanUp();
 
-			MbsGame.Dispose();
+			SellarioGame.Dispose();
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Backend
 			var toRet = new OptionsStruct
 			{
 				IsValid = true,
-				Language = (uint)MbsGame.GetPlatform().GetPreferredLanguage(),
+				Language = (uint)SellarioGame.GetPlatform().GetPreferredLanguage(),
 				IsMute = false,
 				VolumeMenu = 0.7f,
 				VolumeMusic = 0.8f,
@@ -46,17 +46,17 @@ namespace Backend
 		public static void FirstLoad()
 		{
 			OptionsStruct def = GenerateDefaultOptions();
-			MbsSettings.RegisterDefaultSettings<OptionsStruct>(def);
+			SellarioSettings.RegisterDefaultSettings<OptionsStruct>(def);
 
-			MbsSettings.Load<OptionsStruct>( (result, settings) =>
+			SellarioSettings.Load<OptionsStruct>( (result, settings) =>
 			{
-				if (result == MbsSettings.LoadSettingsResult.Error_SettingsNotRegistered_OrOther)
+				if (result == SellarioSettings.LoadSettingsResult.Error)
 				{
 					_options = def;
 
-					MbsSettings.Save( _options, (res) =>
+					SellarioSettings.Save( _options, (res) =>
 					{
-						MbsLogger.LogWarning( $"Save default settings. Result = {res.ToString()}" );
+						SellarioLogger.LogWarning( $"Save default settings. Result = {res.ToString()}" );
 					} );
 				}
 
@@ -66,7 +66,7 @@ namespace Backend
 
 		public static void Save()
 		{
-			MbsSettings.Save( _options, ( res ) => { MbsLogger.LogWarning( $"Save settings result: {res.ToString()}" ); } );
+			SellarioSettings.Save( _options, ( res ) => { SellarioLogger.LogWarning( $"Save settings result: {res.ToString()}" ); } );
 		}
 
 		public static void Reset()

@@ -53,7 +53,7 @@ namespace Backend
 
 		private static void Refresh()
 		{
-			IRichPresence richPresence = MbsSocial.RichPresence.Begin()
+			IRichPresence richPresence = SellarioSocial.RichPresence.Begin()
 							.Title(_title)
 							.Icon("icon");
 

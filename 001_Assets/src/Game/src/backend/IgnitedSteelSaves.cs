@@ -19,7 +19,7 @@ namespace Backend
 		/// <summary>
 		/// Load general game data (locked mechs, achievements...)
 		/// </summary>
-		public static void LoadGeneralData(Action<MbsSaves.LoadResult> callback)
+		public static void LoadGeneralData(Action<SellarioSaves.LoadResult> callback)
 		{
 			var spec = new SaveGameSpec<SaveGameStruct_General>
 			{
@@ -35,23 +35,23 @@ namespace Backend
 				}
 			};
 
-			MbsSaves.Load( spec, ( res, content) =>
+			SellarioSaves.Load( spec, ( res, content) =>
 			{
-				MbsLogger.LogInfo( "[IgnitedSteelSaves::LoadGeneralData] Load result: " + res.ToString() );
+				SellarioLogger.LogInfo( "[IgnitedSteelSaves::LoadGeneralData] Load result: " + res.ToString() );
 
 				switch ( res )
 				{
-					case MbsSaves.LoadResult.Success:
+					case SellarioSaves.LoadResult.Success:
 					{
 						UpdateGeneralSaveData( content );
 						break;
 					}
 
-					case MbsSaves.LoadResult.Error_DataCrc_AutomaticallyFixed:
-					case MbsSaves.LoadResult.Error_HeaderCrc_Failed_CannotFixAutomatically:
+					case SellarioSaves.LoadResult.ChecksumInvalid:
+					case SellarioSaves.LoadResult.ChecksumNotLoaded:
 					{
 						// we don't do anything here, as this data is not necessary for run to continue.
-						MbsLogger.LogError(
+						SellarioLogger.LogError(
 							$"[IgnitedSteelSaves::LoadGeneralData] found a checksum problem: {res.ToString()}" );
 						UpdateGeneralSaveData( content );
 						break;
@@ -138,7 +138,7 @@ namespace Backend
 				Slot = 0
 			};
 
-			MbsSaves.Delete( spec, ( res ) => { MbsLogger.LogInfo( "[IgnitedSteelSaves::EraseGeneralData] Result: " + res.ToString()); });
+			SellarioSaves.Delete( spec, ( res ) => { SellarioLogger.LogInfo( "[IgnitedSteelSaves::EraseGeneralData] Result: " + res.ToString()); });
 		}
 
 		public static void SaveGeneralData()
@@ -188,15 +188,15 @@ namespace Backend
 				Content = _saveGeneral
 			};
 
-			MbsSaves.Save( spec, (res) =>
+			SellarioSaves.Save( spec, (res) =>
 			{
-				if ( res != MbsSaves.SaveResult.Success )
+				if ( res != SellarioSaves.SaveResult.Success )
 				{
-					MbsLogger.LogError("[IgnitedSteelSaves::SaveGeneralData] Save result: " + res.ToString() );
+					SellarioLogger.LogError("[IgnitedSteelSaves::SaveGeneralData] Save result: " + res.ToString() );
 					return;
 				}
 
-				MbsLogger.LogInfo("[IgnitedSteelSaves::SaveGeneralData] Save result: Success" );
+				SellarioLogger.LogInfo("[IgnitedSteelSaves::SaveGeneralData] Save result: Success" );
 			});
 		}
 
@@ -221,7 +221,7 @@ namespace Backend
 				}
 			};
 
-			MbsSaves.Exists( spec, ( res ) => { callback.Invoke(res == MbsSaves.ExistsResult.Success); });
+			SellarioSaves.Exists( spec, ( res ) => { callback.Invoke(res == SellarioSaves.ExistsResult.Exists); });
 		}
 
 		/// <summary>
@@ -236,7 +236,7 @@ namespace Backend
 				Slot = 1
 			};
 
-			MbsSaves.Delete( spec, ( res ) => { MbsLogger.LogInfo( "[IgnitedSteelSaves::EraseRunData] Result: " + res.ToString()); });
+			SellarioSaves.Delete( spec, ( res ) => { SellarioLogger.LogInfo( "[IgnitedSteelSaves::EraseRunData] Result: " + res.ToString()); });
 		}
 
 
@@ -253,29 +253,29 @@ namespace Backend
 				Slot = 1
 			};
 
-			MbsSaves.Load( spec, ( res, content ) =>
+			SellarioSaves.Load( spec, ( res, content ) =>
 			{
-				MbsLogger.LogInfo( "[IgnitedSteelSaves::LoadRunData] Load result: " + res.ToString() );
+				SellarioLogger.LogInfo( "[IgnitedSteelSaves::LoadRunData] Load result: " + res.ToString() );
 
 				switch ( res )
 				{
-					case MbsSaves.LoadResult.Success:
+					case SellarioSaves.LoadResult.Success:
 					{
 						break;
 					}
 
-					case MbsSaves.LoadResult.Error_DataCrc_AutomaticallyFixed:
-					case MbsSaves.LoadResult.Error_HeaderCrc_Failed_CannotFixAutomatically:
+					case SellarioSaves.LoadResult.ChecksumInvalid:
+					case SellarioSaves.LoadResult.ChecksumNotLoaded:
 					{
 						// we don't do anything here, as this data is not necessary for run to continue.
-						MbsLogger.LogWarning(
+						SellarioLogger.LogWarning(
 							$"[IgnitedSteelSaves::LoadRunData] found a checksum problem: {res.ToString()}" );
 						break;
 					}
 
 					default:
 					{
-						MbsLogger.LogError(
+						SellarioLogger.LogError(
 							$"[IgnitedSteelSaves::LoadRunData] found a checksum problem: {res.ToString()}" );
 						callback.Invoke( null );
 						return;
@@ -329,15 +329,15 @@ namespace Backend
 				Content = saveData
 			};
 
-			MbsSaves.Save( spec, (res) =>
+			SellarioSaves.Save( spec, (res) =>
 			{
-				if ( res != MbsSaves.SaveResult.Success )
+				if ( res != SellarioSaves.SaveResult.Success )
 				{
-					MbsLogger.LogError("[IgnitedSteelSaves::SaveRunData] Save result: " + res.ToString() );
+					SellarioLogger.LogError("[IgnitedSteelSaves::SaveRunData] Save result: " + res.ToString() );
 					return;
 				}
 
-				MbsLogger.LogInfo("[IgnitedSteelSaves::SaveRunData] Save result: Success" );
+				SellarioLogger.LogInfo("[IgnitedSteelSaves::SaveRunData] Save result: Success" );
 			});
 		}
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Backend;
-using Backend.SerializableData;
 using Entities.LevelUpPerks;
 
 namespace Modules

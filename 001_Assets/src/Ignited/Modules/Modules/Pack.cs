@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Backend;
-using Backend.SerializableData;
-using Databases.UnlockData;
-using MasterData;
 using Entities.LevelUpPerks;
 
 namespace Modules
@@ -18,7 +15,7 @@ namespace Modules
 
         public IgnitedSteelUnlocks.UnlockType UnlockableType => IgnitedSteelUnlocks.UnlockType.Pack;
 
-        public PackData(string id, string weaponModuleId, string abilityModuleId, string coreModuleId, string packHowToUnlockDescription, int achievementHowToUnlock)
+        public PackData(string id, string weaponModuleId, string abilityModuleId, string coreModuleId, string packHowToUnlockDescription = null, int achievementHowToUnlock = 0)
         {
             ID = id;
             WeaponModuleId = weaponModuleId;

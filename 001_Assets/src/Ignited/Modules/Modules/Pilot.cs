@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Backend;
-using Backend.SerializableData;
-using Databases.UnlockData;
 using UnityEngine;
-using MasterData;
 using TMPro;
 using Entities.LevelUpPerks;
 

@@ -1,6 +1,3 @@
-using Particles;
-using UI.GameHUD;
-using UI.GameOverScreen;
 using UnityEngine;
 
 namespace Characters.Enemies

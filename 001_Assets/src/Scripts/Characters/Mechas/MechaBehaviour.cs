@@ -2,13 +2,9 @@ using Backend;
 using System.Collections.Generic;
 using Modules;
 using Modules.Commands;
-using Particles;
-using Player;
 using Steamworks;
 using TMPro;
 using UI;
-using UI.GameHUD;
-using UI.GameOverScreen;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -16,7 +16,7 @@ public class BountyTooltip : MonoBehaviour
         if (_moduleSelected is AttackModuleEntity)
         {
             AttackModuleEntity currentAttackModule = _moduleSelected as AttackModuleEntity;
-            if (currentAttackModule.attackType == AttackModuleType.Primary)
+            if (currentAttackModule.attackType == AttackModuleType.Weapon)
             {
                 ColorUtility.TryParseHtmlString("#f8655c", out colorToUse);
                 moduleTypeText.SetText(LocalizationManager.GetLocalizedValue("weapon", moduleTypeText));

@@ -1,4 +1,4 @@
-using TorroVik.ZaltaVio;
+using DeckRX.ZaltaVio;
 using Modules;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using TorroVik.ZaltaVio;
+using DeckRX.ZaltaVio;
 using UnityEngine;
 
 public class StatsTooltip : MonoBehaviour
@@ -10,13 +10,13 @@ public class StatsTooltip : MonoBehaviour
     [SerializeField]
     private float verticalOffset;
 	
-    public void Init(string _variableName, string _variableDescription)
+    public void Init(string tooltipTitle, string tooltipDescription)
     {
         statsButton = GetComponent<MbsButton>();
 
         statsButton.onFocusGained = () =>
         {
-            TemporalSingleton<MasterController>.Instance.tooltipManager.ShowTooltip(transform, 0, _variableName ,_variableDescription, horizontalOffset, verticalOffset);
+            TemporalSingleton<MasterController>.Instance.tooltipManager.ShowTooltip(transform, 0, tooltipTitle ,tooltipDescription, horizontalOffset, verticalOffset);
         };
         statsButton.onFocusLost = () =>
         { 

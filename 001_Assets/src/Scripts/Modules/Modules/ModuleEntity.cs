@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Backend;
-using Utils;
 
 namespace Modules {
     public abstract class ModuleEntity : ILevelable {

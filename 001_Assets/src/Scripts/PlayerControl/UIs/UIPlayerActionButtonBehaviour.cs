@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using TemporalSingleton_namespace;
 
 namespace PlayerControl {
     public abstract class PlayerUIAction {
@@ -287,7 +286,7 @@ namespace PlayerControl {
         }
 
         protected void SetActionInButton() {
-                             if(buttonType == UIActionButtonsTypes.movement){
+                             if(buttonType == UIActionButtonsTypes.move){
                 actionInButton = new UIMovementButton(playerControlManager, buttonType);
             }else if(buttonType == UIActionButtonsTypes.attack){
                 actionInButton = new UIAttackAction(playerControlManager, buttonType);
@@ -341,7 +340,7 @@ namespace PlayerControl {
             //Refreshing the no action point image considering the current situation
             noActionPointImage.SetActive(!actionInButton.CanBeSelected);
             //Changing Icon of the movement button when we enter rooted behaviour to inform the player about current state
-            if (buttonType == UIActionButtonsTypes.movement) {
+            if (buttonType == UIActionButtonsTypes.move) {
                 if (!actionInButton.CanBeSelected && playerControlManager.SelectedCharacter.MyCharacterEntity.currentCharacterInfo.effectsOnCharacter.ContainsKey(Effects.CharacterEffectId.rootedEffectID)) {
                     actionIconImage.sprite = RepresentationPool.instance.uiSprRootedEffectNoAction;
                 } else {

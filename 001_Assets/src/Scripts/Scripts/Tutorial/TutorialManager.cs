@@ -32,7 +32,7 @@ namespace Tutorial
                 MyEntity.activeTutorialObjective = null;
         }
         
-        public void ProgressInActiveTutorialObjective(string tutorialChallengeIdToProgressOn, int quantity)
+        public void ProgressInActiveTutorialObjective(string tutorialChallengeIdToProgressOn, int quantity = 1)
         {
             if (MyEntity.activeTutorialObjective != null && 
                 MyEntity.activeTutorialObjective.ID == tutorialChallengeIdToProgressOn)
@@ -42,7 +42,7 @@ namespace Tutorial
             }
         }
         
-        public void SetProgressInActiveTutorialObjective(string tutorialChallengeIdToProgressOn, int newProgress)
+        public void SetProgressInActiveTutorialObjective(string tutorialChallengeIdToProgressOn, int newProgress = 1)
         {
             if (MyEntity.activeTutorialObjective != null && 
                 MyEntity.activeTutorialObjective.ID == tutorialChallengeIdToProgressOn)

@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using Cysharp.Text;
 public static class LocalizationManager
 {
-    public static readonly LanguageIso[] SUPPORTED_LANGUAGES = { LanguageIso.English, LanguageIso.Spanish };
+    public static readonly LanguageIso[] SUPPORTED_LANGUAGES = { LanguageIso.En, LanguageIso.Es };
 
     private static LanguageIso _currentIso;
     private static Dictionary<string, string> _strings;
@@ -18,7 +18,7 @@ public static class LocalizationManager
     {
         LocalizationManager.csvLocalizationFile = localizationFile;
 
-        _currentIso = LanguageIso.None;
+        _currentIso = LanguageIso.Unknown;
         _strings = new Dictionary<string, string>();
 
     }
@@ -32,15 +32,15 @@ public static class LocalizationManager
 
         switch (iso)
         {
-            case LanguageIso.English:
+            case LanguageIso.En:
                 languageID = "En";
                 break;
 
-            case LanguageIso.Spanish:
+            case LanguageIso.Es:
                 languageID = "Es";
                 break;
 
-            case LanguageIso.Chinese:
+            case LanguageIso.Zh:
                 languageID = "Ch";
                 break;
 
@@ -55,11 +55,11 @@ public static class LocalizationManager
         _currentIso = iso;
     }
 
-    public static string GetLocalizedValue(string _key, TextMeshProUGUI _text)
+    public static string GetLocalizedValue(string _key, TextMeshProUGUI _text = null)
     {
         if (_text != null)
         {
-            if (_currentIso == LanguageIso.Chinese)
+            if (_currentIso == LanguageIso.Zh)
             {
                 _text.font = RepresentationPool.instance.chineseFontAsset;
                 _text.fontStyle = FontStyles.Normal;

@@ -18,7 +18,7 @@ namespace BraraVio.Unity.Runtime
 
       if (_spec.Steam.Enabled)
       {
-        if (!SellarioGameSteam.Prepare(spec))
+        if (!MbsGameSteam.Prepare(spec))
           SellarioGameStandalone.Prepare(spec);
       }
       else
@@ -28,7 +28,7 @@ namespace BraraVio.Unity.Runtime
     public static void Start()
     {
       if (_platform.Id == PlatformId.Steam)
-        SellarioGameSteam.Start();
+        MbsGameSteam.Start();
       else
         SellarioGameStandalone.Start();
     }
@@ -37,7 +37,7 @@ namespace BraraVio.Unity.Runtime
     public static void Update()
     {
       if (_platform.Id == PlatformId.Steam)
-        SellarioGameSteam.Update();
+        MbsGameSteam.Update();
       else
         SellarioGameStandalone.Update();
     }
@@ -46,7 +46,7 @@ namespace BraraVio.Unity.Runtime
     public static void Dispose()
     {
       if (_platform is {Id: PlatformId.Steam})
-        SellarioGameSteam.Dispose();
+        MbsGameSteam.Dispose();
       else
         SellarioGameStandalone.Dispose();
     }

@@ -18,7 +18,7 @@ namespace BraraVio.Unity.Runtime.Common
             var instances = FindObjectsOfType<T>();
             if (instances.Length > 1)
             {
-                Common.Logging.MbsLogger.LogWarning($"A SINGLETON OF TYPE {typeof(T)} ALREADY EXISTS!");
+                Common.Logging.SellarioLogger.LogWarning($"A SINGLETON OF TYPE {typeof(T)} ALREADY EXISTS!");
                 Destroy(this.gameObject);
                 return;
             }

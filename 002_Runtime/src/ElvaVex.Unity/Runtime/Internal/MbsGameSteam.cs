@@ -48,39 +48,39 @@ namespace BraraVio.Unity.Runtime.Internal
 
         #endregion
 
-        public static bool Prepare(MbsGameSpec spec)
+        public static bool Prepare(SellarioGameSpec spec)
         {
             _platform = new PlatformSteam(spec.Steam);
             if (_platform.InitResult == default)
                 return false;
 
             //Register platform
-            MbsGame.RegisterPlatform(_platform);
+            SellarioGame.RegisterPlatform(_platform);
             DiscordManager.Init(spec.Discord);
 
             //Saves
             _saves = new PcSaves();
-            MbsSaves.Register(_saves);
+            SellarioSaves.Register(_saves);
 
             //Achievemnts
             _achievements = new SteamAchievements(spec.Achievements);
-            MbsAchievements.Register(_achievements);
+            SellarioAchievements.Register(_achievements);
 
             //Settings
             _settings = new PcSettings();
-            MbsSettings.Register(_settings);
+            SellarioSettings.Register(_settings);
 
             //Stats
             _stats = new SteamStats();
-            MbsStats.Register(_stats);
+            SellarioStats.Register(_stats);
 
             //Users
             _users = new SteamUsers();
-            MbsUsers.Register(_users);
+            SellarioUsers.Register(_users);
 
             //Social
             _social = new SteamSocial();
-            MbsSocial.Register(_social);
+            SellarioSocial.Register(_social);
 
             //Files
             _files = new PcFiles();

@@ -1,4 +1,3 @@
-using BraraVio.Unity.Runtime.Internal.Game;
 using BraraVio.Unity.Runtime.Platform;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using BraraVio.Unity.Runtime.Internal.Game;
 using BraraVio.Unity.Runtime.Platform;
 using Steamworks;
 using UnityEngine;

@@ -19,6 +19,6 @@ public class AchievementUnlockAllAchievements : Achievement
 
 	public override bool HasCompletedTheObjective()
 	{
-		return MbsAchievements.GetUnlockedCount() >= MbsAchievements.GetTotalCount() - 1;
+		return SellarioAchievements.GetUnlockedCount() >= SellarioAchievements.GetTotalCount() - 1;
 	}
 }

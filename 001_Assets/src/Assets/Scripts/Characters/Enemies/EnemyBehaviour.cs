@@ -1,4 +1,3 @@
-using Tiles;
 using UnityEngine;
 
 

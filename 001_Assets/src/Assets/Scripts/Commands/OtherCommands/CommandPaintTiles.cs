@@ -7,11 +7,11 @@ public class PaintTilesToAttackEnemiesCommand: Command
     public List<TileBehaviour> tilesToPaint;
     bool isPainting;
 
-    public PaintTilesToAttackEnemiesCommand(float _executeTime, List<TileBehaviour> _tilesToPaint, bool _isPainting)
+    public PaintTilesToAttackEnemiesCommand(float _executeTime, List<TileBehaviour> _tilesToPaint, bool paintTiles = false)
         : base(_executeTime)
     {
         tilesToPaint = new List<TileBehaviour>(_tilesToPaint);
-        isPainting = _isPainting;
+        isPainting = paintTiles;
     }
 
     public override void Execute()

@@ -78,7 +78,7 @@ public class PlayLoopedSoundCommand : Command
 
 public class StopLoopedSoundCommand : Command
 {
-    public StopLoopedSoundCommand(float _executeTime)
+    public StopLoopedSoundCommand(float _executeTime = 0)
 	: base(_executeTime)
     {
 		

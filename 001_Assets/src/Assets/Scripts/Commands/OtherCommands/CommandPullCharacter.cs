@@ -6,7 +6,6 @@ using System;
 using UnityEngine.Events;
 using Characters;
 using Characters.Enemies;
-using Characters.Turret;
 
 
 

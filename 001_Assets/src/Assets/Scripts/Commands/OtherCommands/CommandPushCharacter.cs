@@ -6,7 +6,6 @@ using System;
 using UnityEngine.Events;
 using Characters;
 using Characters.Enemies;
-using Characters.Turret;
 
 /*
  * Command to generate the command push.
@@ -40,7 +39,7 @@ public class PushCharacterCommand : Command
 
     private List<Command> healthPackCommands;
 
-    public PushCharacterCommand(CharacterBehaviour _attacker, Vector2Int _positionAiming, int _maxPushMovement, bool _moveAttacker, bool _extraDamageIfCollisionWithUnits)
+    public PushCharacterCommand(CharacterBehaviour _attacker, Vector2Int _positionAiming, int _maxPushMovement, bool _moveAttacker = false, bool _extraDamageIfCollisionWithUnits = false)
         : base(0f)
     {
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using Characters;
 using Characters.Enemies;
-using Characters.Turret;
 
 
 /*

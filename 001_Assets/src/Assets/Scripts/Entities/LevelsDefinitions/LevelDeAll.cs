@@ -262,3 +262,213 @@ public class LevelDeAll_Md02 : LevelLayout
 		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
 	}
 }
+
+public class LevelDeAll_Md03 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Md03";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Md03 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Md03(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Md03(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(15, 11);
+		sideOffsetFogStartingPoint = new Vector2Int(2, 2);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Md04 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Md04";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Md04 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Md04(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Md04(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(12, 16);
+		heightOffsetFogStartingPoint = new Vector2Int(1, 2);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Big01 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Big01";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Big01 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Big01(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Big01(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(16, 15);
+		sideOffsetFogStartingPoint = new Vector2Int(1, 2);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Big02 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Big02";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Big02 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Big02(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Big02(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(13, 18);
+		heightOffsetFogStartingPoint = new Vector2Int(2, 2);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Big03 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Big03";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Big03 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Big03(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Big03(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(17, 13);
+		sideOffsetFogStartingPoint = new Vector2Int(2, 1);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}
+
+public class LevelDeAll_Big04 : LevelLayout
+{
+	public const string _ID = "LevelDeAll_Big04";
+
+	public new static LevelLayout New()
+	{
+		return LevelLayout.New(_ID);
+	}
+
+	public static LevelDeAll_Big04 New(TextAsset csvLogicLayout, TextAsset csvVisualLayout)
+	{
+		return new LevelDeAll_Big04(csvLogicLayout, csvVisualLayout);
+	}
+
+	private LevelDeAll_Big04(TextAsset csvLogicLayout, TextAsset csvVisualLayout) : base(_ID, csvLogicLayout, csvVisualLayout)
+	{
+		maxEnemiesInLevel = (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, ID, 1);
+		myObjective = RunNodeTypeCombat.ObjectiveType.DestroyAll;
+		conditionsToEndTheLevel = new List<LevelEndCondition>
+		{
+			new AllPlayerUnitsHaveDied(),
+			new AllEnemyUnitsHaveDied()
+		};
+
+		minDestObs = 200;
+
+		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
+
+		specificMapBorders = new Vector2Int(14, 17);
+		heightOffsetFogStartingPoint = new Vector2Int(1, 1);
+
+		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
+	}
+}

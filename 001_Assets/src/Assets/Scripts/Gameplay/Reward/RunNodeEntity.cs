@@ -154,8 +154,8 @@ public class RunNodeEntity
             Guid = RunNodeGuid.ToString(),
             XHeightInLayer = xHeightInLayer,
             YLayerInMap = yLayerInMap,
-            LocalSale = new Backend.Vec3(localScale),
-            LocalPosition = new Backend.Vec3(localPosition),
+            LocalSale = new BraraVio.UnityProject.DataStructures.Vec3(localScale),
+            LocalPosition = new BraraVio.UnityProject.DataStructures.Vec3(localPosition),
             GuidsOutgoing = finalOutgoing,
             GuidsIncoming = FinalIncoming,
             CanBeSelected = canBeSelected

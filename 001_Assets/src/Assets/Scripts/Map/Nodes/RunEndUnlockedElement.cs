@@ -22,7 +22,7 @@ public class RunEndUnlockedElement : MonoBehaviour
 
         if (unlockableElement != null)
         {
-            if (unlockableElement.Type == IgnitedSteelUnlocks.UnlockType.Contract)
+            if (unlockableElement.Type == IgnitedSteelUnlocks.UnlockType.Event)
             {
                 unlockedIcon.sprite = RepresentationPool.instance.uiSpr_eventRewardIcon;
 

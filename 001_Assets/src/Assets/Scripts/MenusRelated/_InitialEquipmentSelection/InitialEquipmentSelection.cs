@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Factions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Backend;
-using DG.DemiLib;
 using DG.Tweening;
 using System;
-using Audio;
 using Modules;
 
 namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu

@@ -1,15 +1,7 @@
 using Backend;
-using DG.DemiLib;
 using DG.Tweening;
-using Factions;
-using MBT;
-using Misc;
 using Modules;
-using GameLog;
-using PathOfAchievement;
-using Projectiles;
 using Rewired;
-using UI.MechaCustomizationMenu;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

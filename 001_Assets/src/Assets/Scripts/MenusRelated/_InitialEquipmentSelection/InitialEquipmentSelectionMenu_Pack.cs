@@ -1,17 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Backend;
-using DG.DemiLib;
 using DG.Tweening;
-using Factions;
-using MBT;
-using Misc;
 using Modules;
-using GameLog;
-using PathOfAchievement;
-using Projectiles;
 using Rewired;
-using UI.MechaCustomizationMenu;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;

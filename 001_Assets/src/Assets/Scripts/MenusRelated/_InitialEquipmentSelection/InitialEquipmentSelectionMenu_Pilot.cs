@@ -2,27 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Backend;
-using DG.DemiLib;
 using DG.Tweening;
-using Factions;
-using MBT;
-using Misc;
 using Modules;
-using GameLog;
-using PathOfAchievement;
-using Projectiles;
 using Rewired;
 using Steamworks;
 using TMPro;
-using UI.MechaCustomizationMenu;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
 using Cysharp.Text;
-using MechaExploration.Dialogs;
-using Audio;
-using Modules.PilotLore.UI;
 
 namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
 {

@@ -1,14 +1,7 @@
 using Backend;
-using DG.DemiLib;
 using DG.Tweening;
-using Factions;
-using MBT;
-using Misc;
 using Modules;
-using PathOfAchievement;
-using Projectiles;
 using Rewired;
-using UI.MechaCustomizationMenu;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

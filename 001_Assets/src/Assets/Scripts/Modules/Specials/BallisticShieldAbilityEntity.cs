@@ -30,7 +30,7 @@ namespace Modules
         
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, 0, includeDiagonalTiles: false);
+            return new RadiusCommand(0, attacker, selectedTilePosition, 0, false, true, true);
         }
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
@@ -39,7 +39,7 @@ namespace Modules
 
             var commands = new List<Command>
             {
-                new PaintTilesToAttackEnemiesCommand(0.25f, tiles),
+                new PaintTilesToAttackEnemiesCommand(0.25f, tiles, true),
                 new RotateCharacterTorsoCommand(0,attacker, selectedTilePosition),
                 new PlaySoundCommand(0, "modSP_BallicticShield_sound"),
                 new PlayAnimationCommand(0, attacker, "shoot"),
@@ -55,7 +55,7 @@ namespace Modules
         
         public override Command GetWeaponRangeAreaCommand(CharacterBehaviour attacker)
         {
-            return new RadiusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), currentModuleStats.range, includeDiagonalTiles: false);
+            return new RadiusCommand(0, attacker, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), currentModuleStats.range);
         }
     }
 }

@@ -126,7 +126,7 @@ namespace Characters
                     currentRunManagerEntity.Contracts.ProgressDeadlineInActiveChallenge("upg_upgradedModule", 1);
                     currentRunManagerEntity.Contracts.ProgressInActiveChallenge("upg_movementCostLessAP", 1);
                 }
-                TileEntity tileToBeAttacked = attackerBehaviour.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(attackedPosition);
+                TileEntity tileToBeAttacked = attackerBehaviour.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(attackedPosition).myEntity;
                 attackerBehaviour.currentLevelReferences.currentLevelManager.MyEntity.levelStats.SetLastAttack(usedModule, PeekGizmo());
                 attackerBehaviour.currentLevelReferences.currentLevelManager.MyEntity.levelStats.AddOneAttackDone();
             }
@@ -161,7 +161,7 @@ namespace Characters
                     currentTime += numberOfSecondsBetweenSpheres;
                 }
             }
-            else if (attackerBehaviour.MyCharacterEntity.ActiveModuleEntity.GetAttackEffectAnimation().movementTrailType == MovementTrail.MovementTrailType.line)
+            else if (attackerBehaviour.MyCharacterEntity.ActiveModuleEntity.GetAttackEffectAnimation().movementTrailType == MovementTrail.MovementTrailType.lineRenderer)
             {
                 aimLineRendererObject = GameObject.Instantiate(RepresentationPool.instance.prefab_aimPrevisualizationLineRenderer, attackerBehaviour.currentLevelReferences.currentLevelManager.transform);
                 LineRenderer aimLineRenderer = aimLineRendererObject.GetComponent<LineRenderer>();

@@ -148,7 +148,7 @@ public class PlayerRunStatistics
             TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.playerStatistics.AddOneAcidPlanetCompleted();
         }
 
-        if (objectiveType == RunNodeTypeCombat.ObjectiveType.KillAll)
+        if (objectiveType == RunNodeTypeCombat.ObjectiveType.DestroyAll)
         {
             TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.playerStatistics.AddOneKillAllCombatCompleted();
         }

@@ -128,7 +128,7 @@ public class RunManagerEntity
 
 
 
-    public RunManagerEntity(InitialEquipmentSelectionMenu.InitialEquipment initialEquipment)
+    public RunManagerEntity(InitialEquipment initialEquipment)
     {
         shouldPaintPathsFromShip = true;
         secondPartEventsForThisRun = new List<EventWeights>();
@@ -172,7 +172,7 @@ public class RunManagerEntity
         initialEquipment.ApplyNewGamePlusModifiers(this);
     }
 
-    public RunManagerEntity(Backend.SaveGameStruct_Run saveData) : this(new InitialEquipmentSelectionMenu.InitialEquipment())
+    public RunManagerEntity(Backend.SaveGameStruct_Run saveData) : this(new InitialEquipment())
     {
         _currentRunAct = saveData.CurrentAct;
         maxActs = saveData.MaxActs;
@@ -443,7 +443,7 @@ public class RunManagerEntity
 
         _levelLayoutQueue.PrepareForAct(currentRunAct);
 
-        if (_objective == RunNodeTypeCombat.ObjectiveType.Destroy)
+        if (_objective == RunNodeTypeCombat.ObjectiveType.DestroyAll)
         {
             return _levelLayoutQueue.PopDestroyEnemy();
         }

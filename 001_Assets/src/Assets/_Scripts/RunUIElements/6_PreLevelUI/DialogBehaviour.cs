@@ -38,7 +38,8 @@ public class DialogBehaviour : MonoBehaviour
     {
         InitialDialog,
         FirstDeathDialog,
-        FinalDialog
+        FinalDialog,
+        Draw
     }
 
     public void Update()

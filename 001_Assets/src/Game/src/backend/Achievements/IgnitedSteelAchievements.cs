@@ -139,7 +139,7 @@ namespace Backend
 		[MethodImpl( MethodImplOptions.AggressiveInlining)]
 		public static bool IsUnlocked( Achievement ach )
 		{
-			return MbsAchievements.IsUnlocked( ach.AchievementId );
+			return SellarioAchievements.IsUnlocked( ach.AchievementId );
 		}
 
 		/// <summary>
@@ -188,14 +188,14 @@ namespace Backend
 
 		private static void UnlockAchievement( string id, Achievement ach )
 		{
-			if ( MbsAchievements.IsUnlocked( ach.AchievementId ) )
+			if ( SellarioAchievements.IsUnlocked( ach.AchievementId ) )
 			{
 				return;
 			}
 
 			_achievementsShowingForFirstTime.Add( id );
 
-			MbsAchievements.Unlock( ach.AchievementId );
+			SellarioAchievements.Unlock( ach.AchievementId );
 			TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.currentRunManagerEntity?.playerRunStatistics.unlockedItemsIDsInRun.Add(ach.GetElementToUnlockID);
 
 			TemporalSingleton<MasterController>.Instance.achievementDisplay.Enqueue(ach);

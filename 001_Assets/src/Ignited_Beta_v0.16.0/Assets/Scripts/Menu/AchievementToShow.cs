@@ -1,6 +1,5 @@
 using System.Text;
 using TMPro;
-using Achievements;
 using Modules;
 using UnityEngine;
 using UnityEngine.UI;

@@ -73,9 +73,9 @@ namespace PlayerControl.States
                 //Hay acciones encoladas
                 else
                 {
-                    if (myPlayerControlManager.MyPlayerControlManagerEntity.PeekPlayerControlAction().UIactionButtonUsed.actionType == UIActionButtonsTypes.confirmMovement &&
+                    if (myPlayerControlManager.MyPlayerControlManagerEntity.PeekPlayerControlAction().UIactionButtonUsed.actionType == UIActionButtonsTypes.move &&
                         myPlayerControlManager.currentLevelReferences.currentUIManager.currentAttackModeUI.selectedUIActionButton != null &&
-                        myPlayerControlManager.currentLevelReferences.currentUIManager.currentAttackModeUI.selectedUIActionButton.buttonType != UIActionButtonsTypes.confirmMovement &&
+                        myPlayerControlManager.currentLevelReferences.currentUIManager.currentAttackModeUI.selectedUIActionButton.buttonType != UIActionButtonsTypes.move &&
                         myPlayerControlManager.currentLevelReferences.currentUIManager.currentAttackModeUI.actionsButtons[0].CanBeSelected
                        )
                     {

@@ -4,7 +4,6 @@ using Backend;
 using Characters;
 using UnityEngine.Assertions;
 using Modules.Enemies;
-using Utils;
 
 namespace Modules {
     public class AttackModuleStats {

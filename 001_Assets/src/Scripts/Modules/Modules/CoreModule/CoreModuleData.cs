@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utils;
 
 namespace Modules {
     public class CoreModuleData : ModuleData {

@@ -47,7 +47,7 @@ public class ModuleSubstitutionModulesVisualization: MonoBehaviour
         if (moduleToShow is AttackModuleEntity)
         {
             attackModuleEntity = moduleToShow as AttackModuleEntity;
-            if (attackModuleEntity.attackType == AttackModuleType.Primary)
+            if (attackModuleEntity.attackType == AttackModuleType.Weapon)
             {
                 myModuleToChange = Instantiate(RepresentationPool.instance.GetModuleRepresentation(moduleToShow.ID), EquippedModuleSpawnPos.transform);
             }
@@ -98,7 +98,7 @@ public class ModuleSubstitutionModulesVisualization: MonoBehaviour
         if (moduleToShow is AttackModuleEntity)
         {
             attackModuleEntity = moduleToShow as AttackModuleEntity;
-            if (attackModuleEntity.attackType == AttackModuleType.Primary)
+            if (attackModuleEntity.attackType == AttackModuleType.Weapon)
             {
                 myOtherModule = Instantiate(RepresentationPool.instance.GetModuleRepresentation(moduleToShow.ID), OtherModuleSpawnPos.transform);
             }

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Rewired;
 using UnityEngine.SceneManagement;
 using TMPro;
-using Managers;
 
 public class PauseMenuBehaviour : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Characters;
-using Characters.Commands;
 using Modules.Commands;
 using Modules.FormulaSystem;
 
@@ -14,8 +13,8 @@ namespace Modules
         
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID,
-            nameString: $"SA_IcePiercer_name",
-            descriptionString: $"SA_IcePiercer_description",
+            moduleName: $"SA_IcePiercer_name",
+            description: $"SA_IcePiercer_description",
             type: AttackModuleType.Weapon,
             rangeType: RepresentationPool.RangeType.LINE,
             impactType: RepresentationPool.ImpactType.LINE);
@@ -39,7 +38,7 @@ namespace Modules
             // Ice depend of biomes
             switch (attacker.currentLevelReferences.currentTileManager.currentBiomeMap)
             {
-                case RepresentationPool.BiomeType.Base:
+                case RepresentationPool.BiomeType.Snow:
                     heatToAddCalculated = Mathf.RoundToInt(HeatToAddToTarget * (CharacterEntity.GetBiomeHeatMultiplier(attacker.currentLevelReferences.currentTileManager.currentBiomeMap) + 1));
                     break;
                 case RepresentationPool.BiomeType.Desert:

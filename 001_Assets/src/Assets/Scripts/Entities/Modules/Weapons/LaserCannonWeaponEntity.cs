@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Characters;
-using Characters.Commands;
 using Modules.Commands;
 using Modules.FormulaSystem;
 
@@ -15,8 +14,8 @@ namespace Modules
         // Stats values
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID,
-            nameString: $"WP_LaserCannon_name", 
-            descriptionString: $"WP_LaserCannon_description", 
+            moduleName: $"WP_LaserCannon_name", 
+            description: $"WP_LaserCannon_description", 
             type: AttackModuleType.Weapon,
             rangeType: RepresentationPool.RangeType.LINE,
             impactType: RepresentationPool.ImpactType.THREE_TILES);

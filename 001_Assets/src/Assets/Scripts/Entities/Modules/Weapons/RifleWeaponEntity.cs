@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Characters;
-using Characters.Commands;
 using Modules.Commands;
 using Modules.FormulaSystem;
 
@@ -14,8 +13,8 @@ namespace Modules
 
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID,
-            nameString: $"WP_Rifle_name",
-            descriptionString: $"WP_Rifle_description",
+            moduleName: $"WP_Rifle_name",
+            description: $"WP_Rifle_description",
             type: AttackModuleType.Weapon,
             rangeType: RepresentationPool.RangeType.DIAMOND,
             impactType: RepresentationPool.ImpactType.ONE_TILE);
@@ -29,7 +28,7 @@ namespace Modules
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)    // Command for an attack on it's own
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, 0, asASeconderyEffect: false, isAnAttack: true, giveInmunity: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, 0, false, true, true);
         }
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)      // Command that an attack will execute
@@ -58,7 +57,7 @@ namespace Modules
             {
                 commands.Add(new PlaySoundCommand(0, "modWP_Rifle_sound"));
                 commands.Add(new PlayAnimationCommand(0, attacker, "shoot"));
-                commands.Add(new CommandInstantiateMovableFX(0.1f, attacker, RepresentationPool.instance.fx_rifleProjectileProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity));
+                commands.Add(new CommandInstantiateMovableFX(0.1f, attacker, RepresentationPool.instance.fx_rifleProjectileProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, true));
               
                 commands.Add(new CommandInstantiateFX(0, attacker.transform, RepresentationPool.instance.fx_rifleHit, new Vector3(selectedTilePosition.x, 0.5f, selectedTilePosition.y), Quaternion.identity));
                 commands.Add(new PlayRandomSoundFromList(0, SoundString.IMPACT_BULLET_LIST_SOUNDS));

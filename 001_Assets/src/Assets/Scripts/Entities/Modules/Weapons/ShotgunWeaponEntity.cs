@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Characters;
-using Characters.Commands;
 using Modules.Commands;
 using Modules.FormulaSystem;
 
@@ -14,8 +13,8 @@ namespace Modules
         
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID,
-            nameString: $"WP_Shotgun_name",
-            descriptionString: $"WP_Shotgun_description",
+            moduleName: $"WP_Shotgun_name",
+            description: $"WP_Shotgun_description",
             type: AttackModuleType.Weapon,
             rangeType: RepresentationPool.RangeType.LINE,
             impactType: RepresentationPool.ImpactType.CONE);

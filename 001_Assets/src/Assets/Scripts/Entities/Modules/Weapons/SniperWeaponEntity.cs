@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Characters;
-using Characters.Commands;
 using Modules.Commands;
 using Modules.FormulaSystem;
 
@@ -16,8 +15,8 @@ namespace Modules
         
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID,
-            nameString: $"WP_Sniper_name",
-            descriptionString: $"WP_Sniper_description",
+            moduleName: $"WP_Sniper_name",
+            description: $"WP_Sniper_description",
             type: AttackModuleType.Weapon,
             rangeType: RepresentationPool.RangeType.LINE,
             impactType: RepresentationPool.ImpactType.ONE_TILE);
@@ -34,7 +33,7 @@ namespace Modules
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)     // Command for an attack on it's own
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, 0, asASeconderyEffect: false, isAnAttack: true, giveInmunity: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, 0, false, true, true);
         }
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)      // Command that an attack will execute

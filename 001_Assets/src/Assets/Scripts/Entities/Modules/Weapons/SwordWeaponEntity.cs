@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Characters;
-using Characters.Commands;
 using Modules.Commands;
 using Modules.FormulaSystem;
 
@@ -13,8 +12,8 @@ namespace Modules
         public static string _ID => "mod_Sword";
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID,
-            nameString: $"WP_Sword_name",
-            descriptionString: $"WP_Sword_description",
+            moduleName: $"WP_Sword_name",
+            description: $"WP_Sword_description",
             type: AttackModuleType.Weapon,
             rangeType: RepresentationPool.RangeType.LINE,
             impactType: RepresentationPool.ImpactType.ONE_TILE);
@@ -32,7 +31,7 @@ namespace Modules
             attacker.ResetCharacterTorsoRotation();
             attacker.RotateCharacterFacingPosition(selectedTilePositionVector);
 
-            return new RadiusCommand(0, attacker, selectedTilePosition, 0, asASeconderyEffect: false, isAnAttack: true, giveInmunity: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, 0, false, true, true);
         }
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)     // Command that an attack will execute

@@ -1,5 +1,4 @@
 using Characters;
-using Characters.BehaviourStateMachines;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Characters;
-using Characters.BehaviourStateMachines;
 using Modules.Commands;
 using UnityEngine;
  

@@ -1,4 +1,4 @@
-using TorroVik.ZaltaVio;
+using DeckRX.ZaltaVio;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using Modules;
-using Localization;
 
 public class AchievementDisplay : MonoBehaviour
 {

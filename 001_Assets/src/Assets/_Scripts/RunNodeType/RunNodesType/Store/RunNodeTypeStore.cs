@@ -59,7 +59,8 @@ public class RunNodeTypeStore : RunNodeType
                 ModuleEntity store_ModuleEntity = null;
                 switch (moduleFromBackend.ModuleType)
                 {
-                    case ModuleData.Type.Attack:
+                    case ModuleData.Type.Weapon:
+                    case ModuleData.Type.Ability:
                         store_ModuleEntity = AttackModuleEntity.NewInstance(moduleID);
                         break;
                     case ModuleData.Type.Core:

@@ -11,8 +11,8 @@ namespace Modules
 
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID, 
-            moduleNameKey: "WP_AtomicHeavyMG_name",
-            descriptionKey: "WP_AtomicHeavyMG_description", 
+            moduleName: "WP_AtomicHeavyMG_name",
+            description: "WP_AtomicHeavyMG_description", 
             type: AttackModuleType.Weapon, 
             rangeType: RepresentationPool.RangeType.DIAMOND, 
             impactType : RepresentationPool.ImpactType.THREE_TILES
@@ -48,7 +48,7 @@ namespace Modules
             }
             attackCommands.Add(new CommandScreenShake(0f, 0.6f, 0.1f, 60, true, attacker.currentLevelReferences.currentCameraBehaviour));
             attackCommands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition, projectileVelocity / 5,
-                durationCameraFollow: 2.25f));
+                2.25f));
 
             for (int i = 0; i < 5; i++)
             {
@@ -60,7 +60,7 @@ namespace Modules
                     if (impactTiles[j] != null)
                     {
                         attackCommands.Add(new CommandInstantiateMovableFX(0f, attacker, RepresentationPool.instance.fx_atomicHeavyMGProjectile, GetAttackEffectAnimation(),
-                            impactTiles[j].myEntity.GetTileCoordinates(), projectileVelocity, followTargetTile: true));
+                            impactTiles[j].myEntity.GetTileCoordinates(), projectileVelocity, true));
                     }
                 }
                 

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using Rewired.UI.ControlMapper;
 using UnityEngine;
 using Backend;
-using Mechas;
 using BraraVio.Unity.Runtime.Common;
 using Obraren.UserInterface.Menus.Tooltips;
 

@@ -6,7 +6,7 @@ namespace BraraVio.Unity.Runtime.Internal.PC.Standalone
 {
     internal class StandaloneSocial : IPlatformSocial
     {
-        public MbsSocial.Features SupportedFeatures => MbsSocial.Features.Basic;
+        public SellarioSocial.Features SupportedFeatures => SellarioSocial.Features.Basic;
 
         public void Dispose() { }
 

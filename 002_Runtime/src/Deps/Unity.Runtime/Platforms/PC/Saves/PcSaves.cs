@@ -244,7 +244,7 @@ namespace BraraVio.Unity.Runtime.Saves.Platform
             // check if the file exists
             if (!File.Exists(path))
             {
-                callback(SellarioSaves.GetDetailsResult.NotFound, default);
+                callback(SellarioSaves.GetDetailsResult.FileNotFound, default);
                 return;
             }
 

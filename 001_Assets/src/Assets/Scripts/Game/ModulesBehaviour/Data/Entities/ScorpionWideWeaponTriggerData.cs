@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Characters;
 using Modules.Commands;
-using MovementEffects;
 using UnityEngine;
 
 namespace Modules.Enemies

@@ -28,7 +28,7 @@ public class Boss2HotOverheatEffects : IOverheatEffect
 		listOfCommandsToReturn.Add(new PaintTilesToAttackEnemiesCommand(0.5f, myTilesToPaint, true));
 		listOfCommandsToReturn.Add(new PlayAnimationCommand(0.5f, _overheatedEnemy, "heateater"));
 		listOfCommandsToReturn.Add(new CommandInstantiateFX(0.75f, _overheatedEnemy.gameObject.transform, RepresentationPool.instance.fx_katapunBoss2HOT));
-		listOfCommandsToReturn.Add(new AddDamageToIDamageableCommand(0.5f, _overheatedEnemy, customValue: OVERHEATED_DAMAGE));
+		listOfCommandsToReturn.Add(new AddDamageToIDamageableCommand(0.5f, _overheatedEnemy, null, OVERHEATED_DAMAGE));
 		listOfCommandsToReturn.Add(new PlaySoundCommand(0f, "rbt_enemy_overheat_sound"));
 		listOfCommandsToReturn.Add(new CommandScreenShake(0f, 1f, 0.3f, 60f, true, _overheatedEnemy.currentLevelReferences.currentCameraBehaviour));
 		listOfCommandsToReturn.Add(new SetFireTilesCommands(0, myTilesToPaint));

@@ -21,7 +21,7 @@ public class Boss3OverheatEffects : IOverheatEffect
 
 		listOfCommandsToReturn.Add(new InstantiateOverheatIconCommand(0, _overheatedEnemy));
 
-		listOfCommandsToReturn.Add(new AddDamageToIDamageableCommand(0.5f, _overheatedEnemy, customValue: OVERHEATED_DAMAGE));
+		listOfCommandsToReturn.Add(new AddDamageToIDamageableCommand(0.5f, _overheatedEnemy, null, OVERHEATED_DAMAGE));
 
 		listOfCommandsToReturn.Add(new SetInvincibleCommand(0, _overheatedEnemy));
 

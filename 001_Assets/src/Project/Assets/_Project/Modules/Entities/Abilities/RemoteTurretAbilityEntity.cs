@@ -11,8 +11,8 @@ namespace Modules
 
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID, 
-            moduleNameKey: "SA_RemoteTurret_name",
-            descriptionKey: "SA_RemoteTurret_description", 
+            moduleName: "SA_RemoteTurret_name",
+            description: "SA_RemoteTurret_description", 
             type: AttackModuleType.Ability, 
             rangeType: RepresentationPool.RangeType.DIAMOND, 
             impactType : RepresentationPool.ImpactType.ONE_TILE
@@ -28,7 +28,7 @@ namespace Modules
 
         public override Command GetWeaponImpactAreaCommand(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RadiusCommand(0, attacker, selectedTilePosition, radiusToApply: 0);
+            return new RadiusCommand(0, attacker, selectedTilePosition, 0, false, false, true);
         }
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
@@ -41,8 +41,8 @@ namespace Modules
 
             attackCommands.Add(new PlayAnimationCommand(0f, attacker, "shoot"));
             attackCommands.Add(new CommandScreenShake(0f, 0.3f, 0.1f, 50, true, attacker.currentLevelReferences.currentCameraBehaviour));
-            attackCommands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition, projectileVelocity, durationCameraFollow: 2.25f));
-            attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_remoteTurretProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, followTargetTile: true));
+            attackCommands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition, projectileVelocity, 2.25f));
+            attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_remoteTurretProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, true));
             attackCommands.Add(new CommandScreenShake(0f, 0.4f, 0.2f, 40, true, attacker.currentLevelReferences.currentCameraBehaviour));
 
             attackCommands.Add(new SetTurretTileEffect(0f, GetWeaponImpactAreaCommand(attacker, selectedTilePosition).PeekGizmo(), attacker));

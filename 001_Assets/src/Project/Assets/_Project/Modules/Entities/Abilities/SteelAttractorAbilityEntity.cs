@@ -13,8 +13,8 @@ namespace Modules
 
         public static readonly AttackModuleData DATA = new AttackModuleData(
             id: _ID, 
-            moduleNameKey: "SA_SteelAttractor_name",
-            descriptionKey: "SA_SteelAttractor_description", 
+            moduleName: "SA_SteelAttractor_name",
+            description: "SA_SteelAttractor_description", 
             type: AttackModuleType.Ability, 
             rangeType: RepresentationPool.RangeType.LINE, 
             impactType : RepresentationPool.ImpactType.ONE_TILE
@@ -32,7 +32,7 @@ namespace Modules
             attacker.ResetCharacterTorsoRotation();
             attacker.RotateCharacterFacingPosition(attackPosition);
 
-            return new RadiusCommand(0, attacker, selectedTilePosition, radiusToApply: 0, canPickSelfTile: true);
+            return new RadiusCommand(0, attacker, selectedTilePosition, 0, false, true, true);
         }
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
@@ -54,8 +54,8 @@ namespace Modules
             attackCommands.Add(new PlaySoundCommand(0f, "modSP_SteelAtractor_sound"));
             attackCommands.Add(new PlayAnimationCommand(0f, attacker, "abilityMelee"));
             attackCommands.Add(new CommandScreenShake(0f, 1.5f, 0.07f, 40, false, attacker.currentLevelReferences.currentCameraBehaviour));
-            attackCommands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition, projectileVelocity, durationCameraFollow: 2.25f));
-            attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_steelAtractorProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, followTargetTile: true));
+            attackCommands.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition, projectileVelocity, 2.25f));
+            attackCommands.Add(new CommandInstantiateMovableFX(attacker, RepresentationPool.instance.fx_steelAtractorProjectile, GetAttackEffectAnimation(), selectedTilePosition, projectileVelocity, true));
 
             attackCommands.Add(new CommandInstantiateFX(0f, attacker.transform, RepresentationPool.instance.fx_steelAtractorHit, new Vector3(selectedTilePosition.x, 0, selectedTilePosition.y), Quaternion.identity));
 

@@ -35,7 +35,7 @@ public class AttackModuleButtonBehaviour : AbstractModuleButtonBehaviour<Modules
     [SerializeField] private Image impactImage;
 
 
-    public void Init(Modules.AttackModuleEntity currentModule, bool _shouldShowTitle, bool _shouldUseSounds)
+    public void Init(Modules.AttackModuleEntity currentModule, bool _shouldShowTitle = false, bool _shouldUseSounds = false)
     {
         if (!_shouldUseSounds)
         {

@@ -25,7 +25,7 @@ public class CoreModuleButtonBehaviour : UI.GameMenusBehaviours.InitialEquipment
     [SerializeField] private TextMeshProUGUI CoreDescriptionText;
     [SerializeField] private ModuleLevelUIPanelBehaviour moduleLevelBehaviour;
 
-    public void Init(Modules.CoreModuleEntity currentCoreModule, bool _shouldShowTitle, bool _shouldUseSounds)
+    public void Init(Modules.CoreModuleEntity currentCoreModule, bool _shouldShowTitle = false, bool _shouldUseSounds = false)
     {
         if (!_shouldUseSounds)
         {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
-using Michsky.UI.ModernUIPack;
 
 public class CheatsMenu : MonoBehaviour
 {

@@ -70,11 +70,11 @@ namespace BraraVio.Unity.Runtime.Internal
 
             // register files
             _files = new PcFiles();
-            BraraVio.Unity.Runtime.Files.SellarioFiles.Register(_files);
+            BraraVio.Unity.Runtime.Files.MbsFiles.Register(_files);
 
             // register input
             _input = new PcInput();
-            SellarioInput.Register(_input);
+            MbsInput.Register(_input);
         }
 
         public static void Start()

@@ -13,7 +13,7 @@ public class ChargerOverheatEffects : IOverheatEffect
 
 	public List<Command> GetOverheatedEffectsCommands(EnemyBehaviour _overheatedEnemy)
 	{
-		List<TileBehaviour> tilesList = _overheatedEnemy.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInRhombus(_overheatedEnemy.myEnemyEntity.currentCharacterInfo.currentTile, 2, considerInhabited: false, considerOccupied: false, considerWalls: true);
+		List<TileBehaviour> tilesList = _overheatedEnemy.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInRhombus(_overheatedEnemy.myEnemyEntity.currentCharacterInfo.currentTile, 2, false, false, true, false);
 		List<Command> list = new List<Command>();
 		list.Add(new CommandMoveCamera(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour, new Vector2Int(Mathf.FloorToInt(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour.MyCameraEntity.aimedTilePos.x), Mathf.FloorToInt(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour.MyCameraEntity.aimedTilePos.z)), _overheatedEnemy.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), 5f, 2.25f));
 		list.Add(new CommandWait(0.1f));

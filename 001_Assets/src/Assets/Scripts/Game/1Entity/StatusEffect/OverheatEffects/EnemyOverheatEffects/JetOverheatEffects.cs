@@ -12,7 +12,7 @@ public class JetOverheatEffects : IOverheatEffect
 
 	public List<Command> GetOverheatedEffectsCommands(EnemyBehaviour _overheatedEnemy)
 	{
-		List<TileBehaviour> tilesList = _overheatedEnemy.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInCircleWithInterior(_overheatedEnemy.myEnemyEntity.currentCharacterInfo.currentTile, 1, considerInhabited: false, considerOccupied: true, considerWalls: true);
+		List<TileBehaviour> tilesList = _overheatedEnemy.currentLevelReferences.currentTileManager.myEntity.CalculateTilesInCircleWithInterior(_overheatedEnemy.myEnemyEntity.currentCharacterInfo.currentTile, 1, false, true, false);
 		List<Command> list = new List<Command>();
 		list.Add(new CommandMoveCamera(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour, new Vector2Int(Mathf.FloorToInt(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour.MyCameraEntity.aimedTilePos.x), Mathf.FloorToInt(_overheatedEnemy.currentLevelReferences.currentCameraBehaviour.MyCameraEntity.aimedTilePos.z)), _overheatedEnemy.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), 5f, 2.25f));
 		list.Add(new CommandWait(0.1f));

@@ -7,7 +7,7 @@ public class CrossCommand : AreaCommand
     private bool shouldIgnoreWater;
     private bool ifIsStoppingOnObstacleShouldIncludeLastTile;
 
-    public CrossCommand(float _executeTime, Characters.CharacterBehaviour _attacker, Vector2Int _tilePosition, int _radius, bool _shouldStopIfObstacle, bool _shouldIgnoreWater, bool _shouldIncludeObstacles, bool _shouldIncludeAttackableThings, bool _shouldIncludeInitialTile, bool _ifIsStoppingOnObstacleShouldIncludeLastTile) : base(_executeTime, _attacker, _tilePosition, _radius, _shouldIncludeObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile)
+    public CrossCommand(float _executeTime, Characters.CharacterBehaviour _attacker, Vector2Int _tilePosition, int _radius, bool _shouldStopIfObstacle, bool _shouldIgnoreWater = false, bool _shouldIncludeObstacles = false, bool _shouldIncludeAttackableThings = true, bool _shouldIncludeInitialTile = false, bool _ifIsStoppingOnObstacleShouldIncludeLastTile = true) : base(_executeTime, _attacker, _tilePosition, _radius, _shouldIncludeObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile)
     {
         shouldStopIfObstacle = _shouldStopIfObstacle;
         shouldIgnoreWater = _shouldIgnoreWater;

@@ -18,7 +18,7 @@ public class MoveTrailCharacterCommand : Command
     private Vector3 initialShadowPosition= new Vector3();
     private List<Command> healthPackCommands;
 
-    public MoveTrailCharacterCommand(CharacterBehaviour _characterToMove, Vector2Int _positionAiming, MovementTrail _movementTrail, float _fxVelocityMagnitude, bool _updateTilePosition):base(0)
+    public MoveTrailCharacterCommand(CharacterBehaviour _characterToMove, Vector2Int _positionAiming, MovementTrail _movementTrail, float _fxVelocityMagnitude, bool _updateTilePosition = false):base(0)
     {
         characterToMove = _characterToMove;
         endPosition = new Vector3(_positionAiming.x, 0, _positionAiming.y);

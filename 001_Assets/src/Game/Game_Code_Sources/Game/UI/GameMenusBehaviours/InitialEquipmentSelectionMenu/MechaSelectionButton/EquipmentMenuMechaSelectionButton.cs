@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using DeckRX.ZaltaVio;
 using Backend;
 using System.Collections.Generic;
-using Mecharena.Scripts;
 using Modules;
 
 public class EquipmentMenuMechaSelectionButton : MonoBehaviour

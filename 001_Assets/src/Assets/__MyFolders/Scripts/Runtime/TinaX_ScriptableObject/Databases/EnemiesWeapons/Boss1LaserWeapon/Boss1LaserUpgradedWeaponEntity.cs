@@ -1,6 +1,5 @@
 using Characters;
 using Modules.Commands;
-using Modules.Main.Attacks;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
@@ -55,7 +54,7 @@ namespace Modules.Enemies
             result.Add(new PlayAnimationCommand(0f, attacker, "laser"));
             result.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(),
                                     distanceToCenter / 2f, 10));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_ROARS_BOSS, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.BOSS_ROAR, false));
             result.Add(new CommandWait(1.75f));    
             result.Add(new StopLoopedSoundCommand(0f));
 
@@ -105,7 +104,7 @@ namespace Modules.Enemies
             }
 
             result.Add(new CommandScreenShake(0f, 1.5f, 0.3f, 60, true, attacker.currentLevelReferences.currentCameraBehaviour));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_SP_SPACE_WARPER, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.DASH_SOUND, false));
             result.Add(new CommandWait(2.25f));
 
             result.Add(new ModuleAttackInPositionCommand(0f, impactArea, attacker, selectedTilePosition));

@@ -1,6 +1,5 @@
 using Characters;
 using Modules.Commands;
-using Modules.Main.Attacks;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
@@ -58,14 +57,14 @@ namespace Modules.Enemies
 
             result.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(),
                 distanceToCenter / 2f, 6));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_ROARS_BOSS, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.BOSS_ROAR, false));
             result.Add(new CommandWait(1.7f)); 
             result.Add(new StopLoopedSoundCommand(0f));
             result.Add(new InstantiateLineRendererCommand(0f, 1.5f, attacker, RepresentationPool.instance.fx_boss1Laser, north));
             result.Add(new InstantiateLineRendererCommand(0f, 1.5f, attacker, RepresentationPool.instance.fx_boss1Laser, south));
             result.Add(new InstantiateLineRendererCommand(0f, 1.5f, attacker, RepresentationPool.instance.fx_boss1Laser, west));
             result.Add(new InstantiateLineRendererCommand(0f, 1.5f, attacker, RepresentationPool.instance.fx_boss1Laser, east));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_SP_SPACE_WARPER, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.DASH_SOUND, false));
             result.Add(new CommandScreenShake(0f, 2f, 0.2f, 40, true, attacker.currentLevelReferences.currentCameraBehaviour));
             result.Add(new CommandWait(2.25f)); 
             result.Add(new ModuleAttackInPositionCommand(0f, this.GetWeaponImpactAreaCommand(attacker, selectedTilePosition).PeekGizmo(), attacker, selectedTilePosition));

@@ -1,6 +1,5 @@
 using Characters;
 using Modules.Commands;
-using Modules.Main.Attacks;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;

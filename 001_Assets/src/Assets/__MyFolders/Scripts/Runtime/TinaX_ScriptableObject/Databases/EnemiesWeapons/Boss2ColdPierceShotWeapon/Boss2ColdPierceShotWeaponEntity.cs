@@ -1,6 +1,5 @@
 using Characters;
 using Modules.Commands;
-using Modules.Main.Attacks;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -38,7 +37,7 @@ namespace Modules.Enemies
 
             result.Add(new PaintTilesToAttackEnemiesCommand(0.4f, weaponImpactArea, true));
             result.Add(new RotateCharacterTorsoCommand(0.4f, attacker, selectedTilePosition));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_WP_MACHINEGUN1, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.MACHINEGUN1_SOUND, false));
             result.Add(new PlayAnimationCommand(0f, attacker, "pierceshot"));
             result.Add(new CommandScreenShake(0f, 0.3f, 0.1f, 50, true, attacker.currentLevelReferences.currentCameraBehaviour));
             result.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(),

@@ -1,6 +1,5 @@
 using Characters;
 using Modules.Commands;
-using Modules.Main.Attacks;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
@@ -44,14 +43,14 @@ namespace Modules.Enemies
             List<Command> result = new List<Command>();
 
             result.Add(new PaintTilesToAttackEnemiesCommand(0.4f, weaponImpactArea, true));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_SP_CINETIC_PUNCH, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.PUNCH_SOUND, false));
             result.Add(new RotateCharacterCommand(0f, attacker, selectedTilePosition));
             result.Add(new PlayAnimationCommand(0f, attacker, "stab"));
             result.Add(new CommandMoveCamera(attacker.currentLevelReferences.currentCameraBehaviour, attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(),
                         selectedTilePosition, projectileVelocity, 2.25f));
             result.Add(new CommandWait(1f));
             result.Add(new CommandInstantiateFX(0f, attacker.transform, RepresentationPool.instance.fx_boss2ColdStab, new Vector3(selectedTilePosition.x, 0.5f, selectedTilePosition.y), attacker.transform.rotation));
-            result.Add(new PlaySoundCommand(0f, SoundString.MOD_SP_CINETIC_PUNCH, false));
+            result.Add(new PlaySoundCommand(0f, SoundString.PUNCH_SOUND, false));
             result.Add(new CommandScreenShake(0f, 0.4f, 0.2f, 40, true, attacker.currentLevelReferences.currentCameraBehaviour));
             result.Add(new ModuleAttackInPositionCommand(0f, weaponImpactArea, attacker, selectedTilePosition));          
             result.Add(new CommandDeleteInvencibility(0f, weaponImpactArea));

@@ -1,0 +1,55 @@
+namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
+{
+	using UnityEngine;
+	using TMPro;
+	using Characters;
+	using UnityEngine.UI;
+
+	//A mecha in the hangar mecha list: pressing it shows the mecha info (with a controller it equips the mecha)
+	public class MechSelectionOnMechMenuButton : MonoBehaviour
+	{
+		[SerializeField] private Image mechaImage;
+		[SerializeField] private TextMeshProUGUI mechaNameText;
+		[SerializeField] private GameObject equippedIcon;
+
+		private MechaEntity _mecha;
+		private InitialEquipmentSelectionMenuBehaviour _menu;
+		private InitialEquipmentSelectionMenu_Mecha _panel;
+
+		public void Init(MechaEntity mecha, InitialEquipmentSelectionMenuBehaviour menu, InitialEquipmentSelectionMenu_Mecha panel, RepresentationPool.CurrentMechaColor color)
+		{
+			_mecha = mecha;
+			_menu = menu;
+			_panel = panel;
+
+			mechaImage.sprite = RepresentationPool.instance.GetMechaUISpritesIcons(mecha.iD, color);
+			mechaNameText.SetText(LocalizationManager.GetLocalizedValue(mecha.characterName, mechaNameText));
+
+			Button button = GetComponent<Button>();
+			button.onClick.RemoveAllListeners();
+			button.onClick.AddListener(OnButtonPressed);
+		}
+
+		public void ShowHideEquippedIcon(bool hasToShow)
+		{
+			equippedIcon.SetActive(hasToShow);
+		}
+
+		public void ShowInControllerInfo()
+		{
+			_menu.ShowMechInfo(_mecha, false);
+			_panel.SetHighlightedMecha(_mecha);
+		}
+
+		private void OnButtonPressed()
+		{
+			ShowInControllerInfo();
+
+			//With a controller the equip button is hidden: pressing the mecha equips it
+			if (!InputManager.instance.IsControllingWithMouse && _panel.equipMechButton.interactable)
+			{
+				_panel.equipMechButton.onClick.Invoke();
+			}
+		}
+	}
+}

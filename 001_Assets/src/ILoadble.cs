@@ -1,0 +1,4 @@
+public interface ILoadble
+{
+    bool IsDone { get; }
+}

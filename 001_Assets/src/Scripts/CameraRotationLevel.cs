@@ -1,0 +1,8 @@
+// Direction the level camera faces, in clockwise order
+public enum CameraRotationLevel
+{
+    facingNorth,
+    facingEast,
+    facingSouth,
+    facingWest
+}

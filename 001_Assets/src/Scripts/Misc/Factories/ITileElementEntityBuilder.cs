@@ -1,0 +1,4 @@
+public interface ITileElementEntityBuilder
+{
+    TileElementEntity Build();
+}

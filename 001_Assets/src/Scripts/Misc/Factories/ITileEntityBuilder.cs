@@ -1,0 +1,4 @@
+public interface ITileEntityBuilder
+{
+    TileEntity Build();
+}

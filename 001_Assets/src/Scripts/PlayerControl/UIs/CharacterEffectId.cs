@@ -1,0 +1,8 @@
+namespace Effects
+{
+    // Keys of the effects in CharacterInfo.effectsOnCharacter
+    public static class CharacterEffectId
+    {
+        public const int rootedEffectID = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BraraVio.Unity.Runtime.Common.Controls
+{
+    /// <summary>The game's controls, marked with SellarioGameControlsAttribute.</summary>
+    public interface ISellarioGameControls
+    {
+    }
+}

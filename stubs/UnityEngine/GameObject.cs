@@ -1,0 +1,224 @@
+// Stand-in for UnityEngine.GameObject: components, activation and hierarchy lookups (Unity engine is not available here).
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal Transform m_transform;
+		internal bool m_active = true;
+		internal bool isAsset;   // a prefab: not in any scene, never woken
+		internal bool isBlank;   // a blank prefab / placeholder or a clone of one: hands out the components asked of it
+		internal Scene m_scene;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, false, typeof(Transform)) { }
+		public GameObject(string name, params Type[] components) : this(name)
+		{
+			foreach (Type t in components) AddComponent(t);
+		}
+		internal GameObject(string name, bool asset, Type transformType)
+		{
+			this.name = name;
+			isAsset = asset;
+			m_transform = (Transform)Activator.CreateInstance(transformType, true);
+			Attach(m_transform);
+			if (!asset) { m_scene = SceneManager.activeScene; EngineLoop.gameObjects.Add(this); }
+		}
+
+		internal void Attach(Component c) { c.m_gameObject = this; components.Add(c); }
+
+		public GameObject gameObject => this;
+		public Transform transform => m_transform;
+		public bool activeSelf => m_active;
+		public bool activeInHierarchy => !isAsset && !m_destroyed && m_active && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy);
+		public bool isStatic { get; set; }
+		public int layer { get; set; }
+		public string tag { get; set; } = "Untagged";
+		public bool CompareTag(string tag) => this.tag == tag;
+		public Scene scene => isAsset ? default : transform.root.gameObject.m_scene;
+
+		public void SetActive(bool value)
+		{
+			if (m_active == value) return;
+			bool was = activeInHierarchy;
+			m_active = value;
+			bool now = activeInHierarchy;
+			if (!was && now) ActivateTree();
+			else if (was && !now) DeactivateTree();
+		}
+
+		internal void ActivateTree()
+		{
+			foreach (Component c in components.ToArray())
+			{
+				if (c.m_destroyed || !activeInHierarchy) continue;
+				c.AwakeOnce();
+				if (!c.m_destroyed && activeInHierarchy && c.EnabledSelf) c.EnableNow();
+			}
+			foreach (Transform child in m_transform.children.ToArray())
+				if (child.gameObject.m_active && activeInHierarchy) child.gameObject.ActivateTree();
+		}
+
+		internal void DeactivateTree()
+		{
+			foreach (Component c in components.ToArray())
+			{
+				c.DisableNow();
+				if (c is MonoBehaviour mb) mb.StopAllCoroutines();
+			}
+			foreach (Transform child in m_transform.children.ToArray())
+				if (child.gameObject.m_active) child.gameObject.DeactivateTree();
+		}
+
+		// ---- components ----
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		public Component AddComponent(Type type) => AddComponent(type, true);
+
+		internal Component AddComponent(Type type, bool prepare)
+		{
+			if (m_destroyed) return null;
+			if (type == typeof(Transform)) return m_transform;
+			if (typeof(Transform).IsAssignableFrom(type))
+			{
+				if (type.IsInstanceOfType(m_transform)) return m_transform;
+				var nt = (Transform)Activator.CreateInstance(type, true);
+				nt.m_gameObject = this;
+				nt.ReplaceOf(m_transform);
+				components[components.IndexOf(m_transform)] = nt;
+				m_transform.m_destroyed = true;
+				m_transform = nt;
+				return nt;
+			}
+			if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) { Debug.LogError("AddComponent: cannot add " + type.Name); return null; }
+			if (type.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(type, false) != null)
+			{
+				Debug.LogError("Can't add component '" + type.Name + "' to " + name + " because it doesn't allow multiple components of the same type.");
+				return null;
+			}
+			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+					if (req != null && GetComponent(req, false) == null) AddComponent(req, prepare);
+			var c = (Component)Serializer.NewInstance(type);
+			Attach(c);
+			if (prepare) Serializer.Prepare(c);
+			if (activeInHierarchy && !c.m_destroyed)
+			{
+				c.AwakeOnce();
+				if (!c.m_destroyed && activeInHierarchy && c.EnabledSelf) c.EnableNow();
+			}
+			return c;
+		}
+
+		internal Component GetComponent(Type type, bool mayAdd)
+		{
+			foreach (Component c in components)
+				if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
+			if (mayAdd && isBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
+			return null;
+		}
+
+		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T), true);
+		public Component GetComponent(Type type) => GetComponent(type, true);
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in components) if (!c.m_destroyed && c.GetType().Name == type) return c;
+			return null;
+		}
+		public bool TryGetComponent<T>(out T component) { component = (T)(object)GetComponent(typeof(T), false); return component != null; }
+		public bool TryGetComponent(Type type, out Component component) { component = GetComponent(type, false); return component != null; }
+
+		public T[] GetComponents<T>() { var l = new List<T>(); GetComponents(l); return l.ToArray(); }
+		public void GetComponents<T>(List<T> results) { results.Clear(); Collect(typeof(T), false, true, results); }
+		public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(type, false, true, l); return l.ToArray(); }
+		public void GetComponents(Type type, List<Component> results) { results.Clear(); Collect(type, false, true, results); }
+
+		void Collect<T>(Type type, bool children, bool includeInactive, List<T> into)
+		{
+			if (!includeInactive && !activeInHierarchy && !isAsset) return;
+			foreach (Component c in components)
+				if (!c.m_destroyed && type.IsInstanceOfType(c)) into.Add((T)(object)c);
+			if (children)
+				foreach (Transform ch in m_transform.children)
+					if (!ch.gameObject.m_destroyed) ch.gameObject.Collect(type, true, includeInactive, into);
+		}
+
+		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
+		public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+		public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
+		public Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			var l = new List<Component>();
+			Collect(type, true, includeInactive, l);
+			if (l.Count > 0) return l[0];
+			return isBlank && (includeInactive || activeInHierarchy || isAsset) ? GetComponent(type, true) : null;
+		}
+		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(typeof(T), true, includeInactive, l); return l.ToArray(); }
+		public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); Collect(typeof(T), true, includeInactive, results); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { var l = new List<Component>(); Collect(type, true, includeInactive, l); return l.ToArray(); }
+
+		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T), false);
+		public T GetComponentInParent<T>(bool includeInactive) => (T)(object)GetComponentInParent(typeof(T), includeInactive);
+		public Component GetComponentInParent(Type type) => GetComponentInParent(type, false);
+		public Component GetComponentInParent(Type type, bool includeInactive)
+		{
+			for (Transform t = m_transform; t != null; t = t.m_parent)
+				if (includeInactive || t.gameObject.activeInHierarchy || isAsset) { Component c = t.gameObject.GetComponent(type, false); if (c != null) return c; }
+			return null;
+		}
+		public T[] GetComponentsInParent<T>(bool includeInactive = false)
+		{
+			var l = new List<T>();
+			for (Transform t = m_transform; t != null; t = t.m_parent)
+				if (includeInactive || t.gameObject.activeInHierarchy) t.gameObject.Collect(typeof(T), false, true, l);
+			return l.ToArray();
+		}
+
+		// ---- scene lookups ----
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject go in EngineLoop.gameObjects.ToArray())
+			{
+				if (go.m_destroyed || !go.activeInHierarchy) continue;
+				if (name.Contains("/"))
+				{
+					string path = name.StartsWith("/") ? name.Substring(1) : name;
+					int i = path.IndexOf('/');
+					if (go.transform.m_parent == null && go.name == path.Substring(0, i))
+					{
+						Transform t = go.transform.Find(path.Substring(i + 1));
+						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+					}
+				}
+				else if (go.name == name) return go;
+			}
+			return null;
+		}
+		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+		public static GameObject FindGameObjectWithTag(string tag) { var a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
+		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.gameObjects.FindAll(g => !g.m_destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
+
+		internal override void DestroyNow()
+		{
+			if (m_destroyed) return;
+			bool wasActive = activeInHierarchy;
+			Transform parent = m_transform.m_parent;
+			DestroyTree(wasActive);
+			parent?.children.Remove(m_transform);
+			m_transform.m_parent = null;
+		}
+
+		void DestroyTree(bool wasActive)
+		{
+			foreach (Component c in components.ToArray()) c.DestroyComponent(wasActive);
+			foreach (Transform ch in m_transform.children.ToArray()) ch.gameObject.DestroyTree(wasActive && ch.gameObject.m_active);
+			m_destroyed = true;
+			EngineLoop.dirty = true;
+		}
+	}
+}
