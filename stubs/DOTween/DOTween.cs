@@ -1,6 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): tweens do not animate; each waits out its delay and duration in game time
-// (or real time with SetUpdate(true)), then sets its end value and runs its OnComplete callback. Tweens are run each
-// frame by a hidden "[DOTween]" object, as DOTween's own component does.
+// Stand-in for DOTween (DG.Tweening): a tween waits out its time, then sets its end value and runs its OnComplete.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,6 +15,8 @@ namespace DG.Tweening
 
     public delegate void TweenCallback();
 
+    // Each tween waits out its delay and duration in game time (in real time with SetUpdate(true)). Tweens are run each
+    // frame by a hidden "[DOTween]" object, as DOTween's own component does.
     public abstract class Tween
     {
         internal float delay, duration, elapsed;

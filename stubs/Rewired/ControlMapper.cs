@@ -1,10 +1,9 @@
-// Stand-in for Rewired's Control Mapper (Rewired.UI.ControlMapper.ControlMapper) as modified by the game, which hands
-// it the options menu to show again on closing (optionsMenuGo). Remapping screens are not drawn; the mapper opens,
-// and closes on the cancel action.
+// Stand-in for Rewired's Control Mapper (Rewired.UI.ControlMapper.ControlMapper) as the game modified it (optionsMenuGo).
 using UnityEngine;
 
 namespace Rewired.UI.ControlMapper
 {
+    // The remapping screens are not drawn: the mapper opens, and closes on the cancel action.
     public class ControlMapper : MonoBehaviour
     {
         [SerializeField] string _cancelAction = "UIBack";

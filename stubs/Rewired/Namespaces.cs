@@ -1,6 +1,4 @@
-// Stand-in for the parts of Rewired that the game's Rewired sources (IFlightPedalsTemplate.cs,
-// RewiredPointerInputModule.cs) and InputManager.cs name: controller templates, and the namespaces they import,
-// of which the game calls nothing.
+// Stand-in for the Rewired controller templates and namespaces that the game's Rewired sources and InputManager.cs name.
 namespace Rewired
 {
     public interface IControllerTemplate { }

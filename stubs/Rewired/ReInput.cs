@@ -1,5 +1,4 @@
-// Stand-in for Rewired input (Rewired.ReInput, Player, Controller): one player whose actions are answered from the
-// host's input feed (InputFeed); only the keyboard and the mouse are connected, no joystick.
+// Stand-in for Rewired input (Rewired.ReInput, Player, Controller): one player answered from the host's input feed (InputFeed).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

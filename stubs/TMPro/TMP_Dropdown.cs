@@ -1,5 +1,4 @@
-// Stand-in for TextMesh Pro's dropdown and input field (TMPro.TMP_Dropdown, TMP_InputField): they keep their options,
-// value and text as TMP does and draw nothing.
+// Stand-in for TextMesh Pro's dropdown and input field (TMPro.TMP_Dropdown, TMP_InputField): options, value and text as TMP keeps them.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,4 @@
-// Stand-in for TextMesh Pro text (TMPro.TMP_Text, TextMeshProUGUI, TMP_FontAsset): text holders that keep what they
-// would show (text, font, style, visible characters) and draw nothing.
+// Stand-in for TextMesh Pro text (TMPro.TMP_Text, TextMeshProUGUI, TMP_FontAsset): holds what it would show and draws nothing.
 using System.Text.RegularExpressions;
 
 namespace TMPro

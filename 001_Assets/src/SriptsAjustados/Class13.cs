@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class CurrentContractInfo : MonoBehaviour
 {
-	public void Init(StoreContractEntity _currentContract, LevelReferences _currentLevelReferences)
+	public void Init(StoreContractEntity _currentContract, LevelReferences _currentLevelReferences = null)
 	{
 		this.panelInfoCurrentChallenge.SetActive(true);
 		this.contractTitleText.SetText(LocalizationManager.GetLocalizedValue(_currentContract.name, this.contractTitleText), true);

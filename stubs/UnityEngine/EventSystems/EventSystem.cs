@@ -1,5 +1,4 @@
-// Stand-in for Unity's UI event system (UnityEngine.EventSystems): the current selection and the events sent on it.
-// No pointer raycasting runs here: nothing is drawn, so nothing lies under a pointer.
+// Stand-in for Unity's UI event system (UnityEngine.EventSystems): the current selection and the select events; no pointer raycasts.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -8,10 +7,7 @@ namespace UnityEngine.EventSystems
     {
         protected virtual void Awake() { }
         protected virtual void OnEnable() { }
-        protected virtual void Start() { }
         protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
-        public virtual bool IsActive() => isActiveAndEnabled;
     }
 
     public class EventSystem : UIBehaviour

@@ -1,5 +1,4 @@
-// Stand-in for Unity's Animator (UnityEngine.Animator, AnimatorStateInfo): holds its parameters and the state last
-// played. The animation clips are missing art, blank and of zero length, so a played state has run to its end.
+// Stand-in for Unity's Animator (UnityEngine.Animator, AnimatorStateInfo): holds its parameters and the last state played.
 using System.Collections.Generic;
 using System.Text;
 
@@ -14,6 +13,7 @@ namespace UnityEngine
         public float length => 0f;
     }
 
+    // The animation clips are missing art, blank and of zero length: a state played has run to its end.
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();

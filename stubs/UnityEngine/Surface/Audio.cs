@@ -1,10 +1,10 @@
-// Stand-in for Unity audio (UnityEngine.AudioSource, UnityEngine.Audio.AudioMixer/AudioMixerGroup): sources keep their
-// settings and play a clip for its length in real time; nothing is heard.
+// Stand-in for Unity audio (UnityEngine.AudioSource, UnityEngine.Audio.AudioMixer, AudioMixerGroup): holds its settings, plays nothing aloud.
 using System.Collections.Generic;
 using UnityEngine.Audio;
 
 namespace UnityEngine
 {
+    // Plays its clip for the clip's length, in real time.
     public class AudioSource : Behaviour
     {
         [SerializeField] AudioClip m_Clip;

@@ -1,7 +1,7 @@
-// Stand-in for Unity's ParticleSystem: keeps its module settings and its playback time, emits nothing. It plays on
-// awake for its duration (a blank system does not loop).
+// Stand-in for Unity's ParticleSystem (UnityEngine.ParticleSystem): holds its module settings and playback time, emits nothing.
 namespace UnityEngine
 {
+    // Plays on awake for its duration, in game time; a blank system does not loop.
     public class ParticleSystem : Component
     {
         public struct MainModule

@@ -1,5 +1,4 @@
-// Stand-in for Unity's renderers (UnityEngine Renderer, MeshRenderer, SpriteRenderer, LineRenderer,
-// MaterialPropertyBlock, RenderTexture, RenderSettings, Canvas, CanvasGroup): they hold their values and draw nothing.
+// Stand-in for Unity's renderers, render textures, Canvas and CanvasGroup (UnityEngine): they hold their values and draw nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -51,7 +50,11 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
     }
 
-    public class RenderTexture : Texture { }
+    public class RenderTexture : Texture
+    {
+        // Frees the texture's memory on the graphics card; none is held here.
+        public void Release() { }
+    }
 
     public static class RenderSettings
     {

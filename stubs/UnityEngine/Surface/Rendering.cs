@@ -1,5 +1,4 @@
-// Stand-in for Unity's render pipeline and video types the game holds (UnityEngine.Rendering Volume/VolumeProfile,
-// UnityEngine.Video VideoClip) and for UnityEngine.ColorUtility; nothing is rendered or played.
+// Stand-in for UnityEngine.ColorUtility and the render-pipeline and video types the game holds (UnityEngine.Rendering, .Video).
 using System.Globalization;
 
 namespace UnityEngine

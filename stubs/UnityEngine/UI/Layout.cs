@@ -1,5 +1,4 @@
-// Stand-in for Unity UI layout (UnityEngine.UI layout groups, fitters, LayoutRebuilder): they hold their settings; with
-// nothing drawn, no layout is computed.
+// Stand-in for Unity UI layout (UnityEngine.UI layout groups, AspectRatioFitter, LayoutRebuilder): holds its settings, lays nothing out.
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]

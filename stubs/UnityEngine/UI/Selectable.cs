@@ -1,5 +1,4 @@
-// Stand-in for Unity UI controls (UnityEngine.UI Selectable, Button, Toggle, Slider, Scrollbar, ScrollRect): they keep
-// their state, selection and events as Unity does; state transitions change only how they look, so they draw nothing.
+// Stand-in for Unity UI controls (UnityEngine.UI Selectable, Button, Toggle, Slider, Scrollbar, ScrollRect): state and events as Unity's.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -11,14 +10,13 @@ namespace UnityEngine.UI
     {
         [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode;
-        public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
         public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
     }
 
     [Serializable]
     public struct SpriteState
     {
-        public Sprite highlightedSprite, pressedSprite, selectedSprite, disabledSprite;
+        public Sprite highlightedSprite, pressedSprite, selectedSprite;
     }
 
     public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
@@ -120,19 +118,15 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
-        [SerializeField] bool m_WholeNumbers;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); } }
-        public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value, true); }
+        public virtual float value { get => m_Value; set => Set(value, true); }
         public virtual void SetValueWithoutNotify(float input) => Set(input, false);
 
         protected virtual void Set(float input, bool sendCallback)
         {
             float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (m_WholeNumbers) v = Mathf.Round(v);
             if (m_Value == v) return;
             m_Value = v;
             if (sendCallback) m_OnValueChanged.Invoke(v);
@@ -141,22 +135,8 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
-        [Serializable] public class ScrollEvent : UnityEvent<float> { }
         [SerializeField] float m_Value;
-        [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
-        public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-
-        public float value
-        {
-            get => m_Value;
-            set
-            {
-                float v = Mathf.Clamp01(value);
-                if (m_Value == v) return;
-                m_Value = v;
-                m_OnValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp01(value); }
     }
 
     [RequireComponent(typeof(RectTransform))]

@@ -361,7 +361,7 @@ public class ShopUIManager : MonoBehaviour
         }
         else
         {
-            UpgradeModuleScreenUIManager screenUi = currentRunManager.InstantiateSubstitutionMenu(temporalModuleEntity);
+            ModuleSubstitutionBehaviourMenu screenUi = currentRunManager.InstantiateSubstitutionMenu(temporalModuleEntity);
 
             screenUi.confirmButton.onClick.AddListener(() =>
             {

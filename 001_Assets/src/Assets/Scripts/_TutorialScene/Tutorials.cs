@@ -75,7 +75,7 @@ namespace Tutorial
                 Combat_IsTutorial = true,
                 Combat_LevelLayoutId = "TutorialCombat1",
                 Combat_ObjectiveType = (uint)StageZoneObjective.ObjectiveType.destroy,
-                Combat_BiomeType = (uint)BiomeType.forest,
+                Combat_BiomeType = (uint)RepresentationPool.BiomeType.Acid,
                 Combat_ModuleRewards = new[] { Modules.FlameThrowerAbilityEntity._ID }
             };
 
@@ -90,7 +90,7 @@ namespace Tutorial
                 Combat_IsTutorial = true,
                 Combat_LevelLayoutId = "TutorialCombat2",
                 Combat_ObjectiveType = (uint)StageZoneObjective.ObjectiveType.destroy,
-                Combat_BiomeType = (uint)BiomeType.desert,
+                Combat_BiomeType = (uint)RepresentationPool.BiomeType.Desert,
                 Combat_ModuleRewards = new[] { Modules.FireMongerWeaponEntity._ID }
 
             };
@@ -138,7 +138,7 @@ namespace Tutorial
                 Combat_IsTutorial = true,
                 Combat_LevelLayoutId = "TutorialEndCombat",
                 Combat_ObjectiveType = (uint)StageZoneObjective.ObjectiveType.destroy,
-                Combat_BiomeType = (uint)BiomeType.desert,
+                Combat_BiomeType = (uint)RepresentationPool.BiomeType.Desert,
                 Combat_ModuleRewards = null
 
             };
@@ -167,7 +167,7 @@ namespace Tutorial
 
             mapGenerator = new SaveGameStruct_MapGenerator
             {
-                CurrentMapSetting = (int)BiomeType.lavender,
+                CurrentMapSetting = (int)RepresentationPool.BiomeType.Lava,
                 AllEventsUnlockedForThisRun = mapGeneratorEventWeights,
                 GuidsEventsToLoadInThisAct = eventGuids,
                 NodeLayers = new SaveGameStruct_MapGeneratorLayer[]

@@ -3,6 +3,6 @@ namespace Effects
     // Keys of the effects in CharacterInfo.effectsOnCharacter
     public static class CharacterEffectId
     {
-        public const int rootedEffectID = 0;
+        public const int rootedEffectID = (int)CharacterEffectState.CharacterEffectID.Rooted;
     }
 }

@@ -138,12 +138,12 @@ public class RunManagerBehaviour : MonoBehaviour, ILoadble
 
     public void InitState()
     {
-        if (MyEntity.runManagerState == RunManagerStates.ChooseContractStartAct && TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.playerStatistics.hasPlayedTheFirstRun)
+        if (MyEntity.runManagerState == RunManagerStates.None && TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.playerStatistics.hasPlayedTheFirstRun)
         {
             myState = new RunManagerStateChooseContractStartAct(this);
             myState.OnEnter();
         }
-        else if(MyEntity.runManagerState == RunManagerStates.ChooseContractStartAct)
+        else if(MyEntity.runManagerState == RunManagerStates.None)
         {
             myState = new RunManagerStateSelectingNode(this);
             myState.OnEnter();

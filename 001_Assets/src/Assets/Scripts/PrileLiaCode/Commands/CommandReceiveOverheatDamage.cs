@@ -16,7 +16,7 @@ public class CommandReceiveOverheatDamage : Command
 
     public override void Execute()
     {
-        if (attackerBehaviour is MechaBehaviour && attackerBehaviour.MyCharacterEntity.IsOverheated && attackerBehaviour.GetHealthPreview() > 0)
+        if (attackerBehaviour is MechaBehaviour && attackerBehaviour.MyCharacterEntity.IsOverheated)
         {
             attackerBehaviour.AddDamage(attackerBehaviour.MyCharacterEntity.OverheatedDamagePerAttack, attackerBehaviour);
         }

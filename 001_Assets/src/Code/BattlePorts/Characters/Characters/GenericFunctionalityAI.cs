@@ -6,7 +6,7 @@ using System.Linq;
 public static class GenericFunctionalityAI
 {
     //Ataque cargado completo. Si el enemigo ya tiene algo guardado en su standby dispara, si no lo tiene carga el ataque.
-    public static void FullAttackCharged(Characters.EnemyEntity _enEntity, Characters.Enemies.EnemyBehaviour _enBehaviour, IDamageable _objectiveChosen, bool _shouldEndMovement)
+    public static void FullAttackCharged(Characters.EnemyEntity _enEntity, Characters.Enemies.EnemyBehaviour _enBehaviour, IDamageable _objectiveChosen, bool _shouldEndMovement = true)
     {
         _enEntity.haveIMovedThisTurn = _shouldEndMovement;
 

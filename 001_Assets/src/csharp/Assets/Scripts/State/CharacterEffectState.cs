@@ -2,6 +2,8 @@ using UnityEngine;
 
 public abstract class CharacterEffectState
 {
+    public enum CharacterEffectID { Rooted = 0, OnFire = 1, Frozen = 2 }
+
     public int myID;
 
     public CharacterEffectState(int id)
