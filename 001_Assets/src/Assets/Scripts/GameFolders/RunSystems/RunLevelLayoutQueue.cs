@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Backend;
+using BraraVio.Unity.Runtime.Utils.Extensions;
 
 namespace RunSystems
 {
@@ -81,13 +82,7 @@ namespace RunSystems
         {
             queue.Clear();
             queue.AddRange(RepresentationPool.instance.GetLevelLayoutList(objective, _currentAct));
-            for (int i = queue.Count - 1; i > 0; i--)
-            {
-                int j = UnityEngine.Random.Range(0, i + 1);
-                string temp = queue[i];
-                queue[i] = queue[j];
-                queue[j] = temp;
-            }
+            queue.Shuffle();
             index = 0;
         }
 
