@@ -8,13 +8,12 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
     /// <summary>
     /// A starter pack in the hangar pack list: shows its modules; pressing it shows the pack info (with a controller it equips it).
     /// </summary>
-    public class PackSelectionOnPackMenuButton : MonoBehaviour
+    public class PackSelectionOnPackMenuButton : HangarSelectionButton
     {
         [SerializeField] private TextMeshProUGUI packNameText;
         [SerializeField] private Image weaponImage;
         [SerializeField] private Image abilityImage;
         [SerializeField] private Image coreImage;
-        [SerializeField] private GameObject equippedIcon;
         [SerializeField] public GameObject lockedPanel;
 
         [HideInInspector] public int buttonPosition;
@@ -35,31 +34,15 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
             abilityImage.sprite = RepresentationPool.instance.GetMechaUISprites(pack.AbilityModuleId);
             coreImage.sprite = RepresentationPool.instance.GetMechaUISprites(pack.CoreModuleId);
 
-            Button button = GetComponent<Button>();
-            button.onClick.RemoveAllListeners();
-            button.onClick.AddListener(OnButtonPressed);
+            ListenToPress();
         }
 
-        public void ShowHideEquippedIcon(bool hasToShow)
-        {
-            equippedIcon.SetActive(hasToShow);
-        }
+        protected override Button EquipButton => _panel.selectButtonPack;
 
-        public void ShowInControllerInfo()
+        public override void ShowInControllerInfo()
         {
             _panel.SetHighlightedPack(_pack);
             _menu.ShowPackInfo(_pack);
-        }
-
-        private void OnButtonPressed()
-        {
-            ShowInControllerInfo();
-
-            //With a controller the select button is hidden: pressing the pack equips it
-            if (!InputManager.instance.IsControllingWithMouse && _panel.selectButtonPack.interactable)
-            {
-                _panel.selectButtonPack.onClick.Invoke();
-            }
         }
     }
 }

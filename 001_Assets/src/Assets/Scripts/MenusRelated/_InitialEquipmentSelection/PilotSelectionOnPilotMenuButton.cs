@@ -8,10 +8,9 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
     /// <summary>
     /// A pilot in the hangar pilot list: pressing it shows the pilot info (with a controller it equips the pilot).
     /// </summary>
-    public class PilotSelectionOnPilotMenuButton : MonoBehaviour
+    public class PilotSelectionOnPilotMenuButton : HangarSelectionButton
     {
         [SerializeField] private Image pilotImage;
-        [SerializeField] private GameObject equippedIcon;
         [SerializeField] private GameObject equippedInOtherMechaIcon;
 
         private PilotEntity _pilot;
@@ -29,31 +28,15 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
                 : RepresentationPool.instance.GetLockedPilotUISprites(pilot.ID);
             equippedInOtherMechaIcon.SetActive(isEquippedInOtherMecha);
 
-            Button button = GetComponent<Button>();
-            button.onClick.RemoveAllListeners();
-            button.onClick.AddListener(OnButtonPressed);
+            ListenToPress();
         }
 
-        public void ShowHideEquippedIcon(bool hasToShow)
-        {
-            equippedIcon.SetActive(hasToShow);
-        }
+        protected override Button EquipButton => _panel.equipPilotButton;
 
-        public void ShowInControllerInfo()
+        public override void ShowInControllerInfo()
         {
             _panel.SetHighlightedPilot(_pilot);
             _menu.ShowPilotInfo(_pilot);
-        }
-
-        private void OnButtonPressed()
-        {
-            ShowInControllerInfo();
-
-            //With a controller the equip button is hidden: pressing the pilot equips it
-            if (!InputManager.instance.IsControllingWithMouse && _panel.equipPilotButton.interactable)
-            {
-                _panel.equipPilotButton.onClick.Invoke();
-            }
         }
     }
 }

@@ -6,11 +6,10 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
 	using UnityEngine.UI;
 
 	//A mecha in the hangar mecha list: pressing it shows the mecha info (with a controller it equips the mecha)
-	public class MechSelectionOnMechMenuButton : MonoBehaviour
+	public class MechSelectionOnMechMenuButton : HangarSelectionButton
 	{
 		[SerializeField] private Image mechaImage;
 		[SerializeField] private TextMeshProUGUI mechaNameText;
-		[SerializeField] private GameObject equippedIcon;
 
 		private MechaEntity _mecha;
 		private InitialEquipmentSelectionMenuBehaviour _menu;
@@ -25,31 +24,15 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
 			mechaImage.sprite = RepresentationPool.instance.GetMechaUISpritesIcons(mecha.iD, color);
 			mechaNameText.SetText(LocalizationManager.GetLocalizedValue(mecha.characterName, mechaNameText));
 
-			Button button = GetComponent<Button>();
-			button.onClick.RemoveAllListeners();
-			button.onClick.AddListener(OnButtonPressed);
+			ListenToPress();
 		}
 
-		public void ShowHideEquippedIcon(bool hasToShow)
-		{
-			equippedIcon.SetActive(hasToShow);
-		}
+		protected override Button EquipButton => _panel.equipMechButton;
 
-		public void ShowInControllerInfo()
+		public override void ShowInControllerInfo()
 		{
 			_menu.ShowMechInfo(_mecha, false);
 			_panel.SetHighlightedMecha(_mecha);
-		}
-
-		private void OnButtonPressed()
-		{
-			ShowInControllerInfo();
-
-			//With a controller the equip button is hidden: pressing the mecha equips it
-			if (!InputManager.instance.IsControllingWithMouse && _panel.equipMechButton.interactable)
-			{
-				_panel.equipMechButton.onClick.Invoke();
-			}
 		}
 	}
 }
