@@ -24,6 +24,7 @@ namespace Rewired
 
     public class ControllerStatusChangedEventArgs : EventArgs
     {
+        internal ControllerStatusChangedEventArgs(Controller c) { name = c.name; controllerId = c.id; controllerType = c.type; }
         public string name { get; }
         public int controllerId { get; }
         public ControllerType controllerType { get; }
@@ -40,18 +41,27 @@ namespace Rewired
 
         static int Frame => EngineLoop.InFrame ? Time.frameCount : Time.frameCount + 1;
 
-        public static void Press(string action) { Hold(action); actions[action].releaseFrame = Frame + 1; }
+        public static void Press(string action) => Press(action, ReInput.controllers.Keyboard);
+        static void Press(string action, Controller from) { Hold(action, from); actions[action].releaseFrame = Frame + 1; }
 
-        public static void Hold(string action)
+        // A press from a gamepad: the first press connects one (Rewired raises ControllerConnectedEvent), then it is the last active controller.
+        public static void PadPress(string action)
+        {
+            Joystick pad = ReInput.controllers.Joysticks.Count > 0 ? ReInput.controllers.Joysticks[0] : ReInput.Connect(new Joystick(1, "Gamepad"));
+            Press(action, pad);
+        }
+
+        public static void Hold(string action) => Hold(action, ReInput.controllers.Keyboard);
+        static void Hold(string action, Controller from)
         {
             var s = Get(action);
             s.downFrame = Frame; s.since = Time.unscaledTime + (EngineLoop.InFrame ? 0f : EngineLoop.FrameTime); s.releaseFrame = int.MaxValue;
-            ReInput.controllers.SetLastActive(ReInput.controllers.Keyboard);
+            ReInput.controllers.SetLastActive(from);
         }
 
         public static void Release(string action) => Get(action).releaseFrame = Frame;
         public static void SetAxis(string action, float value) => axes[action] = Mathf.Clamp(value, -1f, 1f);
-        public static void Clear() { actions.Clear(); axes.Clear(); }
+        public static void Clear() { actions.Clear(); axes.Clear(); ReInput.ResetState(); }
 
         static State Get(string action) => actions.TryGetValue(action, out var s) ? s : actions[action] = new State();
 
@@ -75,6 +85,8 @@ namespace Rewired
         {
             readonly List<Joystick> joysticks = new List<Joystick>();
             public int joystickCount => joysticks.Count;
+
+            internal void Clear() => joysticks.Clear();
 
             public void AddController(Controller controller, bool removeFromOtherPlayers)
             {
@@ -124,6 +136,9 @@ namespace Rewired
             public Joystick GetJoystick(int joystickId) => joysticks.Find(j => j.id == joystickId);
             public void AddLastActiveControllerChangedDelegate(ActiveControllerChangedDelegate callback) => lastActiveChanged += callback;
 
+            internal void Reset() { joysticks.Clear(); lastActiveChanged = null; lastActive = null; }
+            internal void Add(Joystick j) => joysticks.Add(j);
+
             internal void SetLastActive(Controller c)
             {
                 if (c == lastActive) return;
@@ -137,5 +152,20 @@ namespace Rewired
         public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
         public static event Action<ControllerStatusChangedEventArgs> ControllerDisconnectedEvent;
         public static event Action<ControllerStatusChangedEventArgs> ControllerPreDisconnectEvent;
+
+        internal static Joystick Connect(Joystick j)
+        {
+            controllers.Add(j);
+            ControllerConnectedEvent?.Invoke(new ControllerStatusChangedEventArgs(j));
+            return j;
+        }
+
+        // A new start: no controllers connected, no listeners.
+        internal static void ResetState()
+        {
+            controllers.Reset();
+            foreach (var p in players.Players) p.controllers.Clear();
+            ControllerConnectedEvent = null; ControllerDisconnectedEvent = null; ControllerPreDisconnectEvent = null;
+        }
     }
 }

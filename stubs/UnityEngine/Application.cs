@@ -117,7 +117,9 @@ namespace UnityEngine
 		public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
 		public static void LogErrorFormat(Object context, string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
 		public static void LogException(Exception exception) => LogException(exception, null);
-		public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, exception.StackTrace ?? "");
+		// As Unity's console: the exception, then where it was thrown (here the first frames, on the same line).
+		public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message
+			+ string.Concat(System.Linq.Enumerable.Take((exception.StackTrace ?? "").Split('\n'), 3)).Replace("   at ", " | at "), exception.StackTrace ?? "");
 		public static void LogAssertion(object message) => Write(LogType.Assert, Text(message));
 		public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
 		public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, Text(message)); }

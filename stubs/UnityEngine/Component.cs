@@ -53,6 +53,8 @@ namespace UnityEngine
 			if (m_enabledCalled || m_destroyed || !m_awoken) return;
 			m_enabledCalled = true;
 			Magic.Call(this, Magic.Of(GetType()).OnEnable);
+			if (this is Animator a && a.eventTarget != null) EngineLoop.ScheduleAnimationEvent(a.eventTarget, a.eventMethod, a.eventFrames);
+			else if (PrefabTable.AnimationEvents.TryGetValue(GetType().Name, out var ev)) EngineLoop.ScheduleAnimationEvent(this, ev.method, ev.frames);
 			if (!m_started) { if (Magic.Of(GetType()).any) EngineLoop.startQueue.Add(this); else m_started = true; }
 		}
 		internal void DisableNow()

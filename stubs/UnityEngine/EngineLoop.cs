@@ -21,6 +21,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<(Object obj, double at)> pendingDestroy = new List<(Object, double)>();
+		internal static readonly List<(Component target, string method, int frame)> animationEvents = new List<(Component, string, int)>();
 		internal static bool dirty;
 		static double fixedAccumulator;
 
@@ -52,6 +53,7 @@ namespace UnityEngine
 				CallAll(m => m.Update);
 				foreach (Coroutine c in coroutines.ToArray()) if (c.Ready) c.Advance();
 				RunInvokes();
+				RunAnimationEvents();
 				CallAll(m => m.LateUpdate);
 				foreach (Coroutine c in coroutines.ToArray()) if (c.endOfFrame && !c.done) c.Advance();
 				RunDestroys();
@@ -102,6 +104,18 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void ScheduleAnimationEvent(Component target, string method, int frames) => animationEvents.Add((target, method, Time.frameCount + frames));
+
+		// The animation events whose frame has come, called on their target if it still plays (alive and active).
+		static void RunAnimationEvents()
+		{
+			foreach (var ev in animationEvents.FindAll(e => e.frame <= Time.frameCount))
+			{
+				animationEvents.Remove(ev);
+				if (ev.target != null && ev.target.gameObject.activeInHierarchy) Magic.Call(ev.target, Magic.FindMethod(ev.target.GetType(), ev.method, 0));
+			}
+		}
+
 		internal static void RunDestroys()
 		{
 			for (int guard = 0; guard < 100; guard++)
@@ -126,7 +140,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in gameObjects) { go.m_destroyed = true; foreach (Component c in go.components) c.m_destroyed = true; }
-			gameObjects.Clear(); live.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear();
+			gameObjects.Clear(); live.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); animationEvents.Clear();
 			dirty = false; fixedAccumulator = 0;
 			Time.ResetState(); Input.ResetState(); SceneManager.ResetState(); Application.ResetState();
 			Serializer.ResetState(); Resources.ResetState(); PlayerPrefs.ResetState(); Random.InitState(0);

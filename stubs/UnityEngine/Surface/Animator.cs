@@ -20,6 +20,10 @@ namespace UnityEngine
         readonly HashSet<int> playedStates = new HashSet<int>();
         int currentState;
         public float speed { get; set; } = 1f;
+        // The animation event of the clip that plays when this object is shown (host's table): called on the target.
+        internal MonoBehaviour eventTarget;
+        internal string eventMethod;
+        internal int eventFrames;
 
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
         public void SetTrigger(int id) => parameters[id] = true;

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+
+namespace IgnitedSteel.Host
+{
+    /// <summary>
+    /// What the missing scenes and prefabs hold, as data for the engine stand-in (keys are "Type.field"): the components
+    /// of prefabs and parts, which parts are hidden at first, how many elements a filled list has, the plain values that
+    /// a prefab sets, and the animation events that the game relies on.
+    /// </summary>
+    public static class PrefabData
+    {
+        // Prefabs and parts that must carry a subclass of what the code asks for, or more than one component (each element's, for a
+        // list); by its name, a scene object's other components.
+        public static readonly Dictionary<string, Type[]> Components = new Dictionary<string, Type[]>
+        {
+            ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
+            ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
+            ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+        };
+
+        // Parts of a prefab that it holds hidden until the code shows them.
+        public static readonly string[] HiddenParts =
+        {
+            "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
+            "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
+            "DialogBehaviour.nextLineIcon",
+        };
+
+        // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
+        public static readonly Dictionary<string, int> ListSizes = new Dictionary<string, int>
+        {
+            ["GameOptionsBehaviour.speedButtonsList"] = 3,
+            ["RepresentationPool.*"] = 1,
+            ["RepresentationPool.skyboxList"] = 4,
+            ["RepresentationPool.mecha*"] = 8,
+            ["InitialEquipmentMechasCameras._cameras"] = 3,
+        };
+
+        // Prefab registries: every object field holds a prefab.
+        public static readonly string[] PrefabHolders = { "RepresentationPool" };
+
+        // Exceptions to "a field whose name holds 'pref' holds a prefab, any other is a part of its object".
+        public static readonly string[] PrefabFields = { "MasterController.loadingScreen", "UIRewardBehaviour.garageGridModel" };
+        public static readonly string[] PartFields = { };
+
+        // Public fields that the code fills itself before it reads them.
+        public static readonly string[] EmptyFields = { "GarageMenuBehaviour.currentRunManager", "RunNode.childModelToInstantiate" };
+
+        // Abstract field types → the concrete type the prefabs hold.
+        public static readonly Dictionary<Type, Type> ConcreteTypes = new Dictionary<Type, Type>
+        {
+            [typeof(TMP_Text)] = typeof(TextMeshProUGUI),
+        };
+
+        // Plain values that a prefab sets ("Type.field", or "Type.list[i].member" for an element's member).
+        public static readonly Dictionary<string, object> Values = new Dictionary<string, object>
+        {
+            ["MapGeneratorBehaviour.minNumberNodesStarting"] = 2, ["MapGeneratorBehaviour.maxNumberNodesStarting"] = 4,
+            ["MapGeneratorBehaviour.minNumberNodesPreBoss"] = 2, ["MapGeneratorBehaviour.maxNumberNodesPreBoss"] = 4,
+            ["MapGeneratorBehaviour.horizontalDistanceBetweenLayers"] = 10f, ["MapGeneratorBehaviour.verticalDistanceBetweenNodes"] = 8f,
+            ["MapGeneratorBehaviour.minNodesRandomPositionHorizontal"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionHorizontal"] = 1f,
+            ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
+            ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
+            ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
+        };
+
+        // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.
+        public static readonly Dictionary<string, (string method, int frames)> AnimationEvents = new Dictionary<string, (string, int)>
+        {
+            ["DialogBehaviour.IgnitedSteelLogo"] = ("IgnitedSteelLogoEnd", 120),
+        };
+    }
+}
