@@ -26,7 +26,9 @@ public class RunManagerBehaviour : MonoBehaviour, ILoadble
     bool isDone = false;
     public bool IsDone => isDone;
 
-    RunManagerState myState;
+    // The run entity keeps the state that is entered, so a saved run is continued from it.
+    RunManagerState myState { get => _myState; set { _myState = value; MyEntity.runManagerState = value.myID; } }
+    RunManagerState _myState;
 
     /// <summary>
     /// Planets UI
@@ -138,23 +140,23 @@ public class RunManagerBehaviour : MonoBehaviour, ILoadble
 
     public void InitState()
     {
-        if (MyEntity.runManagerState == RunManagerStates.None && TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.playerStatistics.hasPlayedTheFirstRun)
+        RunManagerStates savedState = MyEntity.runManagerState;
+        if (savedState == RunManagerStates.None && TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.playerStatistics.hasPlayedTheFirstRun)
         {
             myState = new RunManagerStateChooseContractStartAct(this);
             myState.OnEnter();
         }
-        else if(MyEntity.runManagerState == RunManagerStates.None)
+        else if(savedState == RunManagerStates.None)
         {
             myState = new RunManagerStateSelectingNode(this);
             myState.OnEnter();
         }
-
-        if (MyEntity.runManagerState == RunManagerStates.SelectingNode || MyEntity.runManagerState == RunManagerStates.Garage)
+        else if (savedState == RunManagerStates.SelectingNode || savedState == RunManagerStates.Garage)
         {
             myState = new RunManagerStateSelectingNode(this);
             myState.OnEnter();
         }
-        else if (MyEntity.runManagerState == RunManagerStates.OnEvent || MyEntity.runManagerState == RunManagerStates.MovingShip)
+        else if (savedState == RunManagerStates.OnEvent || savedState == RunManagerStates.MovingShip)
         {
             myState = new RunManagerStateOnEvent(this);
             myState.OnEnter();

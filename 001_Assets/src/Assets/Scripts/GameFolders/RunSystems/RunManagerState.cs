@@ -10,8 +10,6 @@ namespace RunSystems
         protected RunManagerState(RunManagerBehaviour runManagerBehaviour, RunManagerStates _ID)
         {
             myID = _ID;
-            // The run entity keeps the state, so a saved run is continued from it.
-            runManagerBehaviour.MyEntity.runManagerState = _ID;
         }
 
         public abstract void Execute();

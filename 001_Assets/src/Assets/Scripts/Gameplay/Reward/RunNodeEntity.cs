@@ -114,6 +114,11 @@ public class RunNodeEntity
                     newType = new RunNodeTypeCombat(_runManager, node);
                     break;
                 }
+            case SaveGameStruct_RunNodeType.Empty:
+                {
+                    newType = new RunNodeTypeEmpty();
+                    break;
+                }
         }
 
         var finalLocalPosition = Vector3.zero;
