@@ -96,7 +96,7 @@ public class LevelDef_Sm04 : LevelLayout
         minDestObs = 200;
         destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-        specificMapBorders = new Vector2Int(11, 12);
+        specificMapBorders = new Vector2Int(10, 12);
         heightOffsetFogStartingPoint = new Vector2Int(1, 1);
 
         landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
@@ -123,7 +123,7 @@ public class LevelDef_Md01 : LevelLayout
         minDestObs = 200;
         destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-        specificMapBorders = new Vector2Int(14, 12);
+        specificMapBorders = new Vector2Int(14, 11);
         sideOffsetFogStartingPoint = new Vector2Int(1, 2);
 
         landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
@@ -255,7 +255,7 @@ public class LevelDef_Big03 : LevelLayout
         minDestObs = 200;
         destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-        specificMapBorders = new Vector2Int(15, 15);
+        specificMapBorders = new Vector2Int(17, 15);
         sideOffsetFogStartingPoint = new Vector2Int(1, 1);
 
         landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));

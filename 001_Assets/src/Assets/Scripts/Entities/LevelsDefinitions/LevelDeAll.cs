@@ -326,7 +326,7 @@ public class LevelDeAll_Md04 : LevelLayout
 
 		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-		specificMapBorders = new Vector2Int(12, 16);
+		specificMapBorders = new Vector2Int(12, 15);
 		heightOffsetFogStartingPoint = new Vector2Int(1, 2);
 
 		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
@@ -361,7 +361,7 @@ public class LevelDeAll_Big01 : LevelLayout
 
 		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-		specificMapBorders = new Vector2Int(16, 15);
+		specificMapBorders = new Vector2Int(16, 13);
 		sideOffsetFogStartingPoint = new Vector2Int(1, 2);
 
 		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
@@ -396,7 +396,7 @@ public class LevelDeAll_Big02 : LevelLayout
 
 		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-		specificMapBorders = new Vector2Int(13, 18);
+		specificMapBorders = new Vector2Int(14, 18);
 		heightOffsetFogStartingPoint = new Vector2Int(2, 2);
 
 		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
@@ -431,7 +431,7 @@ public class LevelDeAll_Big03 : LevelLayout
 
 		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-		specificMapBorders = new Vector2Int(17, 13);
+		specificMapBorders = new Vector2Int(17, 14);
 		sideOffsetFogStartingPoint = new Vector2Int(2, 1);
 
 		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
@@ -466,7 +466,7 @@ public class LevelDeAll_Big04 : LevelLayout
 
 		destroyableObstaclesParameters = new DestroyableObstacleConfig(199, 200);
 
-		specificMapBorders = new Vector2Int(14, 17);
+		specificMapBorders = new Vector2Int(15, 17);
 		heightOffsetFogStartingPoint = new Vector2Int(1, 1);
 
 		landmarkTypesParameters.Add(new LandmarkObstacleConfig(RepresentationPool.instance.GetLandmarkRepresentation("Ostadium"), "Ostadium"));
