@@ -36,6 +36,8 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.skyboxList"] = 4,
             ["RepresentationPool.mecha*"] = 8,
             ["InitialEquipmentMechasCameras._cameras"] = 3,
+            // Star map travel
+            ["TweenLauncher.tweensToLaunch"] = 4,
         };
 
         // Prefab registries: every object field holds a prefab.
@@ -64,6 +66,10 @@ namespace IgnitedSteel.Host
             ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
             ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
             ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
+            // Star map travel
+            ["RunMapSpaceshipBehaviour.movementVelocity"] = 10f, ["RunMapSpaceshipBehaviour.rotationVelocity"] = 5f,
+            ["RunMapSpaceshipBehaviour.initialPositionLeftDisplacement"] = 5f, ["RunMapSpaceshipBehaviour.constantLeftOffset"] = 2f,
+            ["RunCameraBehaviour.cameraMovementVelocity"] = 20f, ["RunCameraBehaviour.cameraLerpVelocity"] = 5f,
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.

@@ -9,7 +9,7 @@ namespace IgnitedSteel.Tests
     /// <summary>A new run from the hangar's Deploy to its act map (J5, J9).</summary>
     public class RunMapTests
     {
-        private static RunManagerEntity Deploy(Play play)
+        internal static RunManagerEntity Deploy(Play play)
         {
             play.Start(Play.ToHangar).Do("seed 7", "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300");
             return MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
