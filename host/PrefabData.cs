@@ -18,6 +18,10 @@ namespace IgnitedSteel.Host
             ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
             ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+            // Star map travel: the saving message's clip ends by destroying it
+            ["RepresentationPool.prefab_MessageSaveGame"] = new[] { typeof(DestroyFXAnim) },
+            // Event (J21): each option button
+            ["EventUIManager.optionsButtons"] = new[] { typeof(EventNodeOption), typeof(UnityEngine.UI.Button) },
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -26,6 +30,12 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
+            // Event (J21)
+            "EventUIManager.optionsButtons", "EventUIManager.endEventButton",
+            // Store (J22)
+            "ShopUIManager.generalConfirmation", "ShopUIManager.modulecontainer", "ShopUIManager.contractConfirmation", "ShopUIManager.healUpConfirmation",
+            "ShopUIManager.notEnoughMoneyPanel", "ShopUIManager.sellModulesConfirmation", "ShopUIManager.sellModulesConfirmationButtons",
+            "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -38,6 +48,10 @@ namespace IgnitedSteel.Host
             ["InitialEquipmentMechasCameras._cameras"] = 3,
             // Star map travel
             ["TweenLauncher.tweensToLaunch"] = 4,
+            // The reward screen's way back to the map (J21, J22, J23)
+            ["UIRewardBehaviour.moduleContainers"] = 3,
+            // Event (J21)
+            ["EventUIManager.optionsButtons"] = 3,
         };
 
         // Prefab registries: every object field holds a prefab.
@@ -76,6 +90,8 @@ namespace IgnitedSteel.Host
         public static readonly Dictionary<string, (string method, int frames)> AnimationEvents = new Dictionary<string, (string, int)>
         {
             ["DialogBehaviour.IgnitedSteelLogo"] = ("IgnitedSteelLogoEnd", 120),
+            // Star map travel
+            ["DestroyFXAnim"] = ("DestroyFX", 120),
         };
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Backend;
 using Map;
 using UnityEngine;
 using Xunit;
@@ -6,12 +8,42 @@ using Object = UnityEngine.Object;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>The act map of a run: travel (J11).</summary>
+    /// <summary>The act map of a run: contracts (J10), travel (J11), events (J21), store (J22), act change (J23).</summary>
     public class StarMapTests
     {
+        private static readonly string[] ToMainMenu = { "wait 120", "press Submit", "wait 60" };
+
+        private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
+
         // The mouse over a planet; then a click on it and on its flag's land button.
         private static string Hover(RunNode node) => $"click RunNode#{Array.IndexOf(Object.FindObjectsOfType<RunNode>(), node)}.OnMouseEnter";
         private static readonly string[] SelectAndLand = { "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode" };
+
+        private delegate void Preparation(ref SaveGameStruct_Run save);
+
+        // The run saved by the game's own call at the reward screen of a won combat planet, continued from the main menu
+        // and left for the map, as the game goes on after a combat.
+        private static void ContinueFromReward(Play play, RunManagerEntity run, RunNodeEntity combat, Preparation prepare = null)
+        {
+            SaveGameStruct_Run save = run.Serialize();
+            save.GuidCurrentNode = combat.RunNodeGuid.ToString();
+            save.CurrentRunManagerState = (uint)RunManagerStates.OnEvent;
+            save.IsOnUIRewardMenu = true;
+            prepare?.Invoke(ref save);
+            IgnitedSteelSaves.SaveRunData(save);
+            play.Start(ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60", "click UIRewardBehaviour.OnLeaveButton", "wait 150");
+        }
+
+        // From the combat planet before a planet of type T, travels there and lands: its node starts.
+        private static RunNodeEntity Visit<T>(Play play, RunManagerEntity run, Preparation prepare = null) where T : RunNodeType
+        {
+            RunNodeEntity planet = Object.FindObjectOfType<MapGeneratorBehaviour>().allNodesPerLayer.SelectMany(layer => layer).Select(n => n.MyEntity)
+                .First(n => n.myRunNodeType is T && n.incoming.Any(i => i.myRunNodeType is RunNodeTypeCombat));
+            ContinueFromReward(play, run, planet.incoming.First(i => i.myRunNodeType is RunNodeTypeCombat), prepare);
+            RunNode node = Object.FindObjectsOfType<RunNode>().First(n => n.MyEntity.RunNodeGuid == planet.RunNodeGuid);
+            play.Do(Hover(node)).Do(SelectAndLand).Do("wait 150");
+            return node.MyEntity;
+        }
 
         [Fact]
         public void LandingOnAReachablePlanetStartsItsNodeAndAnUnreachableOneCannotBeEntered()
@@ -29,6 +61,64 @@ namespace IgnitedSteel.Tests
             play.Do(SelectAndLand).Do("wait 150");
             Assert.Same(planet.MyEntity, run.currentNodeEntity);
             Assert.NotNull(Object.FindObjectOfType<LevelInitializator>());
+        }
+
+        [Fact]
+        public void AnEventOptionAppliesItsCommandsAndFinishOpensTheNextLayer()
+        {
+            var play = new Play();
+            RunNodeEntity planet = Visit<RunNodeTypeEvent>(play, RunMapTests.Deploy(play));
+            var ev = Assert.IsType<Events.Event41LluviaDeEstrellas>(planet.myRunNodeType.myEvent);
+            int health = ev.characterAffected.CurrentHealth;
+
+            // Advance, then its chained option Advance: the affected mech loses 400 health.
+            play.Do("click EventNodeOption#0.OnClick", "click EventNodeOption#0.OnClick");
+            Assert.Equal(Math.Max(1, health - 400), ev.characterAffected.CurrentHealth);
+
+            play.Do("click EventUIManager.OnFinishEventButton", "wait 150");
+            Assert.All(planet.outgoing, next => Assert.True(next.canBeSelected));
+        }
+
+        [Fact]
+        public void TheStoreSellsAModuleForItsPriceBuysItBackAndRefusesWhatCannotBePaid()
+        {
+            var play = new Play();
+            Visit<RunNodeTypeStore>(play, RunMapTests.Deploy(play));
+            var inventory = Run.currentInventory;
+            int money = inventory.currentRunCurrency;
+
+            var offer = Object.FindObjectOfType<ModuleButtonStore>();
+            play.Do("click ModuleButtonStore#0.OnButtonPressed", "click ShopUIManager.confirmButton");
+            Assert.Equal(money -= offer.ButtonPrice, inventory.currentRunCurrency);
+            Assert.True(inventory.TryFindByGuid(offer.module.ModuleGuid, out _));
+
+            var contract = Object.FindObjectOfType<ContractButtonStore>();
+            Assert.True(contract.ButtonPrice > money);
+            play.Do("click ContractButtonStore#0.OnButtonPressed");
+            Assert.Equal(money, inventory.currentRunCurrency);
+            Assert.Null(Run.Contracts.GetActiveStoreContract());
+
+            play.Do("click SellModuleButtonStore.OnButtonPressed");
+            var sell = Object.FindObjectsOfType<ModuleToSellButtonStore>().ToList();
+            int index = sell.FindIndex(b => b.module == offer.module);
+            play.Do($"click ModuleToSellButtonStore#{index}.OnButtonPressed", "click ShopUIManager.confirmButton");
+            Assert.Equal(money + sell[index].ButtonPrice, inventory.currentRunCurrency);
+            Assert.False(inventory.TryFindByGuid(offer.module.ModuleGuid, out _));
+        }
+
+        [Fact]
+        public void AfterTheBossRewardScreenTheNextActBeginsWithItsOwnMapAndRepairedMechs()
+        {
+            var play = new Play();
+            var run = RunMapTests.Deploy(play);
+            ContinueFromReward(play, run, Object.FindObjectOfType<MapGeneratorBehaviour>().bossNode.MyEntity, (ref SaveGameStruct_Run save) => save.Mechas[0].CurrentHealth = 1);
+            play.Do("wait 300");
+
+            Assert.Equal(1, Run.currentRunAct);
+            var map = Object.FindObjectOfType<MapGeneratorBehaviour>();
+            var act = Assert.IsType<MapSettingAct2>(map.MyEntity.currentSettingsAct);
+            Assert.InRange(map.allNodesPerLayer.Count(layer => layer.Count > 0), act.minNumberOfLayers + 1, act.maxNumberOfLayers + 1);
+            Assert.All(Run.currentMechasInRun, mecha => Assert.Equal(mecha.MaxHealth, mecha.CurrentHealth));
         }
     }
 }
