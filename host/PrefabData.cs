@@ -36,6 +36,8 @@ namespace IgnitedSteel.Host
             "ShopUIManager.generalConfirmation", "ShopUIManager.modulecontainer", "ShopUIManager.contractConfirmation", "ShopUIManager.healUpConfirmation",
             "ShopUIManager.notEnoughMoneyPanel", "ShopUIManager.sellModulesConfirmation", "ShopUIManager.sellModulesConfirmationButtons",
             "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
+            // Contracts (J10)
+            "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).

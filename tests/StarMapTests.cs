@@ -46,6 +46,31 @@ namespace IgnitedSteel.Tests
         }
 
         [Fact]
+        public void AContractChosenAtTheActStartIsActiveAndOneBoughtInAStoreTakesItsPrice()
+        {
+            // A player whose first run has ended.
+            var play = new Play().Start(ToMainMenu);
+            var stats = MasterController.Instance.MyMasterControllerEntity.playerStatistics;
+            stats.hasPlayedOnce = stats.hasPlayedTheFirstRun = true;
+            IgnitedSteelSaves.SaveGeneralData();
+
+            play.Start(ToMainMenu).Do("click MainMenuBehaviour.OnStartNewRunButton", "wait 60", "seed 7", "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart",
+                "wait 300", "click ContractButtonStartAct#0.OnButtonPressed", "click ChooseContractAtTheStartOfTheAct.confirmButton");
+            StoreContractEntity chosen = Run.Contracts.GetActiveStoreContract();
+            Assert.NotNull(chosen);
+            Assert.Contains("panelInfoCurrentChallenge", play.Shown);
+
+            // A store's contract replaces it, once the player confirms, for its price.
+            Visit<RunNodeTypeStore>(play, Run, (ref SaveGameStruct_Run save) => save.Inventory.CurrentRunCurrency = 2000);
+            int price = Object.FindObjectOfType<ContractButtonStore>().ButtonPrice;
+            play.Do("click ContractButtonStore#0.OnButtonPressed", "click ShopUIManager.confirmButton");
+            Assert.Contains("contractReplaceConfirmationPanel", play.Shown);
+            play.Do("click ShopUIManager.ConfirmReplacedContract");
+            Assert.Equal(2000 - price, Run.currentInventory.currentRunCurrency);
+            Assert.NotEqual(chosen.Serialize(), Run.Contracts.GetActiveStoreContract().Serialize());
+        }
+
+        [Fact]
         public void LandingOnAReachablePlanetStartsItsNodeAndAnUnreachableOneCannotBeEntered()
         {
             var play = new Play();
