@@ -22,6 +22,8 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.prefab_MessageSaveGame"] = new[] { typeof(DestroyFXAnim) },
             // Event (J21): each option button
             ["EventUIManager.optionsButtons"] = new[] { typeof(EventNodeOption), typeof(UnityEngine.UI.Button) },
+            // Garage (J20): each module place
+            ["GarageMenuBehaviour.allmodulesPlaces"] = new[] { typeof(SelectModule), typeof(UnityEngine.UI.Button) },
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -38,6 +40,10 @@ namespace IgnitedSteel.Host
             "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
             // Contracts (J10)
             "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
+            // Rewards (J19)
+            "UIRewardBehaviour.confirmLeavePanel", "ModuleSubstitutionBehaviourMenu.confirmChangePanel",
+            // Garage (J20)
+            "GarageMenuBehaviour.inventoryPanel", "GarageMenuBehaviour._mechaSwapPilotPopup",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -54,6 +60,8 @@ namespace IgnitedSteel.Host
             ["UIRewardBehaviour.moduleContainers"] = 3,
             // Event (J21)
             ["EventUIManager.optionsButtons"] = 3,
+            // Garage (J20): the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
+            ["GarageMenuBehaviour.allmodulesPlaces"] = 8, ["MechaPilotSwapPopupBehaviour._swapPilotButtons"] = 2, ["MechaPilotSwapButton._perkIcons"] = 3,
         };
 
         // Prefab registries: every object field holds a prefab.
@@ -94,6 +102,14 @@ namespace IgnitedSteel.Host
             ["DialogBehaviour.IgnitedSteelLogo"] = ("IgnitedSteelLogoEnd", 120),
             // Star map travel
             ["DestroyFXAnim"] = ("DestroyFX", 120),
+        };
+
+        // Buttons that the prefab wires to a handler of the object holding them, beside the listeners that the code adds
+        // ("Type.buttonField" → method; Unity's onClick runs the wired handler first).
+        public static readonly Dictionary<string, string> WiredButtons = new Dictionary<string, string>
+        {
+            // Rewards (J19): the substitution menu's confirmation
+            ["ModuleSubstitutionBehaviourMenu.confirmButton"] = "ConfirmSubstitutionModule",
         };
     }
 }

@@ -11,7 +11,7 @@ namespace IgnitedSteel.Tests
     /// <summary>The act map of a run: contracts (J10), travel (J11), events (J21), store (J22), act change (J23).</summary>
     public class StarMapTests
     {
-        private static readonly string[] ToMainMenu = { "wait 120", "press Submit", "wait 60" };
+        internal static readonly string[] ToMainMenu = { "wait 120", "press Submit", "wait 60" };
 
         private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
 
@@ -19,11 +19,10 @@ namespace IgnitedSteel.Tests
         private static string Hover(RunNode node) => $"click RunNode#{Array.IndexOf(Object.FindObjectsOfType<RunNode>(), node)}.OnMouseEnter";
         private static readonly string[] SelectAndLand = { "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode" };
 
-        private delegate void Preparation(ref SaveGameStruct_Run save);
+        internal delegate void Preparation(ref SaveGameStruct_Run save);
 
-        // The run saved by the game's own call at the reward screen of a won combat planet, continued from the main menu
-        // and left for the map, as the game goes on after a combat.
-        private static void ContinueFromReward(Play play, RunManagerEntity run, RunNodeEntity combat, Preparation prepare = null)
+        // The run saved by the game's own call at the reward screen of a won combat planet, continued from the main menu.
+        internal static void ContinueToReward(Play play, RunManagerEntity run, RunNodeEntity combat, Preparation prepare = null)
         {
             SaveGameStruct_Run save = run.Serialize();
             save.GuidCurrentNode = combat.RunNodeGuid.ToString();
@@ -31,7 +30,14 @@ namespace IgnitedSteel.Tests
             save.IsOnUIRewardMenu = true;
             prepare?.Invoke(ref save);
             IgnitedSteelSaves.SaveRunData(save);
-            play.Start(ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60", "click UIRewardBehaviour.OnLeaveButton", "wait 150");
+            play.Start(ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60");
+        }
+
+        // ... and left for the map, as the game goes on after a combat.
+        internal static void ContinueFromReward(Play play, RunManagerEntity run, RunNodeEntity combat, Preparation prepare = null)
+        {
+            ContinueToReward(play, run, combat, prepare);
+            play.Do("click UIRewardBehaviour.OnLeaveButton", "wait 150");
         }
 
         // From the combat planet before a planet of type T, travels there and lands: its node starts.
