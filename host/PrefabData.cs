@@ -56,8 +56,8 @@ namespace IgnitedSteel.Host
             ["InitialEquipmentMechasCameras._cameras"] = 3,
             // Star map travel
             ["TweenLauncher.tweensToLaunch"] = 4,
-            // The reward screen's way back to the map (J21, J22, J23)
-            ["UIRewardBehaviour.moduleContainers"] = 3,
+            // The reward screen's way back to the map (J21, J22, J23); rewards (J19): an act's most modules a combat gives, one more with Aaliyah
+            ["UIRewardBehaviour.moduleContainers"] = 4,
             // Event (J21)
             ["EventUIManager.optionsButtons"] = 3,
             // Garage (J20): the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
