@@ -18,6 +18,25 @@ namespace IgnitedSteel.Host
             ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
             ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+            // Combat level (J12)
+            ["RepresentationPool.tileFireEffect"] = new[] { typeof(TileElementBehaviourEffect) },
+            ["RepresentationPool.tileIceEffect"] = new[] { typeof(TileElementBehaviourEffect) },
+            ["RepresentationPool.tileHealthPackEffect"] = new[] { typeof(TileElementBehaviourEffect) },
+            ["RepresentationPool.tileEnemyInstantiator"] = new[] { typeof(TileElementBehaviourSpawner) },
+            ["RepresentationPool.tileInstantiatorBeacon"] = new[] { typeof(TileElementBehaviourInstantiatorBeacon) },
+            ["RepresentationPool.playerDestroyObjectiveTile"] = new[] { typeof(TileElementBehaviourLevelObjective) },
+            ["RepresentationPool.playerDefendObjectiveTile"] = new[] { typeof(TileElementBehaviourLevelObjective) },
+            ["RepresentationPool.playerFleeObjectiveTile"] = new[] { typeof(TileElementBehaviourLevelObjective) },
+            ["RepresentationPool.destroyableObstacle*"] = new[] { typeof(TileElementBehaviourDamageable) },
+            ["RepresentationPool.rbt_Boss*"] = new[] { typeof(Characters.Enemies.BossBehaviour) },
+            ["CharacterBehaviour.spritesContainers"] = new[] { typeof(UnityEngine.SpriteRenderer) },
+        };
+
+        // Parts that a prefab holds under its root (each element's, for a list): field or "Type.prefix*" → the part's name and components.
+        public static readonly Dictionary<string, (string name, Type[] components)> PrefabParts = new Dictionary<string, (string, Type[])>
+        {
+            // Combat level (J12)
+            ["RepresentationPool.obstacle*"] = ("sprite", new[] { typeof(ObstacleSpritesViewer), typeof(UnityEngine.SpriteRenderer) }),
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -26,6 +45,8 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
+            // Combat level (J12)
+            "UIManager.currentAttackModeUI", "UIManager.pauseMenu", "CharacterBehaviour.infoFlag",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -36,6 +57,11 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.skyboxList"] = 4,
             ["RepresentationPool.mecha*"] = 8,
             ["InitialEquipmentMechasCameras._cameras"] = 3,
+            // Star map travel
+            ["TweenLauncher.tweensToLaunch"] = 4,
+            // Combat level (J12)
+            ["ObstacleSpritesViewer.spriteSixteen"] = 16, ["CharacterBehaviour.spritesContainers"] = 1,
+            ["RepresentationPool.Portrait_Backgrounds"] = 3,
         };
 
         // Prefab registries: every object field holds a prefab.
@@ -64,6 +90,15 @@ namespace IgnitedSteel.Host
             ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
             ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
             ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
+            // Star map travel
+            ["RunMapSpaceshipBehaviour.movementVelocity"] = 20f, ["RunCameraBehaviour.cameraLerpVelocity"] = 5f,
+            // Combat level (J12): the level camera looks down on the grid at 30 degrees, turned 45 degrees, orthographic
+            ["CameraBehaviour.cameraComponent.m_localPosition"] = new UnityEngine.Vector3(-12.25f, 10f, -12.25f),
+            ["CameraBehaviour.cameraComponent.m_localRotation"] = UnityEngine.Quaternion.Euler(30f, 45f, 0f),
+            ["CameraBehaviour.cameraComponent.m_Orthographic"] = true,
+            ["CameraBehaviour.defaultZoomTarget"] = 5f, ["CameraBehaviour.minZoom"] = 3f, ["CameraBehaviour.maxZoom"] = 8f, ["CameraBehaviour.zoomDivisions"] = 5f,
+            ["CameraBehaviour.zoomWhileInitialCameraPan"] = 6f, ["CameraBehaviour.velocityWhileInitialCameraPan"] = 8f, ["CameraBehaviour.velocityToSpawnerPan"] = 12f,
+            ["CameraBehaviour.rotationAmount"] = 90f, ["CameraBehaviour.rotationVelocity"] = 360f,
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.

@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal bool m_active = true;
 		internal bool isAsset;   // a prefab: not in any scene, never woken
 		internal bool isBlank;   // a blank prefab / placeholder or a clone of one: hands out the components asked of it
+		internal bool isPart;    // a part that the host's table gives a blank prefab: its components are held there, not handed out by the root
 		internal Scene m_scene;
 
 		public GameObject() : this("New Game Object") { }
@@ -117,8 +118,15 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-			if (mayAdd && isBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
+			if (mayAdd && isBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !PartHolds(type)) return AddComponent(type);
 			return null;
+		}
+
+		bool PartHolds(Type type)
+		{
+			foreach (Transform ch in m_transform.children)
+				if (ch.gameObject.isPart && ch.gameObject.GetComponent(type, false) != null || ch.gameObject.PartHolds(type)) return true;
+			return false;
 		}
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T), true);

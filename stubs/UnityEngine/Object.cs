@@ -132,7 +132,7 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
 		{
 			var go = new GameObject(src.name, false, src.transform.GetType());
-			go.m_active = src.m_active; go.tag = src.tag; go.layer = src.layer; go.isBlank = src.isBlank;
+			go.m_active = src.m_active; go.tag = src.tag; go.layer = src.layer; go.isBlank = src.isBlank; go.isPart = src.isPart;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.CopyLocal(src.transform);

@@ -384,14 +384,16 @@ public partial class RepresentationPool : MonoBehaviour
 		{
 			{BiomeType.Snow, snowFog },
 			{BiomeType.Desert, desertFog },
-			{BiomeType.Acid, grassFog }
+			{BiomeType.Acid, grassFog },
+			{BiomeType.Lava, lavaFog }
 		};
 
 		planeFloorBackgroundDictionary = new Dictionary<BiomeType, GameObject>
 		{
 			{BiomeType.Snow, snowPlaneFloorBackgroundF },
 			{BiomeType.Desert, deseretPlaneFloorBackgroundF },
-			{BiomeType.Acid, grassPlaneFloorBackgroundF }
+			{BiomeType.Acid, grassPlaneFloorBackgroundF },
+			{BiomeType.Lava, lavaPlaneFloorBackgroundF }
 		};
 
 		tileSnowRepresentationDictionary = new Dictionary<string, List<GameObject>>()

@@ -576,8 +576,8 @@ public partial class RepresentationPool : MonoBehaviour
     [SerializeField] VolumeProfile snowPostPro;
     [SerializeField] VolumeProfile desertPostPro,grassPostPro,lavaPostPro,initialEquipmentBlurPostPro,menuDefaultPostPro;
     //Seleccionar entre los diferents get fog, el unico que sera activo.,  GameObject fog y GameObject PLANE
-    [SerializeField] GameObject snowFog, desertFog, grassFog, snowPlaneFloorBackgroundF,
-        deseretPlaneFloorBackgroundF, grassPlaneFloorBackgroundF, particlesAmbientSnow, particlesAmbientDesert,
+    [SerializeField] GameObject snowFog, desertFog, grassFog, lavaFog, snowPlaneFloorBackgroundF,
+        deseretPlaneFloorBackgroundF, grassPlaneFloorBackgroundF, lavaPlaneFloorBackgroundF, particlesAmbientSnow, particlesAmbientDesert,
         particlesAmbientGrass, particlesAmbientLava, particlesAmbientMenu;
 
     #endregion
