@@ -30,6 +30,8 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.destroyableObstacle*"] = new[] { typeof(TileElementBehaviourDamageable) },
             ["RepresentationPool.rbt_Boss*"] = new[] { typeof(Characters.Enemies.BossBehaviour) },
             ["CharacterBehaviour.spritesContainers"] = new[] { typeof(UnityEngine.SpriteRenderer) },
+            // Player's turn (J13)
+            ["AttackModeUI.modulesButtons"] = new[] { typeof(PlayerControl.UIModuleButtonBehaviour) },
         };
 
         // Parts that a prefab holds under its root (each element's, for a list): field or "Type.prefix*" → the part's name and components.
@@ -37,6 +39,8 @@ namespace IgnitedSteel.Host
         {
             // Combat level (J12)
             ["RepresentationPool.obstacle*"] = ("sprite", new[] { typeof(ObstacleSpritesViewer), typeof(UnityEngine.SpriteRenderer) }),
+            // Player's turn (J13)
+            ["RepresentationPool.prefab_separatorBar"] = ("line", new[] { typeof(UnityEngine.RectTransform), typeof(UnityEngine.UI.Image) }),
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -62,6 +66,8 @@ namespace IgnitedSteel.Host
             // Combat level (J12)
             ["ObstacleSpritesViewer.spriteSixteen"] = 16, ["CharacterBehaviour.spritesContainers"] = 1,
             ["RepresentationPool.Portrait_Backgrounds"] = 3,
+            // Player's turn (J13)
+            ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
         };
 
         // Prefab registries: every object field holds a prefab.
@@ -99,6 +105,10 @@ namespace IgnitedSteel.Host
             ["CameraBehaviour.defaultZoomTarget"] = 5f, ["CameraBehaviour.minZoom"] = 3f, ["CameraBehaviour.maxZoom"] = 8f, ["CameraBehaviour.zoomDivisions"] = 5f,
             ["CameraBehaviour.zoomWhileInitialCameraPan"] = 6f, ["CameraBehaviour.velocityWhileInitialCameraPan"] = 8f, ["CameraBehaviour.velocityToSpawnerPan"] = 12f,
             ["CameraBehaviour.rotationAmount"] = 90f, ["CameraBehaviour.rotationVelocity"] = 360f,
+            // Player's turn (J13): the action buttons (move, attack, cooling) and the module buttons (weapon, ability)
+            ["AttackModeUI.actionsButtons[0].buttonType"] = "move", ["AttackModeUI.actionsButtons[1].buttonType"] = "attack",
+            ["AttackModeUI.actionsButtons[2].buttonType"] = "cooling",
+            ["AttackModeUI.modulesButtons[0].buttonType"] = "weapon", ["AttackModeUI.modulesButtons[1].buttonType"] = "ability",
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.

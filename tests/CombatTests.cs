@@ -1,4 +1,5 @@
 using System.Linq;
+using Characters;
 using PlayerControl.States;
 using UnityEngine;
 using Xunit;
@@ -22,6 +23,9 @@ namespace IgnitedSteel.Tests
         };
 
         private static LevelManager Level => Object.FindObjectOfType<LevelManager>();
+        private static PlayerControl.PlayerControlManagerEntity Control => Level.currentLevelReferences.currentPlayerControl.MyPlayerControlManagerEntity;
+        private static CharacterEntity Mech(string id) => Level.MyEntity.activeMechasInLevel.Single(m => m.MyCharacterEntity.iD == id).MyCharacterEntity;
+        private static string TileOf(CharacterEntity character) => character.currentCharacterInfo.currentTile.name;
 
         [Fact]
         public void TheFirstCombatBuildsItsLayoutAndTheMechsArePlacedOnlyOnStartTiles()
@@ -43,6 +47,30 @@ namespace IgnitedSteel.Tests
             Assert.All(Level.MyEntity.activeMechasInLevel, m => Assert.Contains(m.MyCharacterEntity.currentCharacterInfo.currentTile, tiles.listWithPossiblePlayersSpawns));
             Assert.IsType<LevelPlayerTurnState>(Level.MyEntity.actualLevelState);
             Assert.IsType<PlayerControlSelectingState>(Level.currentLevelReferences.currentPlayerControl.MyPlayerControlManagerEntity.actualPlayerTurnState);
+        }
+    
+
+        [Fact]
+        public void APreviewedMoveTakesItsActionPointsUndoGivesThemBackAndExecuteMovesTheMech()
+        {
+            var play = new Play().Start(ToFirstCombat).Do(PlaceMechsAndStart).Do("point 10 5", "press SelectCharacter", "point 8 5", "press SelectCharacter", "wait 5");
+            var mech = Mech("mch_basic");
+            int fullPoints = mech.MaxActionPoints;
+            Assert.Equal(fullPoints - 2 * mech.MovementActionPointsCost, mech.CurrentActionPoints);
+
+            play.Do("press DeleteAction");
+            Assert.Equal(fullPoints, mech.CurrentActionPoints);
+            Assert.Equal("x10_z5", TileOf(mech));
+            Assert.Equal(0, Control.ActualPlayerControlActionCount());
+
+            play.Do("point 10 9", "press SelectCharacter");
+            Assert.Null(Control.previewedAction);
+            Assert.Equal(0, Control.ActualPlayerControlActionCount());
+
+            play.Do("point 8 5", "press SelectCharacter", "wait 5", "press ExecuteActions", "wait 120");
+            Assert.Equal("x8_z5", TileOf(mech));
+            Assert.True(mech.currentCharacterInfo.HasEndedTheTurn);
+            Assert.Equal(0, Control.ActualPlayerControlActionCount());
         }
     }
 }

@@ -130,7 +130,7 @@ namespace PlayerControl.States
 
         public override PlayerControlState TryChange(PlayerControlState newState)
         {
-            if (newState.myID == PlayerControlStateTypes.SELECTING || newState.myID == PlayerControlStateTypes.SELECTING_FROM_SELECTED_MECHA)
+            if (newState.myID == PlayerControlStateTypes.SELECTING || newState.myID == PlayerControlStateTypes.SELECTING_FROM_SELECTED_MECHA || newState.myID == PlayerControlStateTypes.INACTIVE)
             {
                 OnExit();
                 newState.OnEnter();
