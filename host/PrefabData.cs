@@ -109,6 +109,8 @@ namespace IgnitedSteel.Host
             ["AttackModeUI.actionsButtons[0].buttonType"] = "move", ["AttackModeUI.actionsButtons[1].buttonType"] = "attack",
             ["AttackModeUI.actionsButtons[2].buttonType"] = "cooling",
             ["AttackModeUI.modulesButtons[0].buttonType"] = "weapon", ["AttackModeUI.modulesButtons[1].buttonType"] = "ability",
+            // Heat and tiles (J14): a spawner places one or two beacons around it
+            ["TileElementBehaviourSpawner.radius"] = 2, ["TileElementBehaviourSpawner.minEnemiesToInstantiate"] = 1, ["TileElementBehaviourSpawner.maxEnemiesToIntantiate"] = 2,
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.

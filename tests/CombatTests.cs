@@ -72,5 +72,30 @@ namespace IgnitedSteel.Tests
             Assert.True(mech.currentCharacterInfo.HasEndedTheTurn);
             Assert.Equal(0, Control.ActualPlayerControlActionCount());
         }
+
+        [Fact]
+        public void AnAttackRaisesHeatCoolingLowersItAndPastTheLimitTheMechOverheats()
+        {
+            var play = new Play().Start(ToFirstCombat).Do(PlaceMechsAndStart)
+                .Do("point 10 5", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1", "point 5 4", "press SelectCharacter", "wait 30");
+            var basic = Mech("mch_basic");
+            int attackHeat = basic.CurrentHeatPreview;
+            Assert.True(attackHeat > 0);
+            play.Do("press ExecuteActions", "wait 200");
+            Assert.Equal(attackHeat, basic.CurrentHeat);
+
+            // The light mech walks onto the fire tile (9, 8), then cools down.
+            play.Do("point 9 4", "press SelectCharacter", "wait 30", "point 9 8", "press SelectCharacter", "wait 10", "click AttackModeUI.SelectActionButtonOnPosition 2");
+            var light = Mech("mch_light");
+            int heat = light.CurrentHeatPreview, cooled = light.HeatLostWithCoolingAction;
+            play.Do("press SelectCharacter", "wait 5", "press ExecuteActions", "wait 400");
+            Assert.Equal(heat - cooled, light.CurrentHeat);
+            Assert.False(light.IsOverheated);
+
+            play.Do("click UIManager.OnPressedEndTurnButton", "wait 600");
+            Assert.True(light.IsOverheated);
+            Assert.IsType<CharacterOverheatedState>(light.currentCharacterInfo.effectsOnCharacter[(int)MecaEntityStateID.OverHeatState]);
+            Assert.True(light.CurrentHealth < light.MaxHealth);
+        }
     }
 }
