@@ -97,5 +97,25 @@ namespace IgnitedSteel.Tests
             Assert.IsType<CharacterOverheatedState>(light.currentCharacterInfo.effectsOnCharacter[(int)MecaEntityStateID.OverHeatState]);
             Assert.True(light.CurrentHealth < light.MaxHealth);
         }
+
+        [Fact]
+        public void AfterEndTurnTheSpawnersThenTheEnemiesActAndThePlayersTurnComesBack()
+        {
+            var play = new Play().Start(ToFirstCombat).Do(PlaceMechsAndStart);
+            var enemies = Level.currentLevelReferences.currentEnemyControl.MyEntity.activeEnemiesInLevel;
+            var before = enemies.Select(e => TileOf(e.MyCharacterEntity)).ToList();
+
+            play.Do("click UIManager.OnPressedEndTurnButton");
+            Assert.IsType<LevelSpawnersTurnState>(Level.MyEntity.actualLevelState);
+            Assert.IsType<PlayerControlIdleState>(Control.actualPlayerTurnState);
+            play.Do("wait 60");
+            Assert.IsType<LevelEnemyTurnState>(Level.MyEntity.actualLevelState);
+
+            play.Do("wait 400");
+            Assert.IsType<LevelPlayerTurnState>(Level.MyEntity.actualLevelState);
+            Assert.Equal(2, Level.MyEntity.playerExecutedTurns);
+            Assert.NotEqual(before, enemies.Select(e => TileOf(e.MyCharacterEntity)).ToList());
+            Assert.IsType<PlayerControlSelectingState>(Control.actualPlayerTurnState);
+        }
     }
 }

@@ -118,8 +118,17 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-			if (mayAdd && isBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !PartHolds(type)) return AddComponent(type);
+			if (mayAdd && isBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !PartHolds(type) && !HoldsKindOf(type)) return AddComponent(type);
 			return null;
+		}
+
+		// Whether a component of the same game class family is here already (an EnemyBehaviour is not a BossBehaviour nor a MechaBehaviour).
+		bool HoldsKindOf(Type type)
+		{
+			foreach (Component c in components)
+				for (Type b = c.GetType().BaseType; b != null && b.Assembly != typeof(Object).Assembly; b = b.BaseType)
+					if (b.IsAssignableFrom(type)) return true;
+			return false;
 		}
 
 		bool PartHolds(Type type)
