@@ -69,6 +69,10 @@ namespace IgnitedSteel.Host
             "UIRewardBehaviour.confirmLeavePanel", "ModuleSubstitutionBehaviourMenu.confirmChangePanel",
             // Garage (J20)
             "GarageMenuBehaviour.inventoryPanel", "GarageMenuBehaviour._mechaSwapPilotPopup",
+            // Level-up perks (J17) and pilot join (J18): the victory panel's popups
+            "VictoryPanelUI._pilotProgressionPopup", "VictoryPanelUI._pilotJoinRequestPopup",
+            // Run end (J24): the bosses and enemies met, the unlocks
+            "RunEndMenuBehaviour.bosses", "RunEndMenuBehaviour.enemies", "RunEndMenuBehaviour.unlockedElementsPanel",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -92,6 +96,11 @@ namespace IgnitedSteel.Host
             ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
             // Garage (J20): the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
             ["GarageMenuBehaviour.allmodulesPlaces"] = 8, ["MechaPilotSwapPopupBehaviour._swapPilotButtons"] = 2, ["MechaPilotSwapButton._perkIcons"] = 3,
+            // Level-up perks (J17): three perks offered; pilot join (J18): three pilots offered, the three mechs' pilots to replace, a pilot's perks
+            ["PilotLevelProgressionPopupBehaviour._perkChoices"] = 3, ["PilotJoinRequestPopupBehaviour._selectButtons"] = 3,
+            ["PilotJoinRequestPopupBehaviour._replacementButtons"] = 3, ["PilotJoinRequestSelectButton._perkIcons"] = 3, ["PilotJoinRequestReplaceButton._perkIcons"] = 3,
+            // Run end (J24): the three bosses, a place for each kind of enemy
+            ["RunEndMenuBehaviour.bosses"] = 3, ["RunEndMenuBehaviour.enemies"] = 19,
         };
 
         // Prefab registries: every object field holds a prefab.
