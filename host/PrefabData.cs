@@ -68,6 +68,8 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.Portrait_Backgrounds"] = 3,
             // Player's turn (J13)
             ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
+            // Combat's end (J16)
+            ["TweenSequencer.tweensArray"] = 1,
         };
 
         // Prefab registries: every object field holds a prefab.

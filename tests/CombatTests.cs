@@ -9,12 +9,15 @@ namespace IgnitedSteel.Tests
     /// <summary>A combat of a seeded run, from the landing on its first planet (J12–J16).</summary>
     public class CombatTests
     {
-        // Seed 7: the first planet is LevelDef_Sm04 (defend), its S tiles at (10, 5), (9, 4) and (11, 2).
-        private static readonly string[] ToFirstCombat = Play.ToHangar.Concat(new[]
+        // A new run with that seed, landed on the first planet of its map.
+        private static string[] ToFirstCombatOf(int seed) => Play.ToHangar.Concat(new[]
         {
-            "seed 7", "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300",
+            "seed " + seed, "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300",
             "click RunNode.OnMouseEnter", "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode", "wait 350",
         }).ToArray();
+
+        // Seed 7: the first planet is LevelDef_Sm04 (defend), its S tiles at (10, 5), (9, 4) and (11, 2).
+        private static readonly string[] ToFirstCombat = ToFirstCombatOf(7);
 
         private static readonly string[] PlaceMechsAndStart =
         {
@@ -116,6 +119,34 @@ namespace IgnitedSteel.Tests
             Assert.Equal(2, Level.MyEntity.playerExecutedTurns);
             Assert.NotEqual(before, enemies.Select(e => TileOf(e.MyCharacterEntity)).ToList());
             Assert.IsType<PlayerControlSelectingState>(Control.actualPlayerTurnState);
+        }
+
+        [Fact]
+        public void KillingTheLastEnemyOfADestroyAllLevelEndsItWithTheVictoryPanel()
+        {
+            // Seed 1: LevelDeAll_Sm01, two scorpions; the first comes to (6, 3) in the enemies' first turn, the other the turn after.
+            string[] basicFiresTwiceAt63 = { "point 5 2", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1",
+                "point 6 3", "press SelectCharacter", "wait 30", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400" };
+            var play = new Play().Start(ToFirstCombatOf(1)).Do("point 5 2", "press SelectCharacter", "point 5 0", "press SelectCharacter", "point 7 0", "press SelectCharacter",
+                "click UIManager.OnButtonStartGameAfterPlacingUnits", "wait 250", "click UIManager.OnPressedEndTurnButton", "wait 500");
+            Assert.Equal(RunNodeTypeCombat.ObjectiveType.DestroyAll, Level.currentLevelReferences.currentTileManager.myEntity.currentLevelInfoToCreate.myObjective);
+
+            play.Do(basicFiresTwiceAt63).Do("point 5 0", "press SelectCharacter", "wait 30", "point 6 0", "press SelectCharacter", "wait 10",
+                "click AttackModeUI.SelectActionButtonOnPosition 1", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400",
+                "click UIManager.OnPressedEndTurnButton", "wait 600");
+            Assert.Single(Level.currentLevelReferences.currentEnemyControl.MyEntity.activeEnemiesInLevel);
+
+            play.Do(basicFiresTwiceAt63).Do("point 6 0", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1",
+                "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400");
+            Assert.IsType<LevelEndTurnState>(Level.MyEntity.actualLevelState);
+            Assert.True(Level.playerHasWon);
+
+            var inventory = MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity.currentInventory;
+            int currency = inventory.currentRunCurrency;
+            play.Do("press UIAccept", "wait 300");
+            Assert.NotNull(Object.FindObjectOfType<VictoryPanelUI>());
+            Assert.True(inventory.currentRunCurrency > currency);
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.DataPath, "XMLDATA", "levelStats0.xml")));
         }
     }
 }

@@ -7,7 +7,7 @@ namespace UI.InLevelBehaviours
     {
         [SerializeField] private TextMeshProUGUI _textComponent;
 
-        private string _formatString;
+        [SerializeField] private string _formatString;
 
         public void Init(int _detailValue)
         {
