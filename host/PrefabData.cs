@@ -94,6 +94,8 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.Portrait_Backgrounds"] = 3,
             // Player's turn (J13)
             ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
+            // Combat's end (J16)
+            ["TweenSequencer.tweensArray"] = 1,
             // Garage (J20): the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
             ["GarageMenuBehaviour.allmodulesPlaces"] = 8, ["MechaPilotSwapPopupBehaviour._swapPilotButtons"] = 2, ["MechaPilotSwapButton._perkIcons"] = 3,
             // Level-up perks (J17): three perks offered; pilot join (J18): three pilots offered, the three mechs' pilots to replace, a pilot's perks
