@@ -148,6 +148,8 @@ namespace IgnitedSteel.Host
             ["AttackModeUI.modulesButtons[0].buttonType"] = "weapon", ["AttackModeUI.modulesButtons[1].buttonType"] = "ability",
             // Heat and tiles (J14): a spawner places one or two beacons around it
             ["TileElementBehaviourSpawner.radius"] = 2, ["TileElementBehaviourSpawner.minEnemiesToInstantiate"] = 1, ["TileElementBehaviourSpawner.maxEnemiesToIntantiate"] = 2,
+            // Level-up perks (J17): the victory panel's way on waits for the XP
+            ["VictoryPanelUI.bountyButton.m_Interactable"] = false,
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.
@@ -164,6 +166,8 @@ namespace IgnitedSteel.Host
         {
             // Rewards (J19): the substitution menu's confirmation
             ["ModuleSubstitutionBehaviourMenu.confirmButton"] = "ConfirmSubstitutionModule",
+            // Level-up perks (J17): the victory panel's way on
+            ["VictoryPanelUI.bountyButton"] = "OnContinueButton",
         };
     }
 }

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>After a combat and at the run's end: rewards (J19), garage (J20), save and continue (J25).</summary>
+    /// <summary>After a combat and at the run's end: perks (J17), rewards (J19), garage (J20), run end (J24), dialogs (J3), save and continue (J25).</summary>
     public class AfterCombatTests
     {
         private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
@@ -21,6 +21,33 @@ namespace IgnitedSteel.Tests
 
         private static string Describe(MechaEntity m) =>
             $"{m.iD} {m.EquippedPilot.ID} {m.CurrentHealth} {m.equippedWeaponEntity.ID} {m.equippedAbilityEntity.ID} {m.equippedCoreModuleEntity.ID}";
+
+        private static string[] OfferedPerks(Play play) => play.Shown.Split('\n').Where(line => line.StartsWith("text  Name: ")).Select(line => line.Substring(12)).ToArray();
+
+        [Fact]
+        public void APilotWhoseXpPassesTwoLevelsChoosesAPerkForEachThenTheRewardsCome()
+        {
+            // A new run whose first pilot is 10 XP short of level 2, saved by the game's own call and continued; its first planet won.
+            var play = new Play().Start(Play.ToHangar).Do("seed 1", "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300");
+            SaveGameStruct_Run save = Run.Serialize();
+            save.Mechas[0].Pilot.ExperiencePoints = 290;
+            IgnitedSteelSaves.SaveRunData(save);
+            play.Start(StarMapTests.ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60", "seed 172").Do(CombatTests.LandOnFirstPlanet)
+                .Do(CombatTests.PlaceMechsAndEndTheFirstTurn).Do(CombatTests.KillTheFirstScorpion).Do(CombatTests.KillTheSecondScorpion).Do("press UIAccept", "wait 300");
+
+            // Continue waits for the XP: the pilot is level 3 and chooses two of the perks offered, one at a time.
+            Assert.Equal("not clickable: VictoryPanelUI.bountyButton", play.Output("click VictoryPanelUI.bountyButton").Trim());
+            play.Do("wait 90", "click VictoryPanelUI.bountyButton", "wait 5");
+            PilotEntity pilot = Run.currentMechasInRun[0].EquippedPilot;
+            Assert.Equal(3, pilot.pilotLevel);
+            string first = OfferedPerks(play)[0];
+            play.Do("click PilotLevelProgressionPopupBehaviour.OnPerkSelected 0", "wait 5");
+            string second = OfferedPerks(play)[1];
+            play.Do("click PilotLevelProgressionPopupBehaviour.OnPerkSelected 1", "wait 5");
+            Assert.Equal(new[] { first, second }, Enumerable.Range(0, pilot.CountPerks()).Select(i => pilot.GetPerk(i).NameStringId));
+            Assert.True(Run.currentMechasInRun[0].HasHackerPerk);
+            Assert.NotNull(Object.FindObjectOfType<UIRewardBehaviour>());
+        }
 
         [Fact]
         public void TheChosenRewardGoesToTheInventoryAndWithTheInventoryFullItReplacesTheModuleChosenToGo()
@@ -68,6 +95,33 @@ namespace IgnitedSteel.Tests
             play.Do("press UIBack", "wait 5");
             Assert.Equal(RunManagerStates.SelectingNode, Run.runManagerState);
             Assert.NotNull(Object.FindObjectOfType<RunUIManager>());
+        }
+
+        [Fact]
+        public void ALostRunShowsTheFirstDeathDialogOverTheLoseScreenAndEndsTheRunsSaves()
+        {
+            // Seed 1's first planet: its eight turns pass with its enemies alive.
+            var play = new Play().Start(Play.ToHangar).Do("seed 1", "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300")
+                .Do(CombatTests.LandOnFirstPlanet).Do(CombatTests.PlaceMechsAndEndTheFirstTurn);
+            for (int turn = 2; turn <= 8; turn++)
+                play.Do("click UIManager.OnPressedEndTurnButton", "wait 500");
+            play.Do("wait 100");
+            Assert.Contains("statusText: defeat_title", play.Shown);
+            Assert.Contains("FirstDeathDial1B", play.Shown);
+
+            // Each line typed, then shown whole, then the next; after the eighth the dialog closes over the lose screen.
+            for (int line = 0; line < 9; line++)
+                play.Do("press UIAccept", "wait 2", "press UIAccept", "wait 2");
+            Assert.Null(Object.FindObjectOfType<DialogBehaviour>());
+            Assert.False(File.Exists(Path.Combine(play.DataPath, "savedata", "Main", "Run.mbsave")));
+            Assert.True(play.WroteStats("runStats1.xml"));
+
+            // Its unlocks, then a new run's hangar; the General save keeps that the first run was played.
+            play.Do("click RunEndMenuBehaviour.OnLoadHUBButton", "click RunEndMenuBehaviour.OnLoadHUBButton", "wait 5");
+            Assert.NotNull(Object.FindObjectOfType<InitialEquipmentSelectionMenuBehaviour>());
+            play.Start(StarMapTests.ToMainMenu);
+            Assert.True(MasterController.Instance.MyMasterControllerEntity.playerStatistics.hasPlayedTheFirstRun);
+            Assert.DoesNotContain("continueGameButton", play.Shown);
         }
 
         [Fact]

@@ -9,12 +9,23 @@ namespace IgnitedSteel.Tests
     /// <summary>A combat of a seeded run, from the landing on its first planet (J12–J16).</summary>
     public class CombatTests
     {
+        internal static readonly string[] LandOnFirstPlanet = { "click RunNode.OnMouseEnter", "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode", "wait 350" };
+
         // A new run with that seed, landed on the first planet of its map.
-        private static string[] ToFirstCombatOf(int seed) => Play.ToHangar.Concat(new[]
-        {
-            "seed " + seed, "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300",
-            "click RunNode.OnMouseEnter", "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode", "wait 350",
-        }).ToArray();
+        private static string[] ToFirstCombatOf(int seed) => Play.ToHangar.Concat(new[] { "seed " + seed, "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300" })
+            .Concat(LandOnFirstPlanet).ToArray();
+
+        // LevelDeAll_Sm01 with two scorpions at (4, 7) and (7, 8) (seed 1's first planet): the first comes to (6, 3) in the enemies' first turn,
+        // the other the turn after.
+        private static readonly string[] BasicFiresTwiceAt63 = { "point 5 2", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1",
+            "point 6 3", "press SelectCharacter", "wait 30", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400" };
+        internal static readonly string[] PlaceMechsAndEndTheFirstTurn = { "point 5 2", "press SelectCharacter", "point 5 0", "press SelectCharacter", "point 7 0",
+            "press SelectCharacter", "click UIManager.OnButtonStartGameAfterPlacingUnits", "wait 250", "click UIManager.OnPressedEndTurnButton", "wait 500" };
+        internal static readonly string[] KillTheFirstScorpion = BasicFiresTwiceAt63.Concat(new[] { "point 5 0", "press SelectCharacter", "wait 30", "point 6 0",
+            "press SelectCharacter", "wait 10", "click AttackModeUI.SelectActionButtonOnPosition 1", "point 6 3", "press SelectCharacter", "wait 30",
+            "press ExecuteActions", "wait 400", "click UIManager.OnPressedEndTurnButton", "wait 600" }).ToArray();
+        internal static readonly string[] KillTheSecondScorpion = BasicFiresTwiceAt63.Concat(new[] { "point 6 0", "press SelectCharacter", "wait 30",
+            "click AttackModeUI.SelectActionButtonOnPosition 1", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400" }).ToArray();
 
         // Seed 7: the first planet is LevelDef_Sm04 (defend), its S tiles at (10, 5), (9, 4) and (11, 2).
         private static readonly string[] ToFirstCombat = ToFirstCombatOf(7);
@@ -124,20 +135,13 @@ namespace IgnitedSteel.Tests
         [Fact]
         public void KillingTheLastEnemyOfADestroyAllLevelEndsItWithTheVictoryPanel()
         {
-            // Seed 1: LevelDeAll_Sm01, two scorpions; the first comes to (6, 3) in the enemies' first turn, the other the turn after.
-            string[] basicFiresTwiceAt63 = { "point 5 2", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1",
-                "point 6 3", "press SelectCharacter", "wait 30", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400" };
-            var play = new Play().Start(ToFirstCombatOf(1)).Do("point 5 2", "press SelectCharacter", "point 5 0", "press SelectCharacter", "point 7 0", "press SelectCharacter",
-                "click UIManager.OnButtonStartGameAfterPlacingUnits", "wait 250", "click UIManager.OnPressedEndTurnButton", "wait 500");
+            var play = new Play().Start(ToFirstCombatOf(1)).Do(PlaceMechsAndEndTheFirstTurn);
             Assert.Equal(RunNodeTypeCombat.ObjectiveType.DestroyAll, Level.currentLevelReferences.currentTileManager.myEntity.currentLevelInfoToCreate.myObjective);
 
-            play.Do(basicFiresTwiceAt63).Do("point 5 0", "press SelectCharacter", "wait 30", "point 6 0", "press SelectCharacter", "wait 10",
-                "click AttackModeUI.SelectActionButtonOnPosition 1", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400",
-                "click UIManager.OnPressedEndTurnButton", "wait 600");
+            play.Do(KillTheFirstScorpion);
             Assert.Single(Level.currentLevelReferences.currentEnemyControl.MyEntity.activeEnemiesInLevel);
 
-            play.Do(basicFiresTwiceAt63).Do("point 6 0", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1",
-                "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400");
+            play.Do(KillTheSecondScorpion);
             Assert.IsType<LevelEndTurnState>(Level.MyEntity.actualLevelState);
             Assert.True(Level.playerHasWon);
 
@@ -146,7 +150,7 @@ namespace IgnitedSteel.Tests
             play.Do("press UIAccept", "wait 300");
             Assert.NotNull(Object.FindObjectOfType<VictoryPanelUI>());
             Assert.True(inventory.currentRunCurrency > currency);
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.DataPath, "XMLDATA", "levelStats0.xml")));
+            Assert.True(play.WroteStats("levelStats0.xml"));
         }
     }
 }

@@ -33,6 +33,15 @@ namespace IgnitedSteel.Tests
 
         public string Shown => string.Join("\n", Host.Show());
 
+        private readonly DateTime _begun = DateTime.UtcNow;
+
+        /// <summary>Whether this play wrote the stats file of that name, where the game keeps them (AppPaths fixes the folder once a process).</summary>
+        public bool WroteStats(string fileName)
+        {
+            string path = AppPaths.STREAMING_ASSETS_PATH + "/" + fileName;
+            return File.Exists(path) && File.GetLastWriteTimeUtc(path) >= _begun;
+        }
+
         /// <summary>What the lines printed (a click's answer, a show).</summary>
         public string Output(params string[] lines)
         {
