@@ -38,6 +38,8 @@ namespace IgnitedSteel.Host
             ["AttackModeUI.modulesButtons"] = new[] { typeof(PlayerControl.UIModuleButtonBehaviour) },
             // Garage (J20): each module place
             ["GarageMenuBehaviour.allmodulesPlaces"] = new[] { typeof(SelectModule), typeof(UnityEngine.UI.Button) },
+            // Pilot join (J18): each pilot offered
+            ["PilotJoinRequestPopupBehaviour._selectButtons"] = new[] { typeof(UI.HUD_Elements.PilotJoinRequest.PilotJoinRequestSelectButton), typeof(UnityEngine.UI.Button) },
         };
 
         // Parts that a prefab holds under its root (each element's, for a list): field or "Type.prefix*" → the part's name and components.
