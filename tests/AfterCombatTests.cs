@@ -143,27 +143,32 @@ namespace IgnitedSteel.Tests
         }
 
         [Fact]
-        public void AModuleEquippedInTheGarageIsOnTheMechPilotsSwapAndLeavingReturnsToTheMap()
+        public void PilotsSwapInTheGarageAModuleEquippedThereIsOnTheMechAndLeavingSavesAndReturnsToTheMap()
         {
             var play = new Play();
             StarMapTests.ContinueToReward(play, RunMapTests.Deploy(play), FirstCombat);
-            play.Do("click UIRewardBehaviour.OnConfirmedButton", "wait 150", "click RunUIManager.EnterGarage", "click GarageMenuBehaviour.OnModulesButtonClicked 0");
-
-            // The three mechs' weapons, then the inventory's: the reward, compared with the equipped one, then equipped.
-            ModuleEntity weapon = Object.FindObjectsOfType<SelectModule>()[3].moduleEntity;
-            play.Do("click SelectModule#3.OnButtonPressed", "click GarageMenuBehaviour.OnEquipButtonClicked");
-            MechaEntity mecha = Run.currentMechasInRun[0];
-            Assert.Same(weapon, mecha.equippedWeaponEntity);
-            Assert.Contains($"mechaStat3Text: <size=80%><sprite=2></size>{mecha.MovementActionPointsCost}", play.Shown);
+            play.Do("click UIRewardBehaviour.OnConfirmedButton", "wait 150", "click RunUIManager.EnterGarage");
 
             // The pilot swap popup: the first mech's pilot changes places with the third's.
             var pilots = Run.currentMechasInRun.Select(m => m.EquippedPilot).ToList();
             play.Do("click GarageMenuBehaviour._btnSwapPilot", "click MechaPilotSwapButton#2._selectButton");
             Assert.Equal(new[] { pilots[2], pilots[1], pilots[0] }, Run.currentMechasInRun.Select(m => m.EquippedPilot));
 
+            // The three mechs' weapons, then the inventory's: the reward, compared with the equipped one, then equipped.
+            play.Do("click GarageMenuBehaviour.OnModulesButtonClicked 0");
+            ModuleEntity weapon = Object.FindObjectsOfType<SelectModule>()[3].moduleEntity;
+            play.Do("click SelectModule#3.OnButtonPressed", "click GarageMenuBehaviour.OnEquipButtonClicked");
+            MechaEntity mecha = Run.currentMechasInRun[0];
+            Assert.Same(weapon, mecha.equippedWeaponEntity);
+            Assert.Contains($"mechaStat3Text: <size=80%><sprite=2></size>{mecha.MovementActionPointsCost}", play.Shown);
+
             play.Do("press UIBack", "wait 5");
             Assert.Equal(RunManagerStates.SelectingNode, Run.runManagerState);
             Assert.NotNull(Object.FindObjectOfType<RunUIManager>());
+
+            // Leaving saved the run: continued, the mech keeps the module.
+            play.Start(StarMapTests.ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60");
+            Assert.Equal(weapon.ModuleGuid, Run.currentMechasInRun[0].equippedWeaponEntity.ModuleGuid);
         }
 
         [Fact]

@@ -39,7 +39,7 @@ public class RunManagerStateOnGarage : RunSystems.RunManagerState
         currentRunManagerBehaviour.InstantiateRunCameraAndUI(null);
         GameObject.Destroy(MasterUI.Instance.menuCameraObject);
 
-        if (MasterController.Instance.tutorialManager != null && !MasterController.Instance.tutorialManager.MyEntity.isTutorialRun)
+        if (MasterController.Instance.tutorialManager == null || !MasterController.Instance.tutorialManager.MyEntity.isTutorialRun)
         {
             MasterController.Instance.SaveGame();
         }
