@@ -191,7 +191,8 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		float[] data = new float[0];
-		public int samples { get; private set; }
+		// A blank clip (missing art) lasts one minute, the length of a short song: enough that music played once does not end at once.
+		public int samples { get; private set; } = 60 * 44100;
 		public int channels { get; private set; } = 1;
 		public int frequency { get; private set; } = 44100;
 		public float length => frequency > 0 ? (float)samples / frequency : 0f;

@@ -34,6 +34,8 @@ namespace UnityEngine
 
 		public static void Step()
 		{
+			// The host's input between frames stands for the last frame's input events: what it destroyed is gone by now.
+			RunDestroys();
 			InFrame = true;
 			try
 			{
