@@ -18,6 +18,15 @@ namespace IgnitedSteel.Host
             ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
             ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+            // Pause menus (J28)
+            ["RunUIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
+            ["UIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
+            // Credits (J29): the panels in their order
+            ["CreditsUi.panels[0]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_BackgroundTransition) },
+            ["CreditsUi.panels[1]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Logo) },
+            ["CreditsUi.panels[2]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Teams) },
+            ["CreditsUi.panels[3]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Members) },
+            ["CreditsUi.panels[4]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_ThanksForPlaying) },
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -26,6 +35,14 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
+            // Options (J26)
+            "GameOptionsBehaviour.confirmBackWithoutSavingChangesPanel", "GameOptionsBehaviour.confirmResetValuesPanel",
+            // Pause menus (J28)
+            "RunUIManager.pauseMenu", "UIManager.pauseMenu", "PauseMenuBehaviour.confirmPanel",
+            // Achievements (J7): the popup without a reward, the hangar's gallery
+            "UnlockAchievementUIBehaviour.panelNoUnlock", "InitialEquipmentSelectionMenu_Achievements.achievementPanel",
+            "InitialEquipmentSelectionMenu_Achievements.achievementBackground", "InitialEquipmentSelectionMenu_Achievements.closeAchievementButton",
+            "InitialEquipmentSelectionMenu_Achievements.newAchievementFeedback",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -36,6 +53,10 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.skyboxList"] = 4,
             ["RepresentationPool.mecha*"] = 8,
             ["InitialEquipmentMechasCameras._cameras"] = 3,
+            // Tweens (J7): a launcher holds the sequences that the code launches (0 to 2)
+            ["TweenLauncher.tweensToLaunch"] = 3,
+            // Credits (J29)
+            ["CreditsUi.panels"] = 5,
         };
 
         // Prefab registries: every object field holds a prefab.
