@@ -70,6 +70,9 @@ namespace DiscordSDK
         // Only a test's own call sets this: no Discord client runs on this machine.
         public static bool ClientRunning { get; set; }
 
+        // The last one created, so that a test can read what the game sent to it.
+        public static Discord Current { get; private set; }
+
         internal readonly Queue<Action> Callbacks = new Queue<Action>();
         private readonly ActivityManager _activities;
         private readonly LobbyManager _lobbies;
@@ -83,6 +86,7 @@ namespace DiscordSDK
             _activities = new ActivityManager(this);
             _lobbies = new LobbyManager(this);
             _overlay = new OverlayManager(this);
+            Current = this;
         }
 
         public void SetLogHook(LogLevel minLevel, Action<LogLevel, string> callback) { }
