@@ -112,12 +112,18 @@ namespace IgnitedSteel.Tests
         }
 
         [Fact]
-        public void AGamepadPressSwitchesToControllerModeAndAKeyPressBack()
+        public void InTheHangarATooltipShowsOnHoverAndAGamepadPressSwitchesToControllerModeAndAKeyBack()
         {
-            var play = new Play().Start(ToMainMenu).Do("pad UIMoveVerticalAxis");
+            var play = new Play().Start(Play.ToHangar).Do("point EquipmentMenuMechaSelectionButton_Stats.mechaStatMaxHealthText");
+            Assert.Contains("titleText: ST_MaxHealth_name", play.Shown);
+            Assert.Contains("tooltipPanel", play.Shown);
+            play.Do("point InitialEquipmentSelectionMenuBehaviour.deployButton");
+            Assert.DoesNotContain("tooltipPanel", play.Shown);
+
+            play.Do("pad UIMoveVerticalAxis");
             Assert.False(InputManager.instance.IsControllingWithMouse);
             Assert.False(Cursor.visible);
-            Assert.Equal("firstMenuButton", MasterUI.Instance.myEventSystem.currentSelectedGameObject.name);
+            Assert.Equal("editButton", MasterUI.Instance.myEventSystem.currentSelectedGameObject.name);
 
             play.Do("press UIMoveVerticalAxis");
             Assert.True(InputManager.instance.IsControllingWithMouse);
