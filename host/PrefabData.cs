@@ -18,6 +18,10 @@ namespace IgnitedSteel.Host
             ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
             ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+            // Star map travel: the saving message's clip ends by destroying it
+            ["RepresentationPool.prefab_MessageSaveGame"] = new[] { typeof(DestroyFXAnim) },
+            // Event (J21): each option button
+            ["EventUIManager.optionsButtons"] = new[] { typeof(EventNodeOption), typeof(UnityEngine.UI.Button) },
             // Pause menus (J28)
             ["RunUIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
             ["UIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
@@ -35,6 +39,14 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
+            // Event (J21)
+            "EventUIManager.optionsButtons", "EventUIManager.endEventButton",
+            // Store (J22)
+            "ShopUIManager.generalConfirmation", "ShopUIManager.modulecontainer", "ShopUIManager.contractConfirmation", "ShopUIManager.healUpConfirmation",
+            "ShopUIManager.notEnoughMoneyPanel", "ShopUIManager.sellModulesConfirmation", "ShopUIManager.sellModulesConfirmationButtons",
+            "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
+            // Contracts (J10)
+            "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
             // Options (J26)
             "GameOptionsBehaviour.confirmBackWithoutSavingChangesPanel", "GameOptionsBehaviour.confirmResetValuesPanel",
             // Pause menus (J28)
@@ -53,8 +65,12 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.skyboxList"] = 4,
             ["RepresentationPool.mecha*"] = 8,
             ["InitialEquipmentMechasCameras._cameras"] = 3,
-            // Tweens (J7): a launcher holds the sequences that the code launches (0 to 2)
-            ["TweenLauncher.tweensToLaunch"] = 3,
+            // Star map travel
+            ["TweenLauncher.tweensToLaunch"] = 4,
+            // The reward screen's way back to the map (J21, J22, J23)
+            ["UIRewardBehaviour.moduleContainers"] = 3,
+            // Event (J21)
+            ["EventUIManager.optionsButtons"] = 3,
             // Credits (J29)
             ["CreditsUi.panels"] = 5,
         };
@@ -85,12 +101,18 @@ namespace IgnitedSteel.Host
             ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
             ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
             ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
+            // Star map travel
+            ["RunMapSpaceshipBehaviour.movementVelocity"] = 10f, ["RunMapSpaceshipBehaviour.rotationVelocity"] = 5f,
+            ["RunMapSpaceshipBehaviour.initialPositionLeftDisplacement"] = 5f, ["RunMapSpaceshipBehaviour.constantLeftOffset"] = 2f,
+            ["RunCameraBehaviour.cameraMovementVelocity"] = 20f, ["RunCameraBehaviour.cameraLerpVelocity"] = 5f,
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.
         public static readonly Dictionary<string, (string method, int frames)> AnimationEvents = new Dictionary<string, (string, int)>
         {
             ["DialogBehaviour.IgnitedSteelLogo"] = ("IgnitedSteelLogoEnd", 120),
+            // Star map travel
+            ["DestroyFXAnim"] = ("DestroyFX", 120),
         };
     }
 }
