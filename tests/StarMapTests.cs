@@ -19,7 +19,7 @@ namespace IgnitedSteel.Tests
         private static string Hover(RunNode node) => $"click RunNode#{Array.IndexOf(Object.FindObjectsOfType<RunNode>(), node)}.OnMouseEnter";
         private static readonly string[] SelectAndLand = { "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode" };
 
-        private delegate void Preparation(ref SaveGameStruct_Run save);
+        internal delegate void Preparation(ref SaveGameStruct_Run save);
 
         // The run saved by the game's own call at the reward screen of a won combat planet, continued from the main menu
         // and left for the map, as the game goes on after a combat.
@@ -35,7 +35,7 @@ namespace IgnitedSteel.Tests
         }
 
         // From the combat planet before a planet of type T, travels there and lands: its node starts.
-        private static RunNodeEntity Visit<T>(Play play, RunManagerEntity run, Preparation prepare = null) where T : RunNodeType
+        internal static RunNodeEntity Visit<T>(Play play, RunManagerEntity run, Preparation prepare = null) where T : RunNodeType
         {
             RunNodeEntity planet = Object.FindObjectOfType<MapGeneratorBehaviour>().allNodesPerLayer.SelectMany(layer => layer).Select(n => n.MyEntity)
                 .First(n => n.myRunNodeType is T && n.incoming.Any(i => i.myRunNodeType is RunNodeTypeCombat));

@@ -13,6 +13,24 @@ namespace IgnitedSteel.Tests
         private static readonly string[] ToOptions = ToMainMenu.Append("click MainMenuBehaviour.OnOptionsButton").ToArray();
 
         [Fact]
+        public void AnAchievementEarnedByPlayPopsUpPausingIsKeptAndCountedInTheGallery()
+        {
+            var play = new Play();
+            StarMapTests.Visit<RunNodeTypeStore>(play, RunMapTests.Deploy(play));
+            play.Do("click ModuleButtonStore#0.OnButtonPressed", "click ShopUIManager.confirmButton");
+            Assert.Contains("achievementNameText: ach_buyModule_name", play.Shown);
+            Assert.True(MasterController.Instance.IsGamePaused);
+            play.Do("press UIAccept", "wait 2");
+            Assert.DoesNotContain("[UnlockAchievementUIBehaviour]", play.Shown);
+            Assert.False(MasterController.Instance.IsGamePaused);
+
+            // After a new start, the hangar's gallery counts it as done.
+            play.Start(ToMainMenu).Do("click MainMenuBehaviour.OnStartNewRunButton", "click MainMenuBehaviour.OnStartNewRunButtonConfirmErasedSave", "wait 120",
+                "click InitialEquipmentSelectionMenuBehaviour.OnAchievementButtonClicked");
+            Assert.Contains($"achievements_completed: 1/{IgnitedSteelAchievements.GetAllAchievements().Count()}", play.Shown);
+        }
+
+        [Fact]
         public void OptionsAcceptedAreSavedAndReadBackAndResetGivesTheDefaults()
         {
             var play = new Play().Start(ToOptions).Do(
