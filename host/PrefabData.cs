@@ -26,6 +26,11 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
+            // Hangar (J5)
+            "InitialEquipmentSelectionMenuBehaviour.modulesSelectionParent", "InitialEquipmentSelectionMenuBehaviour._panelPilot",
+            "InitialEquipmentSelectionMenuBehaviour._panelMecha", "InitialEquipmentSelectionMenuBehaviour._panelPack",
+            "InitialEquipmentSelectionMenuBehaviour.confirmCancelChangesPanel", "InitialEquipmentSelectionMenuBehaviour.confirmBackPanel",
+            "InitialEquipmentSelectionMenuBehaviour._popupCustomizePilotName",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -36,6 +41,9 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.skyboxList"] = 4,
             ["RepresentationPool.mecha*"] = 8,
             ["InitialEquipmentMechasCameras._cameras"] = 3,
+            // Hangar (J5): its tweens, the mech colour buttons
+            ["TweenLauncher.tweensToLaunch"] = 3,
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons"] = 14,
         };
 
         // Prefab registries: every object field holds a prefab.
@@ -64,6 +72,14 @@ namespace IgnitedSteel.Host
             ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
             ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
             ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
+            // Hangar (J5): the colour of each colour button
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[0].buttonColor"] = "Red", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[1].buttonColor"] = "Yellow",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[2].buttonColor"] = "Blue", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[3].buttonColor"] = "Green",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[4].buttonColor"] = "Orange", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[5].buttonColor"] = "LightBlue",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[6].buttonColor"] = "BlackGolden", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[7].buttonColor"] = "WhiteRed",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[8].buttonColor"] = "FullGold", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[9].buttonColor"] = "Eva01",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[10].buttonColor"] = "JungleCamouflage", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[11].buttonColor"] = "DesertCamouflage",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[12].buttonColor"] = "SnowCamouflage", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[13].buttonColor"] = "Police",
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.
