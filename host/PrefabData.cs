@@ -18,6 +18,8 @@ namespace IgnitedSteel.Host
             ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
             ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+            // Hangar, New Game+ (J6)
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = new[] { typeof(NGPModifierPanelUI) },
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -26,11 +28,13 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
-            // Hangar (J5)
+            // Hangar (J5, J6)
             "InitialEquipmentSelectionMenuBehaviour.modulesSelectionParent", "InitialEquipmentSelectionMenuBehaviour._panelPilot",
             "InitialEquipmentSelectionMenuBehaviour._panelMecha", "InitialEquipmentSelectionMenuBehaviour._panelPack",
             "InitialEquipmentSelectionMenuBehaviour.confirmCancelChangesPanel", "InitialEquipmentSelectionMenuBehaviour.confirmBackPanel",
-            "InitialEquipmentSelectionMenuBehaviour._popupCustomizePilotName",
+            "InitialEquipmentSelectionMenuBehaviour._popupCustomizePilotName", "InitialEquipmentSelectionMenuBehaviour._panelNewGamePlus",
+            "InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel", "InitialEquipmentSelectionMenu_NewGamePlus.closeNGPButton",
+            "InitialEquipmentSelectionMenu_NewGamePlus.nGPBackground",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -72,7 +76,7 @@ namespace IgnitedSteel.Host
             ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
             ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
             ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
-            // Hangar (J5): the colour of each colour button
+            // Hangar (J5): the colour of each colour button; New Game+ (J6): the modifier of each panel
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[0].buttonColor"] = "Red", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[1].buttonColor"] = "Yellow",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[2].buttonColor"] = "Blue", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[3].buttonColor"] = "Green",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[4].buttonColor"] = "Orange", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[5].buttonColor"] = "LightBlue",
@@ -80,12 +84,24 @@ namespace IgnitedSteel.Host
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[8].buttonColor"] = "FullGold", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[9].buttonColor"] = "Eva01",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[10].buttonColor"] = "JungleCamouflage", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[11].buttonColor"] = "DesertCamouflage",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[12].buttonColor"] = "SnowCamouflage", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[13].buttonColor"] = "Police",
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[0].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_DOUBLE_HEAT_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[1].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_HIGHER_PRICE_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[2].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_MORE_ENEMIES_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[3].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_LESS_END_COMBAT_REPAIR_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[4].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_EXTRA_ENEMY_HEALTH_ID,
         };
 
         // Animation events: "Type.part" (the clip plays when the part is shown; the owner's method) or "Type" (when it is enabled) → method, frames.
         public static readonly Dictionary<string, (string method, int frames)> AnimationEvents = new Dictionary<string, (string, int)>
         {
             ["DialogBehaviour.IgnitedSteelLogo"] = ("IgnitedSteelLogoEnd", 120),
+        };
+
+        // Parts that hold a row of children that no field names: how many (each carries the part's Components, its values "Type.part[i].member").
+        public static readonly Dictionary<string, int> ChildParts = new Dictionary<string, int>
+        {
+            // Hangar, New Game+ (J6): a panel for each modifier
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = 5,
         };
     }
 }

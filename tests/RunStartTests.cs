@@ -1,12 +1,27 @@
+using System;
+using System.Linq;
+using Backend;
 using Modules;
 using Xunit;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>Starting a run: the hangar (J5).</summary>
+    /// <summary>Starting a run: the hangar (J5), New Game+ (J6).</summary>
     public class RunStartTests
     {
+        private static readonly string[] ToMenu = { "wait 120", "press Submit", "wait 60" };
+        private static readonly string[] ToHangarOnceFirstPlayed = ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 30" }).ToArray();
+
         private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
+
+        // A first play (New run) kept in the General save with what the test prepares, before a new boot.
+        private static Play AfterFirstPlay(Action prepare)
+        {
+            var play = new Play().Start(ToMenu).Do("click MainMenuBehaviour.OnStartNewRunButton");
+            prepare();
+            IgnitedSteelSaves.SaveGeneralData();
+            return play;
+        }
 
         [Fact]
         public void TheDeployedRunHoldsTheChosenPilotColourPackAndNewNameACancelledRenameKeepsIt()
@@ -23,6 +38,18 @@ namespace IgnitedSteel.Tests
             var mecha = Run.currentMechasInRun[1];
             Assert.Equal((RepresentationPool.CurrentMechaColor.Orange, HealerPack.DATA.ID, IgretPilotEntity.DATA.ID, "Rex"),
                 (mecha.currentMechaColorSelected, mecha.MyPackEntity.ID, mecha.EquippedPilot.ID, mecha.EquippedPilot.currentPilotName));
+        }
+
+        [Fact]
+        public void ANewGamePlusModifierChosenBeforeOpeningAMechIsAppliedToTheRun()
+        {
+            var play = AfterFirstPlay(() => MasterController.Instance.MyMasterControllerEntity.playerStatistics.hasCompletedTheFullGameOnce = true);
+            play.Start(ToHangarOnceFirstPlayed).Do("click InitialEquipmentSelectionMenuBehaviour.OnNewGamePlusButtonClicked",
+                "set NGPModifierPanelUI#2.toggle true", "click NGPModifierPanelUI#2.OnToggle",
+                "click EquipmentMenuMechaSelectionButton#0.OnButtonPressed", "click InitialEquipmentSelectionMenuBehaviour.BackToMechaSelectionWithCancelButton",
+                "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart");
+
+            Assert.True(Run.Contracts.IsStoreContractRewardActive(NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_MORE_ENEMIES_ID));
         }
     }
 }

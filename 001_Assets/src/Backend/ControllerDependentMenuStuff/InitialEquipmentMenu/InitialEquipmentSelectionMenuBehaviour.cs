@@ -341,7 +341,7 @@ public class InitialEquipmentSelectionMenuBehaviour : MonoBehaviour, ILoadble
     {
         currentMechCustomizingIndex = _index;
         previousButton = _previousButton;
-        _currentEquipment = _originalEquipment.Clone();
+        _originalEquipment = _currentEquipment.Clone();
     }
     //---------------------------------
     //---------------------------------

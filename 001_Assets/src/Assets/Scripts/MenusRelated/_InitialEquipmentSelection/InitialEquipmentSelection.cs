@@ -55,6 +55,7 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
             {
                 _customPilotNames.Add(baseCustomPilotName.Key, baseCustomPilotName.Value);
             }
+            _newGamePlusModifiersActiveID.AddRange(baseEquipment._newGamePlusModifiersActiveID);
         }
 
         public Characters.MechaEntity GetMecha(int index)
