@@ -6,13 +6,15 @@ using Xunit;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>Starting a run: the hangar (J5), New Game+ (J6).</summary>
+    /// <summary>Starting a run: the intro dialog (J3), the tutorial's replay (J4), the hangar (J5), New Game+ (J6), permanent unlocks (J8).</summary>
     public class RunStartTests
     {
         private static readonly string[] ToMenu = { "wait 120", "press Submit", "wait 60" };
         private static readonly string[] ToHangarOnceFirstPlayed = ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 30" }).ToArray();
 
         private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
+
+        private static string[] Presses(int count) => Enumerable.Repeat(new[] { "press UIAccept", "wait 2" }, count).SelectMany(pair => pair).ToArray();
 
         // A first play (New run) kept in the General save with what the test prepares, before a new boot.
         private static Play AfterFirstPlay(Action prepare)
@@ -21,6 +23,36 @@ namespace IgnitedSteel.Tests
             prepare();
             IgnitedSteelSaves.SaveGeneralData();
             return play;
+        }
+
+        [Fact]
+        public void TheIntroShowsItsLinesOneByOneToTheLastThenTheTutorialQuestion()
+        {
+            var play = new Play().Start(ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 70" }).Concat(Presses(28)).ToArray());
+            Assert.Contains("PT_IgretSoryuName: </color>InDial15B", play.Shown);
+            Assert.DoesNotContain("InDial16B", play.Shown);
+
+            play.Do(Presses(2));
+            Assert.Contains("PT_IgretSoryuName: </color>InDial16B", play.Shown);
+
+            play.Do(Presses(2)).Do("wait 130");
+            Assert.Contains("[TutorialQuestion]", play.Shown);
+            Assert.DoesNotContain("[DialogBehaviour]", play.Shown);
+        }
+
+        [Fact]
+        public void ReplayIsOfferedOnlyAfterAFirstPlayAndStartsTheIntroAgain()
+        {
+            var play = new Play().Start(ToMenu);
+            Assert.DoesNotContain("replayTutorialButton", play.Shown);
+
+            play.Do("click MainMenuBehaviour.OnStartNewRunButton");
+            IgnitedSteelSaves.SaveGeneralData();
+            play.Start(ToMenu);
+            Assert.Contains("replayTutorialButton", play.Shown);
+
+            play.Do("click MainMenuBehaviour.OnTutorialReplayButton", "click MainMenuBehaviour.confirmNewGameButton", "wait 70");
+            Assert.Contains("InDial1B", play.Shown);
         }
 
         [Fact]
@@ -50,6 +82,17 @@ namespace IgnitedSteel.Tests
                 "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart");
 
             Assert.True(Run.Contracts.IsStoreContractRewardActive(NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_MORE_ENEMIES_ID));
+        }
+
+        [Fact]
+        public void AnUnlockedPilotIsSavedAndOfferedByTheHangarAfterANewBootALockedOneIsNot()
+        {
+            var play = AfterFirstPlay(() => IgnitedSteelUnlocks.Unlock(SamJehutyPilotEntity.DATA.ID));
+            play.Start(ToHangarOnceFirstPlayed).Do("click EquipmentMenuMechaSelectionButton#0.OnButtonPressed", "click PilotSelectionOnPilotMenuButton#3.OnButtonPressed");
+            Assert.Contains("not clickable", play.Output("click InitialEquipmentSelectionMenu_Pilot.equipPilotButton"));
+
+            play.Do("click PilotSelectionOnPilotMenuButton#2.OnButtonPressed", "click InitialEquipmentSelectionMenu_Pilot.equipPilotButton");
+            Assert.Equal(SamJehutyPilotEntity.DATA.ID, UnityEngine.Object.FindObjectOfType<InitialEquipmentSelectionMenuBehaviour>().currentCustomizedMecha.EquippedPilot.ID);
         }
     }
 }
