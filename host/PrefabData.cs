@@ -18,6 +18,10 @@ namespace IgnitedSteel.Host
             ["MasterUI"] = new[] { typeof(UnityEngine.Canvas) },
             ["MasterController.loadingScreen"] = new[] { typeof(InitialLoadingScreen) },
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
+            // Star map travel: the saving message's clip ends by destroying it
+            ["RepresentationPool.prefab_MessageSaveGame"] = new[] { typeof(DestroyFXAnim) },
+            // Event (J21): each option button
+            ["EventUIManager.optionsButtons"] = new[] { typeof(EventNodeOption), typeof(UnityEngine.UI.Button) },
             // Hangar, New Game+ (J6)
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = new[] { typeof(NGPModifierPanelUI) },
         };
@@ -28,6 +32,14 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
+            // Event (J21)
+            "EventUIManager.optionsButtons", "EventUIManager.endEventButton",
+            // Store (J22)
+            "ShopUIManager.generalConfirmation", "ShopUIManager.modulecontainer", "ShopUIManager.contractConfirmation", "ShopUIManager.healUpConfirmation",
+            "ShopUIManager.notEnoughMoneyPanel", "ShopUIManager.sellModulesConfirmation", "ShopUIManager.sellModulesConfirmationButtons",
+            "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
+            // Contracts (J10)
+            "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
             // Hangar (J5, J6)
             "InitialEquipmentSelectionMenuBehaviour.modulesSelectionParent", "InitialEquipmentSelectionMenuBehaviour._panelPilot",
             "InitialEquipmentSelectionMenuBehaviour._panelMecha", "InitialEquipmentSelectionMenuBehaviour._panelPack",
@@ -45,8 +57,13 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.skyboxList"] = 4,
             ["RepresentationPool.mecha*"] = 8,
             ["InitialEquipmentMechasCameras._cameras"] = 3,
-            // Hangar (J5): its tweens, the mech colour buttons
-            ["TweenLauncher.tweensToLaunch"] = 3,
+            // Star map travel
+            ["TweenLauncher.tweensToLaunch"] = 4,
+            // The reward screen's way back to the map (J21, J22, J23)
+            ["UIRewardBehaviour.moduleContainers"] = 3,
+            // Event (J21)
+            ["EventUIManager.optionsButtons"] = 3,
+            // Hangar (J5): the mech colour buttons
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons"] = 14,
         };
 
@@ -76,6 +93,10 @@ namespace IgnitedSteel.Host
             ["MapGeneratorBehaviour.minNodesRandomPositionVertical"] = -1f, ["MapGeneratorBehaviour.maxNodesRandomPositionVertical"] = 1f,
             ["MapGeneratorBehaviour.minNodeRandomScale"] = 1f, ["MapGeneratorBehaviour.maxNodeRandomScale"] = 1f,
             ["MapGeneratorBehaviour.maxPathAttempts"] = 20,
+            // Star map travel
+            ["RunMapSpaceshipBehaviour.movementVelocity"] = 10f, ["RunMapSpaceshipBehaviour.rotationVelocity"] = 5f,
+            ["RunMapSpaceshipBehaviour.initialPositionLeftDisplacement"] = 5f, ["RunMapSpaceshipBehaviour.constantLeftOffset"] = 2f,
+            ["RunCameraBehaviour.cameraMovementVelocity"] = 20f, ["RunCameraBehaviour.cameraLerpVelocity"] = 5f,
             // Hangar (J5): the colour of each colour button; New Game+ (J6): the modifier of each panel
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[0].buttonColor"] = "Red", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[1].buttonColor"] = "Yellow",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[2].buttonColor"] = "Blue", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[3].buttonColor"] = "Green",
@@ -95,6 +116,8 @@ namespace IgnitedSteel.Host
         public static readonly Dictionary<string, (string method, int frames)> AnimationEvents = new Dictionary<string, (string, int)>
         {
             ["DialogBehaviour.IgnitedSteelLogo"] = ("IgnitedSteelLogoEnd", 120),
+            // Star map travel
+            ["DestroyFXAnim"] = ("DestroyFX", 120),
         };
 
         // Parts that hold a row of children that no field names: how many (each carries the part's Components, its values "Type.part[i].member").
