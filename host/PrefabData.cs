@@ -22,8 +22,31 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.prefab_MessageSaveGame"] = new[] { typeof(DestroyFXAnim) },
             // Event (J21): each option button
             ["EventUIManager.optionsButtons"] = new[] { typeof(EventNodeOption), typeof(UnityEngine.UI.Button) },
+            // Combat level (J12)
+            ["RepresentationPool.tileFireEffect"] = new[] { typeof(TileElementBehaviourEffect) },
+            ["RepresentationPool.tileIceEffect"] = new[] { typeof(TileElementBehaviourEffect) },
+            ["RepresentationPool.tileHealthPackEffect"] = new[] { typeof(TileElementBehaviourEffect) },
+            ["RepresentationPool.tileEnemyInstantiator"] = new[] { typeof(TileElementBehaviourSpawner) },
+            ["RepresentationPool.tileInstantiatorBeacon"] = new[] { typeof(TileElementBehaviourInstantiatorBeacon) },
+            ["RepresentationPool.playerDestroyObjectiveTile"] = new[] { typeof(TileElementBehaviourLevelObjective) },
+            ["RepresentationPool.playerDefendObjectiveTile"] = new[] { typeof(TileElementBehaviourLevelObjective) },
+            ["RepresentationPool.playerFleeObjectiveTile"] = new[] { typeof(TileElementBehaviourLevelObjective) },
+            ["RepresentationPool.destroyableObstacle*"] = new[] { typeof(TileElementBehaviourDamageable) },
+            ["RepresentationPool.rbt_Boss*"] = new[] { typeof(Characters.Enemies.BossBehaviour) },
+            ["CharacterBehaviour.spritesContainers"] = new[] { typeof(UnityEngine.SpriteRenderer) },
+            // Player's turn (J13)
+            ["AttackModeUI.modulesButtons"] = new[] { typeof(PlayerControl.UIModuleButtonBehaviour) },
             // Hangar, New Game+ (J6)
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = new[] { typeof(NGPModifierPanelUI) },
+        };
+
+        // Parts that a prefab holds under its root (each element's, for a list): field or "Type.prefix*" → the part's name and components.
+        public static readonly Dictionary<string, (string name, Type[] components)> PrefabParts = new Dictionary<string, (string, Type[])>
+        {
+            // Combat level (J12)
+            ["RepresentationPool.obstacle*"] = ("sprite", new[] { typeof(ObstacleSpritesViewer), typeof(UnityEngine.SpriteRenderer) }),
+            // Player's turn (J13)
+            ["RepresentationPool.prefab_separatorBar"] = ("line", new[] { typeof(UnityEngine.RectTransform), typeof(UnityEngine.UI.Image) }),
         };
 
         // Parts of a prefab that it holds hidden until the code shows them.
@@ -40,6 +63,8 @@ namespace IgnitedSteel.Host
             "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
             // Contracts (J10)
             "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
+            // Combat level (J12)
+            "UIManager.currentAttackModeUI", "UIManager.pauseMenu", "CharacterBehaviour.infoFlag",
             // Hangar (J5, J6)
             "InitialEquipmentSelectionMenuBehaviour.modulesSelectionParent", "InitialEquipmentSelectionMenuBehaviour._panelPilot",
             "InitialEquipmentSelectionMenuBehaviour._panelMecha", "InitialEquipmentSelectionMenuBehaviour._panelPack",
@@ -63,6 +88,13 @@ namespace IgnitedSteel.Host
             ["UIRewardBehaviour.moduleContainers"] = 3,
             // Event (J21)
             ["EventUIManager.optionsButtons"] = 3,
+            // Combat level (J12)
+            ["ObstacleSpritesViewer.spriteSixteen"] = 16, ["CharacterBehaviour.spritesContainers"] = 1,
+            ["RepresentationPool.Portrait_Backgrounds"] = 3,
+            // Player's turn (J13)
+            ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
+            // Combat's end (J16)
+            ["TweenSequencer.tweensArray"] = 1,
             // Hangar (J5): the mech colour buttons
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons"] = 14,
         };
@@ -97,6 +129,19 @@ namespace IgnitedSteel.Host
             ["RunMapSpaceshipBehaviour.movementVelocity"] = 10f, ["RunMapSpaceshipBehaviour.rotationVelocity"] = 5f,
             ["RunMapSpaceshipBehaviour.initialPositionLeftDisplacement"] = 5f, ["RunMapSpaceshipBehaviour.constantLeftOffset"] = 2f,
             ["RunCameraBehaviour.cameraMovementVelocity"] = 20f, ["RunCameraBehaviour.cameraLerpVelocity"] = 5f,
+            // Combat level (J12): the level camera looks down on the grid at 30 degrees, turned 45 degrees, orthographic
+            ["CameraBehaviour.cameraComponent.m_localPosition"] = new UnityEngine.Vector3(-12.25f, 10f, -12.25f),
+            ["CameraBehaviour.cameraComponent.m_localRotation"] = UnityEngine.Quaternion.Euler(30f, 45f, 0f),
+            ["CameraBehaviour.cameraComponent.m_Orthographic"] = true,
+            ["CameraBehaviour.defaultZoomTarget"] = 5f, ["CameraBehaviour.minZoom"] = 3f, ["CameraBehaviour.maxZoom"] = 8f, ["CameraBehaviour.zoomDivisions"] = 5f,
+            ["CameraBehaviour.zoomWhileInitialCameraPan"] = 6f, ["CameraBehaviour.velocityWhileInitialCameraPan"] = 8f, ["CameraBehaviour.velocityToSpawnerPan"] = 12f,
+            ["CameraBehaviour.rotationAmount"] = 90f, ["CameraBehaviour.rotationVelocity"] = 360f,
+            // Player's turn (J13): the action buttons (move, attack, cooling) and the module buttons (weapon, ability)
+            ["AttackModeUI.actionsButtons[0].buttonType"] = "move", ["AttackModeUI.actionsButtons[1].buttonType"] = "attack",
+            ["AttackModeUI.actionsButtons[2].buttonType"] = "cooling",
+            ["AttackModeUI.modulesButtons[0].buttonType"] = "weapon", ["AttackModeUI.modulesButtons[1].buttonType"] = "ability",
+            // Heat and tiles (J14): a spawner places one or two beacons around it
+            ["TileElementBehaviourSpawner.radius"] = 2, ["TileElementBehaviourSpawner.minEnemiesToInstantiate"] = 1, ["TileElementBehaviourSpawner.maxEnemiesToIntantiate"] = 2,
             // Hangar (J5): the colour of each colour button; New Game+ (J6): the modifier of each panel
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[0].buttonColor"] = "Red", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[1].buttonColor"] = "Yellow",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[2].buttonColor"] = "Blue", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[3].buttonColor"] = "Green",
