@@ -10,6 +10,7 @@ namespace IgnitedSteel.Tests
     public class RunStartTests
     {
         private static readonly string[] ToMenu = { "wait 120", "press Submit", "wait 60" };
+        private static readonly string[] ToIntro = ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 70" }).ToArray();
         private static readonly string[] ToHangarOnceFirstPlayed = ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 30" }).ToArray();
 
         private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;
@@ -28,7 +29,7 @@ namespace IgnitedSteel.Tests
         [Fact]
         public void TheIntroShowsItsLinesOneByOneToTheLastThenTheTutorialQuestion()
         {
-            var play = new Play().Start(ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 70" }).Concat(Presses(28)).ToArray());
+            var play = new Play().Start(ToIntro.Concat(Presses(28)).ToArray());
             Assert.Contains("PT_IgretSoryuName: </color>InDial15B", play.Shown);
             Assert.DoesNotContain("InDial16B", play.Shown);
 
@@ -38,6 +39,18 @@ namespace IgnitedSteel.Tests
             play.Do(Presses(2)).Do("wait 130");
             Assert.Contains("[TutorialQuestion]", play.Shown);
             Assert.DoesNotContain("[DialogBehaviour]", play.Shown);
+        }
+
+        [Fact]
+        public void YesBuildsTheTutorialsFirstCombatFromTutorialCombat1WithItsObjectives()
+        {
+            var play = new Play().Start(ToIntro.Concat(Presses(32)).Concat(new[] { "wait 130", "click TutorialQuestion.PlayTutorial", "wait 300" }).ToArray());
+            Assert.Contains("[LevelManager]", play.Shown);
+            Assert.Contains("levelNameText: TutorialCombat1", play.Shown);
+            Assert.Contains("rightPanelTutorialDescription: tut_PlaceMechas_description", play.Shown);
+
+            play.Do("point 2 2", "press SelectCharacter");
+            Assert.Contains("centralPanelTutorialDescription: tut_CameraMovement_description", play.Shown);
         }
 
         [Fact]
