@@ -146,7 +146,15 @@ namespace IgnitedSteel.Tests
             play.Do("press UIAccept", "wait 300");
             Assert.NotNull(Object.FindObjectOfType<VictoryPanelUI>());
             Assert.True(inventory.currentRunCurrency > currency);
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.DataPath, "XMLDATA", "levelStats0.xml")));
+
+            // J30: the level's figures in its stats file (under the XML folder of the process's first start: AppPaths reads it once),
+            // and the lifetime counters, kept in the General save for the next start.
+            string stats = System.IO.File.ReadAllText(AppPaths.STREAMING_ASSETS_PATH + AppPaths.GET_LEVEL_STATS_XML_FILE_NAME("0"));
+            Assert.Contains("<enemiesKilled>2</enemiesKilled>", stats);
+            Assert.Contains("<levelID>LevelDeAll_Sm01</levelID>", stats);
+            Assert.Contains("<hasLostInLevel>false</hasLostInLevel>", stats);
+            play.Start("wait 120", "press Submit", "wait 60");
+            Assert.Equal(2, MasterController.Instance.MyMasterControllerEntity.playerStatistics.enemiesKilled);
         }
     }
 }

@@ -464,7 +464,7 @@ public class LevelManager : MonoBehaviour
             LoadRunEndMenuAtLevelLost();
         }
 
-        MyEntity.levelStats.SetHasLostInLevel(playerHasWon);
+        MyEntity.levelStats.SetHasLostInLevel(!playerHasWon);
 
         Backend.IgnitedSteelStatsXML.SaveStatsXML(MyEntity.levelStats);
 
