@@ -74,6 +74,12 @@ namespace IgnitedSteel.Host
             "InitialEquipmentSelectionMenu_NewGamePlus.nGPBackground",
         };
 
+        // Parts that sit inside another part of the same object (field → that part's field).
+        public static readonly Dictionary<string, string> PartParents = new Dictionary<string, string>
+        {
+            ["MainMenuBehaviour.confirmNewGameButton"] = "confirmNewGamePanel", ["MainMenuBehaviour.cancelNewGameButton"] = "confirmNewGamePanel",
+        };
+
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
         public static readonly Dictionary<string, int> ListSizes = new Dictionary<string, int>
         {
