@@ -95,6 +95,20 @@ namespace IgnitedSteel.Host
         public static readonly Dictionary<string, string> PartParents = new Dictionary<string, string>
         {
             ["MainMenuBehaviour.confirmNewGameButton"] = "confirmNewGamePanel", ["MainMenuBehaviour.cancelNewGameButton"] = "confirmNewGamePanel",
+            // Options (J26): each confirmation's cancel button
+            ["GameOptionsBehaviour.cancelBackButton"] = "confirmBackWithoutSavingChangesPanel", ["GameOptionsBehaviour.cancelResetValuesButton"] = "confirmResetValuesPanel",
+            // Pause menus (J28): the confirmation
+            ["PauseMenuBehaviour.confirmButton"] = "confirmPanel", ["PauseMenuBehaviour.confirmText"] = "confirmPanel", ["PauseMenuBehaviour.cancelButton"] = "confirmPanel",
+            // Achievements (J7): the popup's two panels, the gallery's list
+            ["UnlockAchievementUIBehaviour.achievementImage"] = "panelUnlock", ["UnlockAchievementUIBehaviour.achievementNameText"] = "panelUnlock",
+            ["UnlockAchievementUIBehaviour.achievementDescriptionText"] = "panelUnlock", ["UnlockAchievementUIBehaviour.rewardImage"] = "panelUnlock",
+            ["UnlockAchievementUIBehaviour.rewardTitle"] = "panelUnlock", ["UnlockAchievementUIBehaviour.rewardText"] = "panelUnlock",
+            ["UnlockAchievementUIBehaviour._textUnlockSubtitle"] = "panelUnlock", ["UnlockAchievementUIBehaviour.achievementImageNoUnlock"] = "panelNoUnlock",
+            ["UnlockAchievementUIBehaviour.achievementNameTextNoUnlock"] = "panelNoUnlock", ["UnlockAchievementUIBehaviour.achievementDescriptionTextNoUnlock"] = "panelNoUnlock",
+            ["InitialEquipmentSelectionMenu_Achievements.achievementsPanel"] = "achievementPanel", ["InitialEquipmentSelectionMenu_Achievements.achievementsScrollbar"] = "achievementPanel",
+            ["InitialEquipmentSelectionMenu_Achievements.achievementsUnlockedText"] = "achievementPanel",
+            // Tooltips (J33)
+            ["TooltipManager.titleText"] = "tooltipPanel", ["TooltipManager.descriptionText"] = "tooltipPanel",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).

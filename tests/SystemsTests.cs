@@ -18,7 +18,7 @@ namespace IgnitedSteel.Tests
             var play = new Play();
             StarMapTests.Visit<RunNodeTypeStore>(play, RunMapTests.Deploy(play));
             play.Do("click ModuleButtonStore#0.OnButtonPressed", "click ShopUIManager.confirmButton");
-            Assert.Contains("achievementNameText: ach_buyModule_name", play.Shown);
+            Assert.Contains("achievementNameTextNoUnlock: ach_buyModule_name", play.Shown);
             Assert.True(MasterController.Instance.IsGamePaused);
             play.Do("press UIAccept", "wait 2");
             Assert.DoesNotContain("[UnlockAchievementUIBehaviour]", play.Shown);
@@ -134,9 +134,9 @@ namespace IgnitedSteel.Tests
         {
             var play = new Play().Start(Play.ToHangar).Do("point EquipmentMenuMechaSelectionButton_Stats.mechaStatMaxHealthText");
             Assert.Contains("titleText: ST_MaxHealth_name", play.Shown);
-            Assert.Contains("tooltipPanel", play.Shown);
+            Assert.Contains("descriptionText: ST_MaxHealth_description", play.Shown);
             play.Do("point InitialEquipmentSelectionMenuBehaviour.deployButton");
-            Assert.DoesNotContain("tooltipPanel", play.Shown);
+            Assert.DoesNotContain("titleText", play.Shown);
 
             play.Do("pad UIMoveVerticalAxis");
             Assert.False(InputManager.instance.IsControllingWithMouse);
