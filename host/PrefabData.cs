@@ -36,6 +36,17 @@ namespace IgnitedSteel.Host
             ["CharacterBehaviour.spritesContainers"] = new[] { typeof(UnityEngine.SpriteRenderer) },
             // Player's turn (J13)
             ["AttackModeUI.modulesButtons"] = new[] { typeof(PlayerControl.UIModuleButtonBehaviour) },
+            // Hangar, New Game+ (J6)
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = new[] { typeof(NGPModifierPanelUI) },
+            // Pause menus (J28)
+            ["RunUIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
+            ["UIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
+            // Credits (J29): the panels in their order
+            ["CreditsUi.panels[0]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_BackgroundTransition) },
+            ["CreditsUi.panels[1]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Logo) },
+            ["CreditsUi.panels[2]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Teams) },
+            ["CreditsUi.panels[3]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Members) },
+            ["CreditsUi.panels[4]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_ThanksForPlaying) },
             // Garage (J20): each module place
             ["GarageMenuBehaviour.allmodulesPlaces"] = new[] { typeof(SelectModule), typeof(UnityEngine.UI.Button) },
             // Pilot join (J18): each pilot offered
@@ -67,6 +78,21 @@ namespace IgnitedSteel.Host
             "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
             // Combat level (J12)
             "UIManager.currentAttackModeUI", "UIManager.pauseMenu", "CharacterBehaviour.infoFlag",
+            // Hangar (J5, J6)
+            "InitialEquipmentSelectionMenuBehaviour.modulesSelectionParent", "InitialEquipmentSelectionMenuBehaviour._panelPilot",
+            "InitialEquipmentSelectionMenuBehaviour._panelMecha", "InitialEquipmentSelectionMenuBehaviour._panelPack",
+            "InitialEquipmentSelectionMenuBehaviour.confirmCancelChangesPanel", "InitialEquipmentSelectionMenuBehaviour.confirmBackPanel",
+            "InitialEquipmentSelectionMenuBehaviour._popupCustomizePilotName", "InitialEquipmentSelectionMenuBehaviour._panelNewGamePlus",
+            "InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel", "InitialEquipmentSelectionMenu_NewGamePlus.closeNGPButton",
+            "InitialEquipmentSelectionMenu_NewGamePlus.nGPBackground",
+            // Options (J26)
+            "GameOptionsBehaviour.confirmBackWithoutSavingChangesPanel", "GameOptionsBehaviour.confirmResetValuesPanel",
+            // Pause menus (J28)
+            "RunUIManager.pauseMenu", "PauseMenuBehaviour.confirmPanel",
+            // Achievements (J7): the popup without a reward, the hangar's gallery
+            "UnlockAchievementUIBehaviour.panelNoUnlock", "InitialEquipmentSelectionMenu_Achievements.achievementPanel",
+            "InitialEquipmentSelectionMenu_Achievements.achievementBackground", "InitialEquipmentSelectionMenu_Achievements.closeAchievementButton",
+            "InitialEquipmentSelectionMenu_Achievements.newAchievementFeedback",
             // Rewards (J19)
             "UIRewardBehaviour.confirmLeavePanel", "ModuleSubstitutionBehaviourMenu.confirmChangePanel",
             // Garage (J20)
@@ -75,6 +101,26 @@ namespace IgnitedSteel.Host
             "VictoryPanelUI._pilotProgressionPopup", "VictoryPanelUI._pilotJoinRequestPopup",
             // Run end (J24): the bosses and enemies met, the unlocks
             "RunEndMenuBehaviour.bosses", "RunEndMenuBehaviour.enemies", "RunEndMenuBehaviour.unlockedElementsPanel",
+        };
+
+        // Parts that sit inside another part of the same object (field → that part's field).
+        public static readonly Dictionary<string, string> PartParents = new Dictionary<string, string>
+        {
+            ["MainMenuBehaviour.confirmNewGameButton"] = "confirmNewGamePanel", ["MainMenuBehaviour.cancelNewGameButton"] = "confirmNewGamePanel",
+            // Options (J26): each confirmation's cancel button
+            ["GameOptionsBehaviour.cancelBackButton"] = "confirmBackWithoutSavingChangesPanel", ["GameOptionsBehaviour.cancelResetValuesButton"] = "confirmResetValuesPanel",
+            // Pause menus (J28): the confirmation
+            ["PauseMenuBehaviour.confirmButton"] = "confirmPanel", ["PauseMenuBehaviour.confirmText"] = "confirmPanel", ["PauseMenuBehaviour.cancelButton"] = "confirmPanel",
+            // Achievements (J7): the popup's two panels, the gallery's list
+            ["UnlockAchievementUIBehaviour.achievementImage"] = "panelUnlock", ["UnlockAchievementUIBehaviour.achievementNameText"] = "panelUnlock",
+            ["UnlockAchievementUIBehaviour.achievementDescriptionText"] = "panelUnlock", ["UnlockAchievementUIBehaviour.rewardImage"] = "panelUnlock",
+            ["UnlockAchievementUIBehaviour.rewardTitle"] = "panelUnlock", ["UnlockAchievementUIBehaviour.rewardText"] = "panelUnlock",
+            ["UnlockAchievementUIBehaviour._textUnlockSubtitle"] = "panelUnlock", ["UnlockAchievementUIBehaviour.achievementImageNoUnlock"] = "panelNoUnlock",
+            ["UnlockAchievementUIBehaviour.achievementNameTextNoUnlock"] = "panelNoUnlock", ["UnlockAchievementUIBehaviour.achievementDescriptionTextNoUnlock"] = "panelNoUnlock",
+            ["InitialEquipmentSelectionMenu_Achievements.achievementsPanel"] = "achievementPanel", ["InitialEquipmentSelectionMenu_Achievements.achievementsScrollbar"] = "achievementPanel",
+            ["InitialEquipmentSelectionMenu_Achievements.achievementsUnlockedText"] = "achievementPanel",
+            // Tooltips (J33)
+            ["TooltipManager.titleText"] = "tooltipPanel", ["TooltipManager.descriptionText"] = "tooltipPanel",
         };
 
         // Arrays and lists that a prefab fills: how many elements it holds ("Type.prefix*": each list of objects of that type named so).
@@ -98,6 +144,10 @@ namespace IgnitedSteel.Host
             ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
             // Combat's end (J16)
             ["TweenSequencer.tweensArray"] = 1,
+            // Hangar (J5): the mech colour buttons
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons"] = 14,
+            // Credits (J29)
+            ["CreditsUi.panels"] = 5,
             // Garage (J20): the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
             ["GarageMenuBehaviour.allmodulesPlaces"] = 8, ["MechaPilotSwapPopupBehaviour._swapPilotButtons"] = 2, ["MechaPilotSwapButton._perkIcons"] = 3,
             // Level-up perks (J17): three perks offered; pilot join (J18): three pilots offered, the three mechs' pilots to replace, a pilot's perks
@@ -150,6 +200,19 @@ namespace IgnitedSteel.Host
             ["AttackModeUI.modulesButtons[0].buttonType"] = "weapon", ["AttackModeUI.modulesButtons[1].buttonType"] = "ability",
             // Heat and tiles (J14): a spawner places one or two beacons around it
             ["TileElementBehaviourSpawner.radius"] = 2, ["TileElementBehaviourSpawner.minEnemiesToInstantiate"] = 1, ["TileElementBehaviourSpawner.maxEnemiesToIntantiate"] = 2,
+            // Hangar (J5): the colour of each colour button; New Game+ (J6): the modifier of each panel
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[0].buttonColor"] = "Red", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[1].buttonColor"] = "Yellow",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[2].buttonColor"] = "Blue", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[3].buttonColor"] = "Green",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[4].buttonColor"] = "Orange", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[5].buttonColor"] = "LightBlue",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[6].buttonColor"] = "BlackGolden", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[7].buttonColor"] = "WhiteRed",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[8].buttonColor"] = "FullGold", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[9].buttonColor"] = "Eva01",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[10].buttonColor"] = "JungleCamouflage", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[11].buttonColor"] = "DesertCamouflage",
+            ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[12].buttonColor"] = "SnowCamouflage", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[13].buttonColor"] = "Police",
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[0].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_DOUBLE_HEAT_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[1].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_HIGHER_PRICE_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[2].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_MORE_ENEMIES_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[3].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_LESS_END_COMBAT_REPAIR_ID,
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[4].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_EXTRA_ENEMY_HEALTH_ID,
             // Level-up perks (J17): the victory panel's way on waits for the XP
             ["VictoryPanelUI.bountyButton.m_Interactable"] = false,
         };
@@ -170,6 +233,13 @@ namespace IgnitedSteel.Host
             ["ModuleSubstitutionBehaviourMenu.confirmButton"] = "ConfirmSubstitutionModule",
             // Level-up perks (J17): the victory panel's way on
             ["VictoryPanelUI.bountyButton"] = "OnContinueButton",
+        };
+
+        // Parts that hold a row of children that no field names: how many (each carries the part's Components, its values "Type.part[i].member").
+        public static readonly Dictionary<string, int> ChildParts = new Dictionary<string, int>
+        {
+            // Hangar, New Game+ (J6): a panel for each modifier
+            ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = 5,
         };
     }
 }

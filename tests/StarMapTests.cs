@@ -41,7 +41,7 @@ namespace IgnitedSteel.Tests
         }
 
         // From the combat planet before a planet of type T, travels there and lands: its node starts.
-        private static RunNodeEntity Visit<T>(Play play, RunManagerEntity run, Preparation prepare = null) where T : RunNodeType
+        internal static RunNodeEntity Visit<T>(Play play, RunManagerEntity run, Preparation prepare = null) where T : RunNodeType
         {
             RunNodeEntity planet = Object.FindObjectOfType<MapGeneratorBehaviour>().allNodesPerLayer.SelectMany(layer => layer).Select(n => n.MyEntity)
                 .First(n => n.myRunNodeType is T && n.incoming.Any(i => i.myRunNodeType is RunNodeTypeCombat));
