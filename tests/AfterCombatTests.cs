@@ -64,7 +64,7 @@ namespace IgnitedSteel.Tests
         {
             // The first pilot 10 XP short of level 2; the first planet won.
             var play = ContinueSeed1Run((ref SaveGameStruct_Run save) => save.Mechas[0].Pilot.ExperiencePoints = 290).Do("wait 60", "seed 172").Do(CombatTests.LandOnFirstPlanet)
-                .Do(CombatTests.PlaceMechsAndEndTheFirstTurn).Do(CombatTests.KillTheFirstScorpion).Do(CombatTests.KillTheSecondScorpion).Do("press UIAccept", "wait 300");
+                .Do(CombatTests.PlaceMechsAndEndTheFirstTurn).Do(CombatTests.KillTheFirstScorpion).Do(CombatTests.KillTheSecondScorpion);
 
             // Continue waits for the XP: the pilot is level 3 and chooses two of the perks offered, one at a time.
             Assert.Equal("not clickable: VictoryPanelUI.bountyButton", play.Output("click VictoryPanelUI.bountyButton").Trim());
@@ -107,7 +107,7 @@ namespace IgnitedSteel.Tests
         public void TheFinalBossBeatenTheFinalDialogEndsInTheWinScreen()
         {
             // The first act made the run's last; its boss beaten, the achievements seen.
-            var play = ContinueAtTheBoss((ref SaveGameStruct_Run save) => save.MaxActs = 0).Do(DefeatTheFirstBoss).Do("press UIAccept", "wait 300");
+            var play = ContinueAtTheBoss((ref SaveGameStruct_Run save) => save.MaxActs = 0).Do(DefeatTheFirstBoss).Do("wait 300");
             Assert.Contains("textDialogObject: <#56DFE8>EN_Boss3_name: </color>EndDial1A", play.Shown);
             for (int line = 0; line < 9; line++)
                 play.Do("press UIAccept", "wait 2", "press UIAccept", "wait 2");
@@ -179,7 +179,9 @@ namespace IgnitedSteel.Tests
                 .Do(CombatTests.LandOnFirstPlanet).Do(CombatTests.PlaceMechsAndEndTheFirstTurn);
             for (int turn = 2; turn <= 8; turn++)
                 play.Do("click UIManager.OnPressedEndTurnButton", "wait 500");
-            play.Do("wait 100");
+            // The first run lost: its achievement's popup, then the lose screen.
+            play.Do("press UIAccept", "wait 300");
+            Assert.True(IgnitedSteelAchievements.IsUnlocked("ach_firstRunLost_ID"));
             Assert.Contains("statusText: defeat_title", play.Shown);
             Assert.Contains("FirstDeathDial1B", play.Shown);
 

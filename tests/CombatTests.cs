@@ -141,13 +141,12 @@ namespace IgnitedSteel.Tests
             play.Do(KillTheFirstScorpion);
             Assert.Single(Level.currentLevelReferences.currentEnemyControl.MyEntity.activeEnemiesInLevel);
 
+            var inventory = MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity.currentInventory;
+            int currency = inventory.currentRunCurrency;
             play.Do(KillTheSecondScorpion);
             Assert.IsType<LevelEndTurnState>(Level.MyEntity.actualLevelState);
             Assert.True(Level.playerHasWon);
-
-            var inventory = MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity.currentInventory;
-            int currency = inventory.currentRunCurrency;
-            play.Do("press UIAccept", "wait 300");
+            Assert.False(Backend.IgnitedSteelAchievements.IsUnlocked("ach_firstRunLost_ID"));
             Assert.NotNull(Object.FindObjectOfType<VictoryPanelUI>());
             Assert.True(inventory.currentRunCurrency > currency);
 
@@ -157,7 +156,7 @@ namespace IgnitedSteel.Tests
             Assert.Contains("<enemiesKilled>2</enemiesKilled>", stats);
             Assert.Contains("<levelID>LevelDeAll_Sm01</levelID>", stats);
             Assert.Contains("<hasLostInLevel>false</hasLostInLevel>", stats);
-            play.Start("wait 120", "press Submit", "wait 60");
+            play.Do("wait 90", "click VictoryPanelUI.bountyButton", "wait 5").Start("wait 120", "press Submit", "wait 60");
             Assert.Equal(2, MasterController.Instance.MyMasterControllerEntity.playerStatistics.enemiesKilled);
         }
     }

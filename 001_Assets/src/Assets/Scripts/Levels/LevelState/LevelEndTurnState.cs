@@ -80,10 +80,10 @@ public class LevelEndTurnState : CompoState
                 if (myLevelManager.MyEntity.levelStats.attacksDone == 0 && myLevelManager.playerHasWon)
                     Backend.IgnitedSteelAchievements.TryToUnlock("ach_noAttackFlee_ID");
             }
-            else
-            {
-                Backend.IgnitedSteelAchievements.TryToUnlock("ach_firstRunLost_ID");
-            }
+        }
+        else
+        {
+            Backend.IgnitedSteelAchievements.TryToUnlock("ach_firstRunLost_ID");
         }
         
     }
