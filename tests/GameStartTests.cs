@@ -1,11 +1,7 @@
-using System;
-using System.IO;
-using System.Linq;
 using Backend;
 using BraraVio.Unity.Runtime;
 using BraraVio.Unity.Runtime.Localization;
 using BraraVio.Unity.Runtime.Platform;
-using IgnitedSteel.Host;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -14,18 +10,9 @@ namespace IgnitedSteel.Tests
     /// <summary>The game started through the host's own boot code, in a new data folder each test.</summary>
     public class GameStartTests
     {
-        private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "ignited-start-" + Guid.NewGuid().ToString("N"));
+        private readonly Play _play = new Play();
 
-        private GameHost Start(params string[] lines)
-        {
-            var host = new GameHost(_dataPath);
-            host.Boot();
-            foreach (string line in lines)
-                host.Execute(line, TextWriter.Null);
-            return host;
-        }
-
-        private static string Shown(GameHost host) => string.Join("\n", host.Show());
+        private Play Start(params string[] lines) => _play.Start(lines);
 
         [Fact]
         public void BootPreparesThePlatformOptionsAndStringsThenLoadsSplash()
@@ -49,14 +36,13 @@ namespace IgnitedSteel.Tests
             IgnitedSteelUnlocks.Unlock("pilot_SamJehuty");
             IgnitedSteelSaves.SaveGeneralData();
 
-            var host = Start("wait 120");
-            Assert.Contains("Press any key to start", Shown(host));
+            var play = Start("wait 120");
+            Assert.Contains("Press any key to start", play.Shown);
             Assert.False(IgnitedSteelUnlocks.IsUnlocked("pilot_SamJehuty"));
 
-            host.Execute("press Submit", TextWriter.Null);
-            host.Execute("wait 60", TextWriter.Null);
+            play.Do("press Submit", "wait 60");
             Assert.True(IgnitedSteelUnlocks.IsUnlocked("pilot_SamJehuty"));
-            string shown = Shown(host);
+            string shown = play.Shown;
             Assert.Contains("[MainMenuBehaviour]", shown);
             Assert.DoesNotContain("continueGameButton", shown);
         }
@@ -67,14 +53,14 @@ namespace IgnitedSteel.Tests
             Start("wait 10");
             IgnitedSteelSaves.SaveRunData(new SaveGameStruct_Run { IsValid = true, CurrentAct = 1, MaxActs = 3 });
 
-            var host = Start("wait 120", "press Submit", "wait 60");
-            string shown = Shown(host);
+            var play = Start("wait 120", "press Submit", "wait 60");
+            string shown = play.Shown;
             Assert.Contains("continueGameButton [Button]", shown);
             Assert.DoesNotContain("confirmNewGamePanel", shown);
 
-            host.Execute("click MainMenuBehaviour.OnStartNewRunButton", TextWriter.Null);
-            Assert.Contains("confirmNewGamePanel", Shown(host));
-            Assert.Contains("[MainMenuBehaviour]", Shown(host));
+            play.Do("click MainMenuBehaviour.OnStartNewRunButton");
+            Assert.Contains("confirmNewGamePanel", play.Shown);
+            Assert.Contains("[MainMenuBehaviour]", play.Shown);
         }
     }
 }

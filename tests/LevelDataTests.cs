@@ -1,10 +1,7 @@
-using System;
 using System.Collections;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Entities.LevelsEnt;
-using IgnitedSteel.Host;
 using Xunit;
 
 namespace IgnitedSteel.Tests
@@ -14,9 +11,7 @@ namespace IgnitedSteel.Tests
     {
         public LevelDataTests()
         {
-            var host = new GameHost(Path.Combine(Path.GetTempPath(), "ignited-levels-" + Guid.NewGuid().ToString("N")));
-            host.Boot();
-            host.Execute("wait 60", TextWriter.Null);
+            new Play().Start("wait 60");
         }
 
         [Fact]

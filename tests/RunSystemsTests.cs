@@ -1,7 +1,4 @@
-using System;
-using System.IO;
 using System.Linq;
-using IgnitedSteel.Host;
 using RunSystems;
 using Xunit;
 
@@ -12,9 +9,7 @@ namespace IgnitedSteel.Tests
     {
         public RunSystemsTests()
         {
-            var host = new GameHost(Path.Combine(Path.GetTempPath(), "ignited-run-" + Guid.NewGuid().ToString("N")));
-            host.Boot();
-            host.Execute("wait 60", TextWriter.Null);
+            new Play().Start("wait 60");
         }
 
         [Fact]
