@@ -84,7 +84,6 @@ namespace DG.Tweening
 
         public Sequence Append(Tween t) { lastStart = duration; return Insert(duration, t); }
         public Sequence Join(Tween t) => Insert(lastStart, t);
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
 
         internal override void Complete()
         {
@@ -134,9 +133,6 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 
     public static class ShortcutExtensions
@@ -144,13 +140,7 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform target, float endValue, float duration)
             => new Tweener(target, duration, () => target.localScale = new Vector3(endValue, endValue, endValue));
 
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-            => new Tweener(target, duration, () => target.localScale = endValue);
-
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
             => new Tweener(target, duration, () => target.alpha = endValue);
-
-        public static Tweener DOFade(this UnityEngine.UI.Graphic target, float endValue, float duration)
-            => new Tweener(target, duration, () => { var c = target.color; c.a = endValue; target.color = c; });
     }
 }

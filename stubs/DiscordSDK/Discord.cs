@@ -181,8 +181,6 @@ namespace DiscordSDK
 
         internal LobbyManager(Discord discord) { _discord = discord; }
 
-        public IReadOnlyList<Lobby> Lobbies => _lobbies;
-
         public LobbySearchQuery GetSearchQuery() => new LobbySearchQuery();
 
         public void Search(LobbySearchQuery query, SearchHandler callback)

@@ -51,7 +51,6 @@ namespace Rewired
             Press(action, pad);
         }
 
-        public static void Hold(string action) => Hold(action, ReInput.controllers.Keyboard);
         static void Hold(string action, Controller from)
         {
             var s = Get(action);
@@ -59,8 +58,6 @@ namespace Rewired
             ReInput.controllers.SetLastActive(from);
         }
 
-        public static void Release(string action) => Get(action).releaseFrame = Frame;
-        public static void SetAxis(string action, float value) => axes[action] = Mathf.Clamp(value, -1f, 1f);
         public static void Clear() { actions.Clear(); axes.Clear(); ReInput.ResetState(); }
 
         static State Get(string action) => actions.TryGetValue(action, out var s) ? s : actions[action] = new State();

@@ -15,29 +15,13 @@ namespace UnityEngine
 		public Transform transform => m_gameObject?.m_transform;
 		internal override string GetName() => m_gameObject != null ? m_gameObject.name : base.GetName();
 		internal override void SetName(string value) { if (m_gameObject != null) m_gameObject.name = value; else base.SetName(value); }
-		public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
 		public bool CompareTag(string tag) => m_gameObject.CompareTag(tag);
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-		public Component GetComponent(string type) => m_gameObject.GetComponent(type);
 		public bool TryGetComponent<T>(out T component) => m_gameObject.TryGetComponent(out component);
-		public bool TryGetComponent(Type type, out Component component) => m_gameObject.TryGetComponent(type, out component);
 		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
-		public void GetComponents<T>(List<T> results) => m_gameObject.GetComponents(results);
-		public Component[] GetComponents(Type type) => m_gameObject.GetComponents(type);
 		public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => m_gameObject.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => m_gameObject.GetComponentInChildren(type, includeInactive);
-		public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
-		public void GetComponentsInChildren<T>(List<T> results) => m_gameObject.GetComponentsInChildren(results);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => m_gameObject.GetComponentsInChildren(includeInactive, results);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => m_gameObject.GetComponentsInChildren(type, includeInactive);
 		public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
-		public T GetComponentInParent<T>(bool includeInactive) => m_gameObject.GetComponentInParent<T>(includeInactive);
-		public Component GetComponentInParent(Type type) => m_gameObject.GetComponentInParent(type);
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_gameObject.GetComponentsInParent<T>(includeInactive);
 
 		internal virtual bool EnabledSelf => true;
 
@@ -103,9 +87,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
-		public static void print(object message) => Debug.Log(message);
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
@@ -119,42 +100,13 @@ namespace UnityEngine
 			co.Advance();
 			return co;
 		}
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Magic.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-			Coroutine co = StartCoroutine(routine);
-			if (co != null) co.methodName = methodName;
-			return co;
-		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in EngineLoop.coroutines.ToArray()) if (c.owner == this && c.root == routine) c.Stop();
-		}
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in EngineLoop.coroutines.ToArray()) if (c.owner == this && c.methodName == methodName) c.Stop();
-		}
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in EngineLoop.coroutines.ToArray()) if (c.owner == this) c.Stop();
 		}
 
-		public void Invoke(string methodName, float time) => AddInvoke(methodName, time, -1f);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => AddInvoke(methodName, time, repeatRate);
-		void AddInvoke(string methodName, float time, float repeat)
-		{
-			MethodInfo m = Magic.FindMethod(GetType(), methodName, 0);
-			if (m == null) { Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called."); return; }
-			EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, name = methodName, method = m, at = Time.timeAsDouble + Math.Max(0f, time), repeat = repeat });
-		}
 		public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => i.owner == this);
-		public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => i.owner == this && i.name == methodName);
-		public bool IsInvoking() => EngineLoop.invokes.Exists(i => i.owner == this);
-		public bool IsInvoking(string methodName) => EngineLoop.invokes.Exists(i => i.owner == this && i.name == methodName);
 	}
 
 	// The message methods Unity calls by name (any visibility, inherited), found once per type.

@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static bool dirty;
 		static double fixedAccumulator;
 
-		internal sealed class Invocation { public MonoBehaviour owner; public string name; public MethodInfo method; public double at; public float repeat; }
+		internal sealed class Invocation { public MonoBehaviour owner; public MethodInfo method; public double at; public float repeat; }
 
 		/// <summary>The live root objects of every scene (DontDestroyOnLoad ones included), in creation order.</summary>
 		public static GameObject[] Roots() => gameObjects.FindAll(g => !g.m_destroyed && g.transform.parent == null).ToArray();
@@ -63,7 +63,6 @@ namespace UnityEngine
 			}
 			finally
 			{
-				Input.EndFrame();
 				Compact();
 				InFrame = false;
 			}
@@ -156,23 +155,15 @@ namespace UnityEngine
 		public static double timeAsDouble => t;
 		public static float unscaledTime => (float)ut;
 		public static double unscaledTimeAsDouble => ut;
-		public static float realtimeSinceStartup => (float)ut;
 		public static double realtimeSinceStartupAsDouble => ut;
 		static float dt;
 		public static float deltaTime { get => inFixedTimeStep ? fixedDeltaTime : dt; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime => dt;
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedUnscaledDeltaTime => fixedDeltaTime;
 		public static float fixedTime { get; internal set; }
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
 		public static int frameCount { get; private set; }
-		public static int captureFramerate { get; set; }
 		public static bool inFixedTimeStep { get; internal set; }
-		static double levelLoadTime;
-		public static float timeSinceLevelLoad => (float)(t - levelLoadTime);
-		internal static void LevelLoaded() => levelLoadTime = t;
 
 		internal static void Advance()
 		{
@@ -184,7 +175,7 @@ namespace UnityEngine
 		}
 		internal static void ResetState()
 		{
-			t = ut = levelLoadTime = 0; dt = 0; unscaledDeltaTime = 0; frameCount = 0; fixedTime = 0;
+			t = ut = 0; dt = 0; unscaledDeltaTime = 0; frameCount = 0; fixedTime = 0;
 			timeScale = 1f; fixedDeltaTime = 0.02f; inFixedTimeStep = false;
 		}
 	}
@@ -224,13 +215,6 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting => !predicate();
-	}
-
 	public sealed class WaitWhile : CustomYieldInstruction
 	{
 		readonly Func<bool> predicate;
@@ -242,14 +226,7 @@ namespace UnityEngine
 	{
 		Action<AsyncOperation> onCompleted;
 		public bool isDone { get; private set; }
-		public float progress => isDone ? 1f : 0f;
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public event Action<AsyncOperation> completed
-		{
-			add { if (isDone) value?.Invoke(this); else onCompleted += value; }
-			remove { onCompleted -= value; }
-		}
 		internal void Complete() { isDone = true; onCompleted?.Invoke(this); onCompleted = null; }
 	}
 
@@ -257,15 +234,13 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator root;
-		internal string methodName;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done, endOfFrame;
 		int readyFrame;
 		double readyTime;
 		object waitOn;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
 		internal void Stop() { done = true; EngineLoop.coroutines.Remove(this); }
 

@@ -17,10 +17,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false, typeof(Transform)) { }
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset, Type transformType)
 		{
 			this.name = name;
@@ -36,7 +32,6 @@ namespace UnityEngine
 		public Transform transform => m_transform;
 		public bool activeSelf => m_active;
 		public bool activeInHierarchy => !isAsset && !m_destroyed && m_active && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy);
-		public bool isStatic { get; set; }
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
 		public bool CompareTag(string tag) => this.tag == tag;
@@ -139,19 +134,10 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T), true);
-		public Component GetComponent(Type type) => GetComponent(type, true);
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (!c.m_destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public bool TryGetComponent<T>(out T component) { component = (T)(object)GetComponent(typeof(T), false); return component != null; }
-		public bool TryGetComponent(Type type, out Component component) { component = GetComponent(type, false); return component != null; }
 
 		public T[] GetComponents<T>() { var l = new List<T>(); GetComponents(l); return l.ToArray(); }
 		public void GetComponents<T>(List<T> results) { results.Clear(); Collect(typeof(T), false, true, results); }
-		public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(type, false, true, l); return l.ToArray(); }
-		public void GetComponents(Type type, List<Component> results) { results.Clear(); Collect(type, false, true, results); }
 
 		void Collect<T>(Type type, bool children, bool includeInactive, List<T> into)
 		{
@@ -164,8 +150,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
-		public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			var l = new List<Component>();
@@ -175,50 +159,16 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(typeof(T), true, includeInactive, l); return l.ToArray(); }
-		public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); Collect(typeof(T), true, includeInactive, results); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { var l = new List<Component>(); Collect(type, true, includeInactive, l); return l.ToArray(); }
 
 		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T), false);
-		public T GetComponentInParent<T>(bool includeInactive) => (T)(object)GetComponentInParent(typeof(T), includeInactive);
-		public Component GetComponentInParent(Type type) => GetComponentInParent(type, false);
 		public Component GetComponentInParent(Type type, bool includeInactive)
 		{
 			for (Transform t = m_transform; t != null; t = t.m_parent)
 				if (includeInactive || t.gameObject.activeInHierarchy || isAsset) { Component c = t.gameObject.GetComponent(type, false); if (c != null) return c; }
 			return null;
 		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var l = new List<T>();
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) t.gameObject.Collect(typeof(T), false, true, l);
-			return l.ToArray();
-		}
 
 		// ---- scene lookups ----
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in EngineLoop.gameObjects.ToArray())
-			{
-				if (go.m_destroyed || !go.activeInHierarchy) continue;
-				if (name.Contains("/"))
-				{
-					string path = name.StartsWith("/") ? name.Substring(1) : name;
-					int i = path.IndexOf('/');
-					if (go.transform.m_parent == null && go.name == path.Substring(0, i))
-					{
-						Transform t = go.transform.Find(path.Substring(i + 1));
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				}
-				else if (go.name == name) return go;
-			}
-			return null;
-		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag) { var a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
-		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.gameObjects.FindAll(g => !g.m_destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
 
 		internal override void DestroyNow()
 		{

@@ -74,15 +74,5 @@ namespace UnityEngine
 			if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
 			return JsonSerializer.Deserialize(json, type, compact);
 		}
-
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-			using JsonDocument doc = JsonDocument.Parse(json);
-			JsonTypeInfo info = compact.GetTypeInfo(objectToOverwrite.GetType());
-			foreach (JsonProperty member in doc.RootElement.EnumerateObject())
-				foreach (JsonPropertyInfo p in info.Properties)
-					if (p.Name == member.Name) { p.Set(objectToOverwrite, member.Value.Deserialize(p.PropertyType, compact)); break; }
-		}
 	}
 }

@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
 	public class Object
 	{
 		static int lastId;
@@ -17,7 +15,6 @@ namespace UnityEngine
 		public string name { get => GetName(); set => SetName(value); }
 		internal virtual string GetName() => m_name;
 		internal virtual void SetName(string value) => m_name = value;
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() => m_id;
 		public override int GetHashCode() => m_id;
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && m_destroyed;
@@ -35,8 +32,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			EngineLoop.pendingDestroy.Add((obj, Time.timeAsDouble + Math.Max(0f, t)));
 		}
-		public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (!IsNull(obj)) obj.DestroyNow(); }
 
 		internal virtual void DestroyNow()
 		{
@@ -55,8 +50,6 @@ namespace UnityEngine
 
 		// ---- lookup ----
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T), false);
-		public static T FindObjectOfType<T>(bool includeInactive) where T : Object => (T)FindObjectOfType(typeof(T), includeInactive);
-		public static Object FindObjectOfType(Type type) => FindObjectOfType(type, false);
 		public static Object FindObjectOfType(Type type, bool includeInactive)
 		{
 			foreach (Object o in EnumerateLive(type, includeInactive)) return o;
@@ -85,7 +78,6 @@ namespace UnityEngine
 
 		// ---- cloning ----
 		public static Object Instantiate(Object original) => CloneObject(original, null, false, default, default, true);
-		public static Object Instantiate(Object original, Transform parent) => CloneObject(original, parent, false, default, default, false);
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => CloneObject(original, parent, false, default, default, instantiateInWorldSpace);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => CloneObject(original, null, true, position, rotation, true);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => CloneObject(original, parent, true, position, rotation, true);

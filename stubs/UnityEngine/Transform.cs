@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal Vector3 m_localPosition;
 		internal Quaternion m_localRotation = Quaternion.identity;
 		internal Vector3 m_localScale = Vector3.one;
-		public bool hasChanged { get; set; }
 
 		internal void CopyLocal(Transform src)
 		{
@@ -56,27 +55,12 @@ namespace UnityEngine
 			}
 			bool now = go.activeInHierarchy;
 			if (!was && now) go.ActivateTree(); else if (was && !now) go.DeactivateTree();
-			hasChanged = true;
 		}
 		static float Div(float a, float b) => b == 0f ? a : a / b;
 
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public Transform Find(string n)
-		{
-			Transform cur = this;
-			foreach (string part in n.Split('/'))
-			{
-				Transform next = null;
-				foreach (Transform c in cur.children) if (c.name == part && !c.gameObject.m_destroyed) { next = c; break; }
-				if (next == null) return null;
-				cur = next;
-			}
-			return cur;
-		}
-		public Transform FindChild(string n) => Find(n);
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 		public int GetSiblingIndex() => m_parent != null ? m_parent.children.IndexOf(this) : 0;
 		public void SetSiblingIndex(int index)
 		{
@@ -86,13 +70,12 @@ namespace UnityEngine
 		}
 		public void SetAsFirstSibling() => SetSiblingIndex(0);
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null, true); }
 		public IEnumerator GetEnumerator() { for (int i = 0; i < childCount; i++) yield return GetChild(i); }
 
 		// ---- local values ----
-		public Vector3 localPosition { get => m_localPosition; set { m_localPosition = value; hasChanged = true; } }
-		public Quaternion localRotation { get => m_localRotation; set { m_localRotation = value; hasChanged = true; } }
-		public Vector3 localScale { get => m_localScale; set { m_localScale = value; hasChanged = true; } }
+		public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
+		public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
+		public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
 		public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		// ---- world values ----
@@ -111,32 +94,19 @@ namespace UnityEngine
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
 		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-		public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, rotation, lossyScale);
-		public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
-		public void SetPositionAndRotation(Vector3 pos, Quaternion rot) { position = pos; rotation = rot; }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			for (Transform t = this; t != null; t = t.m_parent) p = t.m_localRotation * Vector3.Scale(t.m_localScale, p) + t.m_localPosition;
 			return p;
 		}
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (m_parent != null) p = m_parent.InverseTransformPoint(p);
 			p = Quaternion.Inverse(m_localRotation) * (p - m_localPosition);
 			return new Vector3(Div(p.x, m_localScale.x), Div(p.y, m_localScale.y), Div(p.z, m_localScale.z));
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
-		public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
 
-		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-		public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Translate(Vector3 translation, Transform relativeTo) => position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
 			Quaternion q = Quaternion.Euler(eulers);
@@ -144,20 +114,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 d = worldPosition - position;
@@ -168,7 +124,6 @@ namespace UnityEngine
 	public sealed class RectTransform : Transform
 	{
 		public enum Edge { Left, Right, Top, Bottom }
-		public enum Axis { Horizontal, Vertical }
 
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
@@ -181,17 +136,6 @@ namespace UnityEngine
 			get => new Vector2(m_localPosition.x, m_localPosition.y);
 			set => localPosition = new Vector3(value.x, value.y, m_localPosition.z);
 		}
-		public Vector3 anchoredPosition3D { get => m_localPosition; set => localPosition = value; }
-		public Vector2 offsetMin
-		{
-			get => anchoredPosition - Vector2.Scale(sizeDelta, pivot);
-			set { Vector2 d = value - offsetMin; sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - pivot); }
-		}
-		public Vector2 offsetMax
-		{
-			get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot);
-			set { Vector2 d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); }
-		}
 		Vector2 size
 		{
 			get
@@ -202,14 +146,6 @@ namespace UnityEngine
 			}
 		}
 		public Rect rect { get { Vector2 s = size; return new Rect(-pivot.x * s.x, -pivot.y * s.y, s.x, s.y); } }
-		public void SetSizeWithCurrentAnchors(Axis axis, float value)
-		{
-			Vector2 parentSize = m_parent is RectTransform p ? p.size : Vector2.zero;
-			int i = (int)axis;
-			Vector2 sd = sizeDelta;
-			sd[i] = value - parentSize[i] * (anchorMax[i] - anchorMin[i]);
-			sizeDelta = sd;
-		}
 		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
 		{
 			int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
@@ -231,6 +167,5 @@ namespace UnityEngine
 			GetLocalCorners(corners);
 			for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
 		}
-		public void ForceUpdateRectTransforms() { }
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
         [SerializeField] bool m_Orthographic;
         [SerializeField] RenderTexture m_TargetTexture;
         public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-        public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
         public RenderTexture targetTexture { get => m_TargetTexture; set => m_TargetTexture = value; }
         public int pixelWidth => m_TargetTexture != null ? m_TargetTexture.width : Screen.width;
         public int pixelHeight => m_TargetTexture != null ? m_TargetTexture.height : Screen.height;

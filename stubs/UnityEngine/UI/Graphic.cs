@@ -7,9 +7,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] protected Color m_Color = Color.white;
-        [SerializeField] protected Material m_Material;
         public virtual Color color { get => m_Color; set => m_Color = value; }
-        public virtual Material material { get => m_Material; set => m_Material = value; }
         public RectTransform rectTransform => transform as RectTransform;
     }
 
@@ -17,7 +15,6 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
