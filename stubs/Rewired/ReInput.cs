@@ -128,7 +128,6 @@ namespace Rewired
             ActiveControllerChangedDelegate lastActiveChanged;
             Controller lastActive;
             public readonly Controller Keyboard = new Controller(0, "Keyboard", ControllerType.Keyboard);
-            public readonly Controller Mouse = new Controller(0, "Mouse", ControllerType.Mouse);
             public IList<Joystick> Joysticks => joysticks.AsReadOnly();
             public Joystick GetJoystick(int joystickId) => joysticks.Find(j => j.id == joystickId);
             public void AddLastActiveControllerChangedDelegate(ActiveControllerChangedDelegate callback) => lastActiveChanged += callback;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's player services: Application, Debug, Screen, Cursor, PlayerPrefs (Unity engine is not available here).
+// Stand-in for UnityEngine's player services: Application, Debug, Screen, Cursor (Unity engine is not available here).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -115,44 +115,5 @@ namespace UnityEngine
 		public static Texture2D texture { get; private set; }
 		public static Vector2 hotspot { get; private set; }
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Cursor.texture = texture; Cursor.hotspot = hotspot; }
-	}
-
-	/// <summary>Kept in memory; Save() writes them to PlayerPrefs.txt under persistentDataPath, which is read back on first use.</summary>
-	public static class PlayerPrefs
-	{
-		static Dictionary<string, object> prefs;
-		static string loadedFrom;
-		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-
-		static Dictionary<string, object> Prefs
-		{
-			get
-			{
-				string path = FilePath;
-				if (prefs != null && loadedFrom == path) return prefs;
-				prefs = new Dictionary<string, object>();
-				loadedFrom = path;
-				if (File.Exists(path))
-					foreach (string line in File.ReadAllLines(path))
-					{
-						string[] p = line.Split('\t');
-						if (p.Length < 3) continue;
-						string key = Uri.UnescapeDataString(p[1]), v = Uri.UnescapeDataString(p[2]);
-						var inv = System.Globalization.CultureInfo.InvariantCulture;
-						prefs[key] = p[0] == "i" ? int.Parse(v, inv) : p[0] == "f" ? float.Parse(v, inv) : (object)v;
-					}
-				return prefs;
-			}
-		}
-		internal static void ResetState() { prefs = null; loadedFrom = null; }
-
-		public static void Save()
-		{
-			var lines = new List<string>();
-			var inv = System.Globalization.CultureInfo.InvariantCulture;
-			foreach (var kv in Prefs)
-				lines.Add((kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(kv.Value, inv)));
-			File.WriteAllLines(FilePath, lines);
-		}
 	}
 }

@@ -144,7 +144,7 @@ namespace UnityEngine
 			gameObjects.Clear(); live.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); animationEvents.Clear();
 			dirty = false; fixedAccumulator = 0;
 			Time.ResetState(); Input.ResetState(); SceneManager.ResetState(); Application.ResetState();
-			Serializer.ResetState(); Resources.ResetState(); PlayerPrefs.ResetState(); Random.InitState(0);
+			Serializer.ResetState(); Resources.ResetState(); Random.InitState(0);
 		}
 	}
 

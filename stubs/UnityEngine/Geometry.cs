@@ -15,7 +15,6 @@ namespace UnityEngine
 		public float width { get => m_Width; set => m_Width = value; }
 		public float height { get => m_Height; set => m_Height = value; }
 		public Vector2 size { get => new Vector2(width, height); set { width = value.x; height = value.y; } }
-		public Vector2 max { get => new Vector2(xMax, yMax); set { xMax = value.x; yMax = value.y; } }
 		public float xMin { get => Math.Min(x, x + width); set { float m = xMax; x = value; width = m - value; } }
 		public float yMin { get => Math.Min(y, y + height); set { float m = yMax; y = value; height = m - value; } }
 		public float xMax { get => Math.Max(x, x + width); set => width = value - x; }

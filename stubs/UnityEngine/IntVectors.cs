@@ -26,9 +26,5 @@ namespace UnityEngine
 			return string.Format("({0}, {1})", x.ToString(format, p), y.ToString(format, p));
 		}
 		public static Vector2Int zero => new Vector2Int(0, 0);
-		public static Vector2Int up => new Vector2Int(0, 1);
-		public static Vector2Int down => new Vector2Int(0, -1);
-		public static Vector2Int left => new Vector2Int(-1, 0);
-		public static Vector2Int right => new Vector2Int(1, 0);
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 			return s;
 		}
 		public static void InitState(int seed) => st = Seeded(seed);
-		[Obsolete] public static int seed { get => (int)st.s0; set => InitState(value); }
 
 		static uint Next()
 		{
