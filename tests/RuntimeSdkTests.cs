@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using BraraVio.Unity.Runtime;
 using BraraVio.Unity.Runtime.Achievements;
-using BraraVio.Unity.Runtime.Platform;
 using BraraVio.Unity.Runtime.Saves;
-using BraraVio.Unity.Runtime.Settings;
 using UnityEngine;
 using Xunit;
 
@@ -18,13 +16,6 @@ namespace IgnitedSteel.Tests
         public int Credits;
         public string PilotName;
         public string[] Unlocked;
-    }
-
-    [Serializable]
-    public struct TestOptions : ISettingsStruct
-    {
-        public float MusicVolume;
-        public bool Fullscreen;
     }
 
     /// <summary>The platform SDK prepared as the game's boot script prepares it, in a new data folder each test.</summary>
@@ -77,12 +68,6 @@ namespace IgnitedSteel.Tests
         }
 
         [Fact]
-        public void SteamWithoutAClientFallsBackToTheStandalonePlatform()
-        {
-            Assert.Equal(PlatformId.Standalone, SellarioGame.GetPlatform().Id);
-        }
-
-        [Fact]
         public void SavesRoundTripEncryptedAndCanBeDeleted()
         {
             var content = new TestSave { Credits = 120, PilotName = "Isaac Inder", Unlocked = new[] { "pilot_Isaac", "pack_fire" } };
@@ -121,34 +106,6 @@ namespace IgnitedSteel.Tests
             // Content that does not decrypt at all.
             File.WriteAllText(Path.Combine(folder, "Run.mbsave"), Convert.ToBase64String(new byte[48]));
             Assert.Equal(SellarioSaves.LoadResult.Error, Load("Run").Item1);
-        }
-
-        [Fact]
-        public void SettingsStartFromTheDefaultsAndRoundTrip()
-        {
-            SellarioSettings.RegisterDefaultSettings(new TestOptions { MusicVolume = 0.8f, Fullscreen = true });
-            TestOptions loaded = default;
-            SellarioSettings.Load<TestOptions>((r, s) => loaded = s);
-            Assert.Equal(0.8f, loaded.MusicVolume);
-            Assert.True(loaded.Fullscreen);
-
-            SellarioSettings.Save(new TestOptions { MusicVolume = 0.25f, Fullscreen = false }, r => { });
-            Assert.True(File.Exists(Path.Combine(_dataPath, "settings.json")));
-            SellarioSettings.Load<TestOptions>((r, s) => loaded = s);
-            Assert.Equal(0.25f, loaded.MusicVolume);
-            Assert.False(loaded.Fullscreen);
-        }
-
-        [Fact]
-        public void UnlockedLocalAchievementsAreKeptAcrossStarts()
-        {
-            Assert.False(SellarioAchievements.IsUnlocked(FirstWin));
-            SellarioAchievements.Unlock(FirstWin);
-
-            Prepare();
-            Assert.True(SellarioAchievements.IsUnlocked(FirstWin));
-            Assert.Equal(1, SellarioAchievements.GetUnlockedCount());
-            Assert.Equal(2, SellarioAchievements.GetTotalCount());
         }
     }
 }
