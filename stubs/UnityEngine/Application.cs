@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's player services: Application, Debug, Screen, Cursor (Unity engine is not available here).
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Input, fed by the host's input lines (Unity engine is not available here).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
