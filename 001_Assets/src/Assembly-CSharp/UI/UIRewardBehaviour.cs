@@ -266,7 +266,7 @@ public class UIRewardBehaviour : MonoBehaviour
     {
         if (!InputManager.instance.IsControllingWithMouse)
         {
-            MasterUI.Instance.SetNewUISelectedGO(firstMenuButton.gameObject);
+            MasterUI.Instance.SetNewUISelectedGO(firstMenuButton != null ? firstMenuButton.gameObject : null);
         }
         else
         {
