@@ -161,7 +161,7 @@ namespace Characters
                 
                 int mechaAttackBonus=0;
 
-                if (runManager.Contracts.IsStoreContractRewardActive("upg_damage"))
+                if (runManager!=null && runManager.Contracts.IsStoreContractRewardActive("upg_damage"))
                 {
                     var quantitativeEffect = runManager.Contracts.GetPermanentUpgradeQuantitativeEffect("upg_damage");
                     mechaAttackBonus = mechaAttackDamageAfterPerks * quantitativeEffect / 100;
