@@ -66,9 +66,9 @@ public class MapSettingAct3 : MapSettingsActs
             new EnemyConfig(new SpiderHeatOrColdEntity(), "ES2", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Heat/Cold %", 3)),
             new EnemyConfig(new SpiderRootEntity(), "ES3", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Spider Teleport %", 3)),
 
-            new EnemyConfig(new EnemyBasicTurretEntity(), "ETB", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Basic Turret %", 1)),
-            new EnemyConfig(new EnemyFlamethrowerTurretEntity(), "ETF", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Flamethrower Turret %", 1)),
-            new EnemyConfig(new EnemyMorterTurretEntity(), "ETM", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Morter Turret %", 1)),
+            new EnemyConfig(new EnemyBasicTurretEntity(), "ETB", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Basic Turret %", 3)),
+            new EnemyConfig(new EnemyFlamethrowerTurretEntity(), "ETF", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Flamethrower Turret %", 3)),
+            new EnemyConfig(new EnemyMorterTurretEntity(), "ETM", (int)ExcelCSVParser.RetrieveValueFromStatDictionary(TemporalSingleton<MasterController>.Instance.mapSettingsActsDictionary, "Morter Turret %", 3)),
 
             new EnemyConfig(new Boss1Entity(), "EBO1", 0),
             new EnemyConfig(new Boss2ColdEntity(), "EBO2COLD", 0),
