@@ -113,6 +113,7 @@ using System.Collections.Generic;
         {
             _enBehaviour.myEnemyEntity.equippedWeaponEntity = GetWeaponList()[1];
             GenericFunctionalityAI.FullAttackCharged(_enBehaviour.myEnemyEntity, _enBehaviour, _enBehaviour.myEnemyEntity.objectiveChosen,true);
+            currentCooldownChargedAttacks = 0;
         }
         else
         {
