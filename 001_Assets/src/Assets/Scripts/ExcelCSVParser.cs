@@ -20,7 +20,7 @@ public static class ExcelCSVParser
             maxColumn = Mathf.Max(maxColumn, lineValues.Length);
         }
 
-        string[,] outputGrid = new string[maxColumn, lines.Length];
+        string[,] outputGrid = new string[lines.Length, maxColumn];
         for (int i = lines.Length - 1; i >= 0; i--)
         {
             string[] lineValues = lines[i].Split(';');
