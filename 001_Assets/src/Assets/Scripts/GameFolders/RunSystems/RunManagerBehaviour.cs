@@ -109,7 +109,7 @@ public class RunManagerBehaviour : MonoBehaviour, ILoadble
     public void InstantiateRunCameraAndUI(ModuleEntity _moduleUnlocked)
     {
         InstantiateRunCamera();
-        if (currentRunUIManager != null) Destroy(currentRunUIManager); // when loading act1 (this will need to be destroyed)
+        if (currentRunUIManager != null) Destroy(currentRunUIManager.gameObject); // when loading act1 (this will need to be destroyed)
         currentRunUIManager = Instantiate(RepresentationPool.instance.prefab_RunUIManager, MasterUI.Instance.transform).GetComponent<RunUIManager>();
         currentRunUIManager.Init(this, _moduleUnlocked);
     }
@@ -217,14 +217,19 @@ public class RunManagerBehaviour : MonoBehaviour, ILoadble
             if (hasToWait)
                 StartCoroutine(WaitToDestroy());
             else
+            {
                 Destroy(planetNameUi);
+                planetNameUi = null;
+            }
         }
     }
     private IEnumerator WaitToDestroy()
     {
+        GameObject uiToDestroy = planetNameUi;
         yield return new WaitForSeconds(.3f);
         hasToWait = false;
-        Destroy(planetNameUi);
+        Destroy(uiToDestroy);
+        if (planetNameUi == uiToDestroy) planetNameUi = null;
     }
     public void PreviewFirstAvailableNode()
     {
