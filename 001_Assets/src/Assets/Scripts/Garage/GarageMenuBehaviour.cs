@@ -252,7 +252,7 @@ public class GarageMenuBehaviour : MonoBehaviour
     {
         if (InputManager.instance.IsControllingWithMouse == false)
         {
-            if (MasterUI.Instance.myEventSystem.currentSelectedGameObject != currentGameObjectSelected)
+            if (MasterUI.Instance.myEventSystem.currentSelectedGameObject != null && MasterUI.Instance.myEventSystem.currentSelectedGameObject != currentGameObjectSelected)
             {
                 if (MasterUI.Instance.myEventSystem.currentSelectedGameObject.GetComponent<SelectModule>())
                 {
