@@ -44,7 +44,7 @@ namespace UI.GameMenusBehaviours.InitialEquipmentSelectionMenu
         {
             if (achievementPanel.gameObject.activeSelf)
             {
-                if (MasterUI.Instance.myEventSystem.currentSelectedGameObject.GetComponent<AchievementToShow>())
+                if (MasterUI.Instance.myEventSystem.currentSelectedGameObject != null && MasterUI.Instance.myEventSystem.currentSelectedGameObject.GetComponent<AchievementToShow>())
                 { // Is selecting an achievement right now
                     int target = MasterUI.Instance.myEventSystem.currentSelectedGameObject.GetComponent<AchievementToShow>().buttonPosition;
                     SetScrollbar(achievementsScrollbar, target, achievementsButtons.Count);
