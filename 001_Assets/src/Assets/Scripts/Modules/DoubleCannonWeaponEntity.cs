@@ -27,7 +27,7 @@ namespace Modules
 
         public override Command GetWeaponImpactAreaCommand(Characters.CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
-            return new RhombusCommand(0, attacker, selectedTilePosition, 1, false, false, true, true);
+            return new RhombusCommand(0, attacker, selectedTilePosition, 0, false, false, true, true);
         }
         public override List<Command> GetCommandAttacks(Characters.CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
