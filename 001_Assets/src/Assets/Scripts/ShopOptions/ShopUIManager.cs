@@ -371,6 +371,7 @@ public class ShopUIManager : MonoBehaviour
                 currentRunManager.currentRunUIManager.RefreshUI();
 
                 UpdateButtonsUI();
+                ClearConfirmationPanel();
                 generalConfirmation.SetActive(false);
 
                 temporalButtonStore.ButtonSoldOut();
