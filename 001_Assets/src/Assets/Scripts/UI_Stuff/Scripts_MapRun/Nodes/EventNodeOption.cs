@@ -28,6 +28,7 @@ public class EventNodeOption : MonoBehaviour
 
         eventUIManager = _eventUIManager;
 
+        GetComponent<Button>().onClick.RemoveListener(OnClick);
         GetComponent<Button>().onClick.AddListener(OnClick);
     }
 
