@@ -61,7 +61,7 @@ public class EventUIManager : MonoBehaviour
                 option.SetActive(true);
                 option.GetComponent<EventNodeOption>().Init(currEvent.options[i], this);
 
-                if (i == 1)
+                if (i == 1 || eventOptionsAmount == 1)
                 {
                     firstMenuButton = option.gameObject;
                     UpdateUIWithInputInEventUIManager();
@@ -105,7 +105,7 @@ public class EventUIManager : MonoBehaviour
                 option.SetActive(true);
                 option.GetComponent<EventNodeOption>().Init(_optionSelected.chainedOptions[i], this);
 
-                if (i == 1)
+                if (i == 1 || eventOptionsAmount == 1)
                 {
                     firstMenuButton = option.gameObject;
                     UpdateUIWithInputInEventUIManager();
