@@ -29,7 +29,11 @@ namespace IgnitedSteel.Tests
         [Fact]
         public void TheIntroShowsItsLinesOneByOneToTheLastThenTheTutorialQuestion()
         {
-            var play = new Play().Start(ToIntro.Concat(Presses(28)).ToArray());
+            // A click while the transmission comes in skips nothing.
+            var play = new Play().Start(ToMenu.Concat(new[] { "click MainMenuBehaviour.OnStartNewRunButton", "wait 10", "press ExecuteActions", "wait 60" }).ToArray());
+            Assert.Contains("PT_IgretSoryuName: </color>InDial1B", play.Shown);
+
+            play.Do(Presses(28));
             Assert.Contains("PT_IgretSoryuName: </color>InDial15B", play.Shown);
             Assert.DoesNotContain("InDial16B", play.Shown);
 

@@ -44,7 +44,7 @@ public class DialogBehaviour : MonoBehaviour
 
     public void Update()
     {
-        if(InputManager.instance.GetUiAcceptPressed() && canUseInput || (InputManager.instance.ExecuteActions() && InputManager.instance.IsControllingWithMouse))
+        if(canUseInput && (InputManager.instance.GetUiAcceptPressed() || (InputManager.instance.ExecuteActions() && InputManager.instance.IsControllingWithMouse)))
         {
             NextLine();
         }
