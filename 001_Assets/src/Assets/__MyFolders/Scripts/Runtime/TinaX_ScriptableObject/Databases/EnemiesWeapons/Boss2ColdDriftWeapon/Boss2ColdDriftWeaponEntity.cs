@@ -47,7 +47,13 @@ namespace Modules.Enemies
             Vector2Int correctedSelectedTilePosition = JetCorrectedAimPosition(attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition);
             TileBehaviour aimedTile = attacker.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(correctedSelectedTilePosition);
 
-            List<TileBehaviour> weaponImpactArea = this.GetWeaponImpactAreaCommand(attacker, selectedTilePosition).PeekGizmo();
+            Command impactAreaCommand = this.GetWeaponImpactAreaCommand(attacker, selectedTilePosition);
+            if (impactAreaCommand == null)
+            {
+                return new List<Command>();
+            }
+
+            List<TileBehaviour> weaponImpactArea = impactAreaCommand.PeekGizmo();
             weaponImpactArea.Remove(attacker.currentLevelReferences.currentTileManager.myEntity.GetTileInPosition(correctedSelectedTilePosition)); // Remove target tile.
 
             List<TileBehaviour> patternToMove = this.GetWeaponImpactAreaCommand(attacker, selectedTilePosition).PeekGizmo();
