@@ -609,7 +609,7 @@ public class AttackModeUI : MonoBehaviour
 
 
 			int beforeMult2 = 0;
-			if (mechaEntityInPanel.EquippedWeapon.HeatToAddToTarget < 0 && mechaInPanel.currentLevelReferences.currentTileManager.currentBiomeMap != RepresentationPool.BiomeType.Acid)
+			if (mechaEntityInPanel.EquippedAbility.HeatToAddToTarget < 0 && mechaInPanel.currentLevelReferences.currentTileManager.currentBiomeMap != RepresentationPool.BiomeType.Acid)
 			{
 				if (mechaInPanel.currentLevelReferences.currentTileManager.currentBiomeMap == 0)
 				{
@@ -631,7 +631,7 @@ public class AttackModeUI : MonoBehaviour
 			int beforeMultPermanentCooling2 = beforeMult2 + (beforeMult2 * amount) / 100;
 
 			int beforeMult3 = 0;
-			if (mechaEntityInPanel.EquippedWeapon.HeatToAddToTarget < 0 && mechaInPanel.currentLevelReferences.currentTileManager.currentBiomeMap != RepresentationPool.BiomeType.Acid)
+			if (mechaEntityInPanel.EquippedAbility.HeatToAddToTarget < 0 && mechaInPanel.currentLevelReferences.currentTileManager.currentBiomeMap != RepresentationPool.BiomeType.Acid)
 			{
 				if (mechaInPanel.currentLevelReferences.currentTileManager.currentBiomeMap == 0)
 				{
