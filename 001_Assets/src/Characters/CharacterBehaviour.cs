@@ -970,6 +970,7 @@ namespace Characters
                         if (commands[index] is AddDamageToIDamageableCommand)
                         {
                             commands.RemoveAt(index);
+                            index--;
                         }
                     }
                 }
