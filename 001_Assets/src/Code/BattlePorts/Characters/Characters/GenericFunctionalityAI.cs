@@ -340,5 +340,11 @@ public static class GenericFunctionalityAI
 
         //Añado el movimiento a la lista sencillo... 
         _enBehaviour.currentLevelReferences.currentLevelManager.MyEntity.AddCommandToExectuteQueue(new Characters.CommandMove(_enBehaviour, _enEntity.pathToCurrentObjective));
+
+        //Actualizo la lógica non grata de consumo de ap del boss... 
+        if (_isBossToRemoveApWithMovement)
+        {
+            _enEntity.MovementRemoveActionPoints(_enEntity.pathToCurrentObjective.Count);
+        }
     }
 }
