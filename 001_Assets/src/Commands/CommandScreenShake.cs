@@ -60,7 +60,7 @@ public class CommandScreenShake : Command
 
             yield return new WaitForEndOfFrame();
         }
-        cameraBehaviour.cameraChildScreenShakeParent.transform.localPosition = originalPos;
+        cameraBehaviour.cameraChildScreenShakeParent.transform.localPosition = new Vector3(0, 0, originalPos.z);
     }
 
     /// <summary>
