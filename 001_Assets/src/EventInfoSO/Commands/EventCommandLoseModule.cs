@@ -34,19 +34,19 @@ namespace EventCommandsEffects
             for (int currentTries = 0; currentTries < 3; currentTries++)
             {
 
-                if(currentTries == 0 && eventUIManager.currentRunManager.MyEntity.currentInventory.availableWeapons.Count > 0)
+                if(weaponAbilityCore[currentTries] == 1 && eventUIManager.currentRunManager.MyEntity.currentInventory.availableWeapons.Count > 0)
                 {
                     moduleToLose = eventUIManager.currentRunManager.MyEntity.currentInventory.availableWeapons[UnityEngine.Random.Range(0, eventUIManager.currentRunManager.MyEntity.currentInventory.availableWeapons.Count)];
                     eventUIManager.currentRunManager.MyEntity.currentInventory.availableWeapons.Remove(moduleToLose as AttackModuleEntity);
                     break;
                 }
-                else if (currentTries == 1 && eventUIManager.currentRunManager.MyEntity.currentInventory.availableAbilities.Count > 0)
+                else if (weaponAbilityCore[currentTries] == 2 && eventUIManager.currentRunManager.MyEntity.currentInventory.availableAbilities.Count > 0)
                 {
                     moduleToLose = eventUIManager.currentRunManager.MyEntity.currentInventory.availableAbilities[UnityEngine.Random.Range(0, eventUIManager.currentRunManager.MyEntity.currentInventory.availableAbilities.Count)];
                     eventUIManager.currentRunManager.MyEntity.currentInventory.availableAbilities.Remove(moduleToLose as AttackModuleEntity);
                     break;
                 }
-                else if (currentTries == 2 && eventUIManager.currentRunManager.MyEntity.currentInventory.availableCores.Count > 0)
+                else if (weaponAbilityCore[currentTries] == 3 && eventUIManager.currentRunManager.MyEntity.currentInventory.availableCores.Count > 0)
                 {
                     moduleToLose = eventUIManager.currentRunManager.MyEntity.currentInventory.availableCores[UnityEngine.Random.Range(0, eventUIManager.currentRunManager.MyEntity.currentInventory.availableCores.Count)];
                     eventUIManager.currentRunManager.MyEntity.currentInventory.availableCores.Remove(moduleToLose as CoreModuleEntity);
