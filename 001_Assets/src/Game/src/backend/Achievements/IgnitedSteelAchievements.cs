@@ -196,7 +196,7 @@ namespace Backend
 			_achievementsShowingForFirstTime.Add( id );
 
 			SellarioAchievements.Unlock( ach.AchievementId );
-			TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.currentRunManagerEntity?.playerRunStatistics.unlockedItemsIDsInRun.Add(ach.GetElementToUnlockID);
+			TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity?.currentRunManagerEntity?.playerRunStatistics.unlockedItemsIDsInRun.Add(ach.GetElementToUnlockID);
 
 			TemporalSingleton<MasterController>.Instance.achievementDisplay.Enqueue(ach);
 
