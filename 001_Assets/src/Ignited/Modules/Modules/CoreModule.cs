@@ -105,7 +105,7 @@ namespace Modules
 
         public CoreModuleEntity Clone()
         {
-            return new CoreModuleEntity(_data);
+            return Deserialize(Serialize());
         }
         
         public static CoreModuleEntity NewInstance(string coreId)
