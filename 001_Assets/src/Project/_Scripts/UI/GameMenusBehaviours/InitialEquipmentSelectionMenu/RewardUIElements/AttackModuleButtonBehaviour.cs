@@ -126,11 +126,11 @@ public class AttackModuleButtonBehaviour : AbstractModuleButtonBehaviour<Modules
     }
     public void CompareIntsToSetColorsAndSymbols(Modules.AttackModuleEntity equippedAttackModule, Modules.AttackModuleEntity comparedAttackModule)
     {
-        CompareIntsToSetColorsAndSymbols(equippedAttackModule.MovementActionPointsCostModifier, comparedAttackModule.MovementActionPointsCostModifier, ModuleStat1Text, true);
-        CompareIntsToSetColorsAndSymbols(equippedAttackModule.Damage, comparedAttackModule.Damage, ModuleStat2Text, false);
+        CompareIntsToSetColorsAndSymbols(equippedAttackModule.MovementActionPointsCostModifier, comparedAttackModule.MovementActionPointsCostModifier, ModuleStat4Text, true);
+        CompareIntsToSetColorsAndSymbols(equippedAttackModule.Damage, comparedAttackModule.Damage, ModuleStat1Text, false);
         CompareIntsToSetColorsAndSymbols(equippedAttackModule.HeatToAddToAttacker, comparedAttackModule.HeatToAddToAttacker, ModuleStat3Text, false);
-        CompareIntsToSetColorsAndSymbols(equippedAttackModule.ActionPointsCost, comparedAttackModule.ActionPointsCost, ModuleStat4Text, true);
-        CompareIntsToSetColorsAndSymbols(equippedAttackModule.HeatToAddToTarget, comparedAttackModule.HeatToAddToTarget, ModuleStat5Text, false);
+        CompareIntsToSetColorsAndSymbols(equippedAttackModule.ActionPointsCost, comparedAttackModule.ActionPointsCost, ModuleStat5Text, true);
+        CompareIntsToSetColorsAndSymbols(equippedAttackModule.HeatToAddToTarget, comparedAttackModule.HeatToAddToTarget, ModuleStat2Text, false);
     }
     private void CompareIntsToSetColorsAndSymbols(int moduleEquippedInt, int moduleToCompareInt, TextMeshProUGUI textToChange, bool moreIsBetter)
     {
