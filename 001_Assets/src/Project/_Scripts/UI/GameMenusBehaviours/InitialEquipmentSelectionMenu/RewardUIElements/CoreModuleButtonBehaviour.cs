@@ -81,8 +81,8 @@ public class CoreModuleButtonBehaviour : UI.GameMenusBehaviours.InitialEquipment
     {
         CompareToSetColorsAndSymbols(equippedCoreModule.MaxHealthModifier, comparedCoreModule.MaxHealthModifier, CoreStat1Text, true);
         CompareToSetColorsAndSymbols(equippedCoreModule.HeatPowerModifier, comparedCoreModule.HeatPowerModifier, CoreStat2Text, true);
-        CompareToSetColorsAndSymbols(equippedCoreModule.HeatLostPerTurnModifier, comparedCoreModule.HeatLostPerTurnModifier, CoreStat3Text, true);
-        CompareToSetColorsAndSymbols(equippedCoreModule.HeatEfficencyModifier, comparedCoreModule.HeatEfficencyModifier, CoreStat4Text, true);
+        CompareToSetColorsAndSymbols(equippedCoreModule.HeatLostPerTurnModifier, comparedCoreModule.HeatLostPerTurnModifier, CoreStat5Text, true);
+        CompareToSetColorsAndSymbols(equippedCoreModule.HeatEfficencyModifier, comparedCoreModule.HeatEfficencyModifier, CoreStat3Text, true);
 
     }
     private void CompareToSetColorsAndSymbols(float moduleEquippedInt, float moduleToCompareInt, TextMeshProUGUI textToChange, bool moreIsBetter)
