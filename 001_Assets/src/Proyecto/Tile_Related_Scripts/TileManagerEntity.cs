@@ -619,7 +619,7 @@ public class TileManagerEntity
         {
             if (((i % 2 == 0) && _isPair || (i % 2 != 0) && !_isPair))
             {
-                newListToReturn.AddRange(CalculateTilesInSquare(_initialTile, i, true, shouldAddObstacles, shouldAddObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile));
+                newListToReturn.AddRange(CalculateTilesInSquare(_initialTile, i, true, true, shouldAddObstacles, _shouldIncludeAttackableThings, _shouldIncludeInitialTile));
             }
         }
         return newListToReturn;
