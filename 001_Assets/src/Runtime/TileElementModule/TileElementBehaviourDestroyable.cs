@@ -166,6 +166,14 @@ public class TileElementBehaviourDamageable : TileElementBehaviour, IDamageable
         Destroy(this.gameObject);
     }
 
+    private void OnDestroy()
+    {
+        if (currentLevelReferences != null && currentLevelReferences.currentLevelManager != null)
+        {
+            currentLevelReferences.currentLevelManager.OnEnemyTurnApplyTileEffects -= ApplyTileEffects;
+        }
+    }
+
     public TileBehaviour GetTileBehaviour()
     {
         return MyEntity.currentTile;
