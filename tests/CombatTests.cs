@@ -11,11 +11,11 @@ namespace IgnitedSteel.Tests
     {
         internal static readonly string[] LandOnFirstPlanet = { "click RunNode.OnMouseEnter", "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode", "wait 350" };
 
-        // A new run with that seed, landed on the first planet of its map.
-        private static string[] ToFirstCombatOf(int seed) => Play.ToHangar.Concat(new[] { "seed " + seed, "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300" })
-            .Concat(LandOnFirstPlanet).ToArray();
+        // A new run with that seed, landed on the first planet of its map with the second seed.
+        private static string[] ToFirstCombatOf(int seed, int landingSeed) => Play.ToHangar.Concat(new[] { "seed " + seed, "click InitialEquipmentSelectionMenuBehaviour.OnButtonStart", "wait 300",
+            "seed " + landingSeed }).Concat(LandOnFirstPlanet).ToArray();
 
-        // LevelDeAll_Sm01 with two scorpions at (4, 7) and (7, 8) (seed 1's first planet): the first comes to (6, 3) in the enemies' first turn,
+        // LevelDeAll_Sm01 with two scorpions at (4, 7) and (7, 8) (seed 1's first planet, landed with seed 172): the first comes to (6, 3) in the enemies' first turn,
         // the other the turn after.
         private static readonly string[] BasicFiresTwiceAt63 = { "point 5 2", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1",
             "point 6 3", "press SelectCharacter", "wait 30", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400" };
@@ -27,8 +27,8 @@ namespace IgnitedSteel.Tests
         internal static readonly string[] KillTheSecondScorpion = BasicFiresTwiceAt63.Concat(new[] { "point 6 0", "press SelectCharacter", "wait 30",
             "click AttackModeUI.SelectActionButtonOnPosition 1", "point 6 3", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400" }).ToArray();
 
-        // Seed 7: the first planet is LevelDef_Sm04 (defend), its S tiles at (10, 5), (9, 4) and (11, 2).
-        private static readonly string[] ToFirstCombat = ToFirstCombatOf(7);
+        // Seed 7: the first planet is LevelDef_Sm04 (defend), its S tiles at (10, 5), (9, 4) and (11, 2); landed with seed 1.
+        private static readonly string[] ToFirstCombat = ToFirstCombatOf(7, 1);
 
         private static readonly string[] PlaceMechsAndStart =
         {
@@ -135,7 +135,7 @@ namespace IgnitedSteel.Tests
         [Fact]
         public void KillingTheLastEnemyOfADestroyAllLevelEndsItWithTheVictoryPanel()
         {
-            var play = new Play().Start(ToFirstCombatOf(1)).Do(PlaceMechsAndEndTheFirstTurn);
+            var play = new Play().Start(ToFirstCombatOf(1, 172)).Do(PlaceMechsAndEndTheFirstTurn);
             Assert.Equal(RunNodeTypeCombat.ObjectiveType.DestroyAll, Level.currentLevelReferences.currentTileManager.myEntity.currentLevelInfoToCreate.myObjective);
 
             play.Do(KillTheFirstScorpion);

@@ -346,7 +346,7 @@ namespace Map
                 hashSetToCheckPathsThatLeadToNDifferentNodes.Add(path[path.Count - 1].MyEntity.xHeightInLayer);
             }
 
-            return hashSetToCheckPathsThatLeadToNDifferentNodes.Count > n;
+            return hashSetToCheckPathsThatLeadToNDifferentNodes.Count >= n;
         }
         #endregion
 
@@ -730,7 +730,7 @@ namespace Map
             List<int> listOfLayerSelectedStore = new List<int>();
             
             // Loop that we repeat EventNodeCount times to have an event in every one of them
-            for (var i = 0; i < totalEvents; i++)
+            for (var i = 0; i < totalEvents && listOfLayersAllowedForEvents.Count > 0; i++)
             {
                 stop = false;
                 tries = 0;
