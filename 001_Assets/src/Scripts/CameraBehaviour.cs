@@ -96,7 +96,7 @@ public class CameraBehaviour : MonoBehaviour
         {
             transform.rotation = Quaternion.RotateTowards(transform.rotation, MyCameraEntity.inputsRotation[0], Time.deltaTime * rotationVelocity);
 
-            if (Mathf.Abs(transform.rotation.eulerAngles.y - MyCameraEntity.inputsRotation[0].eulerAngles.y) < offsetDeadzoneUntilNextAngle)
+            if (Mathf.Abs(Mathf.DeltaAngle(transform.rotation.eulerAngles.y, MyCameraEntity.inputsRotation[0].eulerAngles.y)) < offsetDeadzoneUntilNextAngle)
             {
                 MyCameraEntity.inputsRotation.RemoveAt(0);
                 MyCameraEntity.inputBuffer--;
