@@ -456,7 +456,10 @@ public class RunNodeTypeCombat : RunNodeType
         
         if (totalPercentaje < 100)
         {
-            PBsnow.percentaje += (100 - totalPercentaje);
+            int snowIndex = list.FindIndex(p => p.biome == RepresentationPool.BiomeType.Snow);
+            ProbabilityAndBiome snowEntry = list[snowIndex];
+            snowEntry.percentaje += (100 - totalPercentaje);
+            list[snowIndex] = snowEntry;
         }
 
         int pick = Random.Range(0, 101);
