@@ -113,6 +113,27 @@ namespace IgnitedSteel.Tests
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task WithEveryMechsPointsSpentThePadsNextMechButtonLeavesTheSelectionAsItIs()
+        {
+            // The basic mech fires twice, the light one fires, uses its ability and cools, the advanced one moves, fires and launches its drone.
+            var play = new Play().Start(ToFirstCombat).Do(PlaceMechsAndStart).Do(
+                "point 10 5", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1", "point 5 4", "press SelectCharacter", "wait 30",
+                "point 5 4", "press SelectCharacter", "wait 30", "press ExecuteActions", "wait 400",
+                "point 9 4", "press SelectCharacter", "wait 30", "click AttackModeUI.SelectActionButtonOnPosition 1", "point 9 6", "press SelectCharacter", "wait 30",
+                "click AttackModeUI.SelectActionButtonOnPosition 1", "click AttackModeUI.SelectModuleButtonOnPosition 1", "point 9 6", "press SelectCharacter", "wait 30",
+                "click AttackModeUI.SelectActionButtonOnPosition 2", "press SelectCharacter", "wait 5", "press ExecuteActions", "wait 700",
+                "point 11 2", "press SelectCharacter", "wait 30", "point 11 3", "press SelectCharacter", "wait 10",
+                "click AttackModeUI.SelectActionButtonOnPosition 1", "point 11 7", "press SelectCharacter", "wait 30",
+                "click AttackModeUI.SelectActionButtonOnPosition 1", "click AttackModeUI.SelectModuleButtonOnPosition 1", "point 11 4", "press SelectCharacter", "wait 30");
+            Assert.All(Level.MyEntity.activeMechasInLevel, m => Assert.True(m.MyCharacterEntity.currentCharacterInfo.HasEndedTheTurn));
+
+            // No mech is left to go to: the game goes on (it looked for one for ever before).
+            var presses = System.Threading.Tasks.Task.Run(() => play.Do("press NextMecha", "wait 2", "press PreviousMecha", "wait 2"));
+            Assert.Same(presses, await System.Threading.Tasks.Task.WhenAny(presses, System.Threading.Tasks.Task.Delay(20000)));
+            Assert.Equal(Mech("mch_advanced"), Level.currentLevelReferences.currentPlayerControl.SelectedCharacter.MyCharacterEntity);
+        }
+
+        [Fact]
         public void AfterEndTurnTheSpawnersThenTheEnemiesActAndThePlayersTurnComesBack()
         {
             var play = new Play().Start(ToFirstCombat).Do(PlaceMechsAndStart);

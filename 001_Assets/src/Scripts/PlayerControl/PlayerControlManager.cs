@@ -249,6 +249,9 @@ namespace PlayerControl
         {
             if (InputManager.instance.PreviousMecha()) {
                 List<MechaBehaviour> activeMechasInLevel = currentLevelReferences.currentLevelManager.MyEntity.activeMechasInLevel;
+                if (!activeMechasInLevel.Exists(mecha => !mecha.MyMechaEntity.currentCharacterInfo.HasEndedTheTurn)) {
+                    return;
+                }
                 
                 
                 
@@ -272,6 +275,9 @@ namespace PlayerControl
             }
             else if (InputManager.instance.NextMecha()) {
                 List<MechaBehaviour> activeMechasInLevel = currentLevelReferences.currentLevelManager.MyEntity.activeMechasInLevel;
+                if (!activeMechasInLevel.Exists(mecha => !mecha.MyMechaEntity.currentCharacterInfo.HasEndedTheTurn)) {
+                    return;
+                }
                 
                 int indexMecha = 0;
 
