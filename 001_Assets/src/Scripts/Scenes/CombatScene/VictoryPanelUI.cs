@@ -132,8 +132,8 @@ public class VictoryPanelUI : MonoBehaviour
         
         if (_runManager.Contracts.IsStoreContractRewardActive("upg_moreCurrency")) {
             _incomeDetailContractBonus.gameObject.SetActive(true);
-            int contractModifier =_runManager.Contracts.GetPermanentUpgradeQuantitativeEffect("upg_moreCurrency") / 100;
-            contractRewardMoreCurrency = Mathf.FloorToInt((totalCurrencyObtained) * contractModifier);
+            int contractModifier =_runManager.Contracts.GetPermanentUpgradeQuantitativeEffect("upg_moreCurrency");
+            contractRewardMoreCurrency = Mathf.FloorToInt((totalCurrencyObtained) * contractModifier / 100f);
             _incomeDetailContractBonus.Init(contractModifier);
             _incomeDetailContractBonus.SetIncomeValue(contractRewardMoreCurrency);
         }
@@ -277,14 +277,15 @@ public class VictoryPanelUI : MonoBehaviour
             CombatEndPilotContainer container = pilotsPortraits[i].GetComponent<CombatEndPilotContainer>();
             container.previousHp = mech.CurrentHealth;
             if (mech.CurrentHealth > 0) {
+                float mechRepairAmount = comboAmount;
                 if (mech.EquippedPilot.ID == "pilot_Isaac")
                 {
-                    comboAmount += (mech.EquippedPilot.GetPermanentUpgradeCuantitativeEffect());
+                    mechRepairAmount += (mech.EquippedPilot.GetPermanentUpgradeCuantitativeEffect());
                 }
 
-                int percentageToRepair = Mathf.FloorToInt(mech.MaxHealth * (comboAmount + mech.ExtraHealthPercentageRepairedAtBattleEndFromPerk) / 100);
+                int percentageToRepair = Mathf.FloorToInt(mech.MaxHealth * (mechRepairAmount + mech.ExtraHealthPercentageRepairedAtBattleEndFromPerk) / 100);
                 if (TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.currentRunManagerEntity.Contracts.IsStoreContractRewardActive("ngp_modifier_less_end_combat_repair")) {
-                    percentageToRepair -= percentageToRepair * (TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.currentRunManagerEntity.Contracts.GetPermanentUpgradeQuantitativeEffect("ngp_modifier_less_end_combat_repair") / 100);
+                    percentageToRepair -= percentageToRepair * TemporalSingleton<MasterController>.Instance.MyMasterControllerEntity.currentRunManagerEntity.Contracts.GetPermanentUpgradeQuantitativeEffect("ngp_modifier_less_end_combat_repair") / 100;
                 }
 
                 percentageToRepair = Mathf.Max(percentageToRepair, 0);
