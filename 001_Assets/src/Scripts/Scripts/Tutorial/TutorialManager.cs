@@ -150,6 +150,9 @@ namespace Tutorial
                 if (MyEntity.HasObjectiveQueueFirst())
                     EndTutorialAct();
 
+                if (MyEntity.currentAct > MyEntity.tutorialActsList.Count - 1)
+                    return;
+
                 if (MyEntity.currentAct == 5)
                     AddOtherMechasToRun();
 
