@@ -24,6 +24,7 @@ public class SoundManager : MonoBehaviour
     private AudioSource m_loopedAmbienceSoundsAudioSource;
 
     bool applicationIsMinimized = false;
+    bool isWaitingNextMusic = false;
 
     public void Init()
     {
@@ -91,13 +92,15 @@ public class SoundManager : MonoBehaviour
 
     void PlayNextMusic()
     {
-        if (!applicationIsMinimized && isPlayingCombatMusic && m_musicAudioSource != null && !m_musicAudioSource.isPlaying)
+        if (!isWaitingNextMusic && !applicationIsMinimized && isPlayingCombatMusic && m_musicAudioSource != null && !m_musicAudioSource.isPlaying)
         { 
+            isWaitingNextMusic = true;
             StartCoroutine(PlayNextCombatMusic(2));
         }
 
-        if (!applicationIsMinimized && isPlayingRunNodeMusic && m_musicAudioSource != null && !m_musicAudioSource.isPlaying)
+        if (!isWaitingNextMusic && !applicationIsMinimized && isPlayingRunNodeMusic && m_musicAudioSource != null && !m_musicAudioSource.isPlaying)
         {
+            isWaitingNextMusic = true;
             StartCoroutine(PlayNextRunNodeMusic(2));
         }
     }
@@ -220,6 +223,7 @@ public class SoundManager : MonoBehaviour
         isPlayingRunNodeMusic = false;
 
         yield return new WaitForSeconds(_time);
+        isWaitingNextMusic = false;
 
         if (combatSongsIDs == null || combatSongsIDs.Count == 0)
         {
@@ -252,6 +256,7 @@ public class SoundManager : MonoBehaviour
         isPlayingCombatMusic = false;
 
         yield return new WaitForSeconds(_time);
+        isWaitingNextMusic = false;
 
         if (runNodeSongsIDs == null || runNodeSongsIDs.Count == 0)
         {
