@@ -16,12 +16,12 @@ namespace ZaltaVio.Runtime.Utils.Extensions
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void StretchToParentSize(this RectTransform rect, RectTransform parent)
     {
-      rect.transform.SetParent(null);
-      rect.anchoredPosition = parent.position;
+      rect.transform.SetParent(parent, false);
+      rect.anchoredPosition = Vector2.zero;
       rect.anchorMin = Vector2.zero;
       rect.anchorMax = Vector2.one;
       rect.pivot = new Vector2(0.5f, 0.5f);
-      rect.sizeDelta = parent.rect.size;
+      rect.sizeDelta = Vector2.zero;
 
       rect.transform.SetParent(parent);
     }
