@@ -58,7 +58,7 @@ namespace BraraVio.Unity.Runtime.UI
 
             if (targetGraphic == null)
             {
-                targetGraphic = FindObjectOfType<Image>();
+                targetGraphic = GetComponent<Image>();
 
                 if (targetGraphic != null)
                 {
