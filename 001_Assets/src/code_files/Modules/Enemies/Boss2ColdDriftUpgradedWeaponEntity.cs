@@ -49,6 +49,11 @@ namespace Modules.Enemies
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
+            if (GetWeaponImpactAreaCommand(attacker, selectedTilePosition) == null)
+            {
+                return new List<Command>();
+            }
+
             Vector2Int correctedAimPosition =
                 JetCorrectedAimPosition(attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition);
             

@@ -32,6 +32,11 @@ namespace Modules.Enemies
 
         public override List<Command> GetCommandAttacks(CharacterBehaviour attacker, Vector2Int selectedTilePosition)
         {
+            if (GetWeaponImpactAreaCommand(attacker, selectedTilePosition) == null)
+            {
+                return new List<Command>();
+            }
+
             SetProjectileVelocity(projectileVelocity + 1);
             
             Vector2Int impactPosition = JetCorrectedAimPosition(attacker.MyCharacterEntity.currentCharacterInfo.GetCharacterPosition(), selectedTilePosition);
