@@ -20,9 +20,9 @@ namespace IgnitedSteel.Host
             ["MasterController.prefab_RepresentationPool"] = new[] { typeof(RepresentationPool) },
             // Star map travel: the saving message's clip ends by destroying it
             ["RepresentationPool.prefab_MessageSaveGame"] = new[] { typeof(DestroyFXAnim) },
-            // Event (J21): each option button
+            // Event: each option button
             ["EventUIManager.optionsButtons"] = new[] { typeof(EventNodeOption), typeof(UnityEngine.UI.Button) },
-            // Combat level (J12)
+            // Combat level
             ["RepresentationPool.tileFireEffect"] = new[] { typeof(TileElementBehaviourEffect) },
             ["RepresentationPool.tileIceEffect"] = new[] { typeof(TileElementBehaviourEffect) },
             ["RepresentationPool.tileHealthPackEffect"] = new[] { typeof(TileElementBehaviourEffect) },
@@ -34,31 +34,31 @@ namespace IgnitedSteel.Host
             ["RepresentationPool.destroyableObstacle*"] = new[] { typeof(TileElementBehaviourDamageable) },
             ["RepresentationPool.rbt_Boss*"] = new[] { typeof(Characters.Enemies.BossBehaviour) },
             ["CharacterBehaviour.spritesContainers"] = new[] { typeof(UnityEngine.SpriteRenderer) },
-            // Player's turn (J13)
+            // Player's turn
             ["AttackModeUI.modulesButtons"] = new[] { typeof(PlayerControl.UIModuleButtonBehaviour) },
-            // Hangar, New Game+ (J6)
+            // Hangar, New Game+
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = new[] { typeof(NGPModifierPanelUI) },
-            // Pause menus (J28)
+            // Pause menus
             ["RunUIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
             ["UIManager.pauseMenu"] = new[] { typeof(PauseMenuBehaviour) },
-            // Credits (J29): the panels in their order
+            // Credits: the panels in their order
             ["CreditsUi.panels[0]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_BackgroundTransition) },
             ["CreditsUi.panels[1]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Logo) },
             ["CreditsUi.panels[2]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Teams) },
             ["CreditsUi.panels[3]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_Members) },
             ["CreditsUi.panels[4]"] = new[] { typeof(UI.Credits.Panels.CreditsPanel_ThanksForPlaying) },
-            // Garage (J20): each module place
+            // Garage: each module place
             ["GarageMenuBehaviour.allmodulesPlaces"] = new[] { typeof(SelectModule), typeof(UnityEngine.UI.Button) },
-            // Pilot join (J18): each pilot offered
+            // Pilot join: each pilot offered
             ["PilotJoinRequestPopupBehaviour._selectButtons"] = new[] { typeof(UI.HUD_Elements.PilotJoinRequest.PilotJoinRequestSelectButton), typeof(UnityEngine.UI.Button) },
         };
 
         // Parts that a prefab holds under its root (each element's, for a list): field or "Type.prefix*" → the part's name and components.
         public static readonly Dictionary<string, (string name, Type[] components)> PrefabParts = new Dictionary<string, (string, Type[])>
         {
-            // Combat level (J12)
+            // Combat level
             ["RepresentationPool.obstacle*"] = ("sprite", new[] { typeof(ObstacleSpritesViewer), typeof(UnityEngine.SpriteRenderer) }),
-            // Player's turn (J13)
+            // Player's turn
             ["RepresentationPool.prefab_separatorBar"] = ("line", new[] { typeof(UnityEngine.RectTransform), typeof(UnityEngine.UI.Image) }),
         };
 
@@ -68,38 +68,38 @@ namespace IgnitedSteel.Host
             "MainMenuBehaviour.continueGameButton", "MainMenuBehaviour.replayTutorialButton", "MainMenuBehaviour.confirmNewGamePanel",
             "DialogBehaviour.blackBackground", "DialogBehaviour.IncomingTransmission", "DialogBehaviour.dialogObject", "DialogBehaviour.IgnitedSteelLogo",
             "DialogBehaviour.nextLineIcon",
-            // Event (J21)
+            // Event
             "EventUIManager.optionsButtons", "EventUIManager.endEventButton",
-            // Store (J22)
+            // Store
             "ShopUIManager.generalConfirmation", "ShopUIManager.modulecontainer", "ShopUIManager.contractConfirmation", "ShopUIManager.healUpConfirmation",
             "ShopUIManager.notEnoughMoneyPanel", "ShopUIManager.sellModulesConfirmation", "ShopUIManager.sellModulesConfirmationButtons",
             "ShopUIManager.contractReplaceConfirmationPanel", "BaseStoreButton.moduleImageSoldOut",
-            // Contracts (J10)
+            // Contracts
             "ChooseContractAtTheStartOfTheAct.contractConfirmation", "CurrentContractInfo.panelContractCompleted", "CurrentContractInfo.panelContractFailed",
-            // Combat level (J12)
+            // Combat level
             "UIManager.currentAttackModeUI", "UIManager.pauseMenu", "CharacterBehaviour.infoFlag",
-            // Hangar (J5, J6)
+            // Hangar
             "InitialEquipmentSelectionMenuBehaviour.modulesSelectionParent", "InitialEquipmentSelectionMenuBehaviour._panelPilot",
             "InitialEquipmentSelectionMenuBehaviour._panelMecha", "InitialEquipmentSelectionMenuBehaviour._panelPack",
             "InitialEquipmentSelectionMenuBehaviour.confirmCancelChangesPanel", "InitialEquipmentSelectionMenuBehaviour.confirmBackPanel",
             "InitialEquipmentSelectionMenuBehaviour._popupCustomizePilotName", "InitialEquipmentSelectionMenuBehaviour._panelNewGamePlus",
             "InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel", "InitialEquipmentSelectionMenu_NewGamePlus.closeNGPButton",
             "InitialEquipmentSelectionMenu_NewGamePlus.nGPBackground",
-            // Options (J26)
+            // Options
             "GameOptionsBehaviour.confirmBackWithoutSavingChangesPanel", "GameOptionsBehaviour.confirmResetValuesPanel",
-            // Pause menus (J28)
+            // Pause menus
             "RunUIManager.pauseMenu", "PauseMenuBehaviour.confirmPanel",
-            // Achievements (J7): the popup without a reward, the hangar's gallery
+            // Achievements: the popup without a reward, the hangar's gallery
             "UnlockAchievementUIBehaviour.panelNoUnlock", "InitialEquipmentSelectionMenu_Achievements.achievementPanel",
             "InitialEquipmentSelectionMenu_Achievements.achievementBackground", "InitialEquipmentSelectionMenu_Achievements.closeAchievementButton",
             "InitialEquipmentSelectionMenu_Achievements.newAchievementFeedback",
-            // Rewards (J19)
+            // Rewards
             "UIRewardBehaviour.confirmLeavePanel", "ModuleSubstitutionBehaviourMenu.confirmChangePanel",
-            // Garage (J20)
+            // Garage
             "GarageMenuBehaviour.inventoryPanel", "GarageMenuBehaviour._mechaSwapPilotPopup",
-            // Level-up perks (J17) and pilot join (J18): the victory panel's popups
+            // Level-up perks and pilot join: the victory panel's popups
             "VictoryPanelUI._pilotProgressionPopup", "VictoryPanelUI._pilotJoinRequestPopup",
-            // Run end (J24): the bosses and enemies met, the unlocks
+            // Run end: the bosses and enemies met, the unlocks
             "RunEndMenuBehaviour.bosses", "RunEndMenuBehaviour.enemies", "RunEndMenuBehaviour.unlockedElementsPanel",
         };
 
@@ -107,11 +107,11 @@ namespace IgnitedSteel.Host
         public static readonly Dictionary<string, string> PartParents = new Dictionary<string, string>
         {
             ["MainMenuBehaviour.confirmNewGameButton"] = "confirmNewGamePanel", ["MainMenuBehaviour.cancelNewGameButton"] = "confirmNewGamePanel",
-            // Options (J26): each confirmation's cancel button
+            // Options: each confirmation's cancel button
             ["GameOptionsBehaviour.cancelBackButton"] = "confirmBackWithoutSavingChangesPanel", ["GameOptionsBehaviour.cancelResetValuesButton"] = "confirmResetValuesPanel",
-            // Pause menus (J28): the confirmation
+            // Pause menus: the confirmation
             ["PauseMenuBehaviour.confirmButton"] = "confirmPanel", ["PauseMenuBehaviour.confirmText"] = "confirmPanel", ["PauseMenuBehaviour.cancelButton"] = "confirmPanel",
-            // Achievements (J7): the popup's two panels, the gallery's list
+            // Achievements: the popup's two panels, the gallery's list
             ["UnlockAchievementUIBehaviour.achievementImage"] = "panelUnlock", ["UnlockAchievementUIBehaviour.achievementNameText"] = "panelUnlock",
             ["UnlockAchievementUIBehaviour.achievementDescriptionText"] = "panelUnlock", ["UnlockAchievementUIBehaviour.rewardImage"] = "panelUnlock",
             ["UnlockAchievementUIBehaviour.rewardTitle"] = "panelUnlock", ["UnlockAchievementUIBehaviour.rewardText"] = "panelUnlock",
@@ -119,7 +119,7 @@ namespace IgnitedSteel.Host
             ["UnlockAchievementUIBehaviour.achievementNameTextNoUnlock"] = "panelNoUnlock", ["UnlockAchievementUIBehaviour.achievementDescriptionTextNoUnlock"] = "panelNoUnlock",
             ["InitialEquipmentSelectionMenu_Achievements.achievementsPanel"] = "achievementPanel", ["InitialEquipmentSelectionMenu_Achievements.achievementsScrollbar"] = "achievementPanel",
             ["InitialEquipmentSelectionMenu_Achievements.achievementsUnlockedText"] = "achievementPanel",
-            // Tooltips (J33)
+            // Tooltips
             ["TooltipManager.titleText"] = "tooltipPanel", ["TooltipManager.descriptionText"] = "tooltipPanel",
         };
 
@@ -133,27 +133,27 @@ namespace IgnitedSteel.Host
             ["InitialEquipmentMechasCameras._cameras"] = 3,
             // Star map travel
             ["TweenLauncher.tweensToLaunch"] = 4,
-            // The reward screen's way back to the map (J21, J22, J23); rewards (J19): an act's most modules a combat gives, one more with Aaliyah
+            // The reward screen's way back to the map; rewards: an act's most modules a combat gives, one more with Aaliyah
             ["UIRewardBehaviour.moduleContainers"] = 4,
-            // Event (J21)
+            // Event
             ["EventUIManager.optionsButtons"] = 3,
-            // Combat level (J12)
+            // Combat level
             ["ObstacleSpritesViewer.spriteSixteen"] = 16, ["CharacterBehaviour.spritesContainers"] = 1,
             ["RepresentationPool.Portrait_Backgrounds"] = 3,
-            // Player's turn (J13)
+            // Player's turn
             ["AttackModeUI.actionsButtons"] = 3, ["AttackModeUI.modulesButtons"] = 2, ["UIManager.speedButtonsList"] = 3,
-            // Combat's end (J16)
+            // Combat's end
             ["TweenSequencer.tweensArray"] = 1,
-            // Hangar (J5): the mech colour buttons
+            // Hangar: the mech colour buttons
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons"] = 14,
-            // Credits (J29)
+            // Credits
             ["CreditsUi.panels"] = 5,
-            // Garage (J20): the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
+            // Garage: the three mechs' equipped modules, then five of the inventory; the other two mechs to swap pilots with
             ["GarageMenuBehaviour.allmodulesPlaces"] = 8, ["MechaPilotSwapPopupBehaviour._swapPilotButtons"] = 2, ["MechaPilotSwapButton._perkIcons"] = 3,
-            // Level-up perks (J17): three perks offered; pilot join (J18): three pilots offered, the three mechs' pilots to replace, a pilot's perks
+            // Level-up perks: three perks offered; pilot join: three pilots offered, the three mechs' pilots to replace, a pilot's perks
             ["PilotLevelProgressionPopupBehaviour._perkChoices"] = 3, ["PilotJoinRequestPopupBehaviour._selectButtons"] = 3,
             ["PilotJoinRequestPopupBehaviour._replacementButtons"] = 3, ["PilotJoinRequestSelectButton._perkIcons"] = 3, ["PilotJoinRequestReplaceButton._perkIcons"] = 3,
-            // Run end (J24): the three bosses, a place for each kind of enemy
+            // Run end: the three bosses, a place for each kind of enemy
             ["RunEndMenuBehaviour.bosses"] = 3, ["RunEndMenuBehaviour.enemies"] = 19,
         };
 
@@ -187,20 +187,20 @@ namespace IgnitedSteel.Host
             ["RunMapSpaceshipBehaviour.movementVelocity"] = 10f, ["RunMapSpaceshipBehaviour.rotationVelocity"] = 5f,
             ["RunMapSpaceshipBehaviour.initialPositionLeftDisplacement"] = 5f, ["RunMapSpaceshipBehaviour.constantLeftOffset"] = 2f,
             ["RunCameraBehaviour.cameraMovementVelocity"] = 20f, ["RunCameraBehaviour.cameraLerpVelocity"] = 5f,
-            // Combat level (J12): the level camera looks down on the grid at 30 degrees, turned 45 degrees, orthographic
+            // Combat level: the level camera looks down on the grid at 30 degrees, turned 45 degrees, orthographic
             ["CameraBehaviour.cameraComponent.m_localPosition"] = new UnityEngine.Vector3(-12.25f, 10f, -12.25f),
             ["CameraBehaviour.cameraComponent.m_localRotation"] = UnityEngine.Quaternion.Euler(30f, 45f, 0f),
             ["CameraBehaviour.cameraComponent.m_Orthographic"] = true,
             ["CameraBehaviour.defaultZoomTarget"] = 5f, ["CameraBehaviour.minZoom"] = 3f, ["CameraBehaviour.maxZoom"] = 8f, ["CameraBehaviour.zoomDivisions"] = 5f,
             ["CameraBehaviour.zoomWhileInitialCameraPan"] = 6f, ["CameraBehaviour.velocityWhileInitialCameraPan"] = 8f, ["CameraBehaviour.velocityToSpawnerPan"] = 12f,
             ["CameraBehaviour.rotationAmount"] = 90f, ["CameraBehaviour.rotationVelocity"] = 360f,
-            // Player's turn (J13): the action buttons (move, attack, cooling) and the module buttons (weapon, ability)
+            // Player's turn: the action buttons (move, attack, cooling) and the module buttons (weapon, ability)
             ["AttackModeUI.actionsButtons[0].buttonType"] = "move", ["AttackModeUI.actionsButtons[1].buttonType"] = "attack",
             ["AttackModeUI.actionsButtons[2].buttonType"] = "cooling",
             ["AttackModeUI.modulesButtons[0].buttonType"] = "weapon", ["AttackModeUI.modulesButtons[1].buttonType"] = "ability",
-            // Heat and tiles (J14): a spawner places one or two beacons around it
+            // Heat and tiles: a spawner places one or two beacons around it
             ["TileElementBehaviourSpawner.radius"] = 2, ["TileElementBehaviourSpawner.minEnemiesToInstantiate"] = 1, ["TileElementBehaviourSpawner.maxEnemiesToIntantiate"] = 2,
-            // Hangar (J5): the colour of each colour button; New Game+ (J6): the modifier of each panel
+            // Hangar: the colour of each colour button; New Game+: the modifier of each panel
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[0].buttonColor"] = "Red", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[1].buttonColor"] = "Yellow",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[2].buttonColor"] = "Blue", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[3].buttonColor"] = "Green",
             ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[4].buttonColor"] = "Orange", ["InitialEquipmentSelectionMenu_Mecha.colorMechListButtons[5].buttonColor"] = "LightBlue",
@@ -213,7 +213,7 @@ namespace IgnitedSteel.Host
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[2].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_MORE_ENEMIES_ID,
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[3].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_LESS_END_COMBAT_REPAIR_ID,
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel[4].modifierID"] = NewGamePlusModifiersStrings.NEW_GAME_PLUS_MODIFIER_EXTRA_ENEMY_HEALTH_ID,
-            // Level-up perks (J17): the victory panel's way on waits for the XP
+            // Level-up perks: the victory panel's way on waits for the XP
             ["VictoryPanelUI.bountyButton.m_Interactable"] = false,
         };
 
@@ -229,16 +229,16 @@ namespace IgnitedSteel.Host
         // ("Type.buttonField" → method; Unity's onClick runs the wired handler first).
         public static readonly Dictionary<string, string> WiredButtons = new Dictionary<string, string>
         {
-            // Rewards (J19): the substitution menu's confirmation
+            // Rewards: the substitution menu's confirmation
             ["ModuleSubstitutionBehaviourMenu.confirmButton"] = "ConfirmSubstitutionModule",
-            // Level-up perks (J17): the victory panel's way on
+            // Level-up perks: the victory panel's way on
             ["VictoryPanelUI.bountyButton"] = "OnContinueButton",
         };
 
         // Parts that hold a row of children that no field names: how many (each carries the part's Components, its values "Type.part[i].member").
         public static readonly Dictionary<string, int> ChildParts = new Dictionary<string, int>
         {
-            // Hangar, New Game+ (J6): a panel for each modifier
+            // Hangar, New Game+: a panel for each modifier
             ["InitialEquipmentSelectionMenu_NewGamePlus.newGamePlusPanel"] = 5,
         };
     }

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>After a combat and at the run's end: perks (J17), pilot join (J18), rewards (J19), garage (J20), run end (J24), dialogs (J3), save and continue (J25).</summary>
+    /// <summary>After a combat and at the run's end: perks, pilot join, rewards, garage, run end, dialogs, save and continue.</summary>
     public class AfterCombatTests
     {
         private static RunManagerEntity Run => MasterController.Instance.MyMasterControllerEntity.currentRunManagerEntity;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>A combat of a seeded run, from the landing on its first planet (J12–J16).</summary>
+    /// <summary>A combat of a seeded run, from the landing on its first planet.</summary>
     public class CombatTests
     {
         internal static readonly string[] LandOnFirstPlanet = { "click RunNode.OnMouseEnter", "press SelectCharacter", "click RunManagerBehaviour.TryEnterPreviewedNode", "wait 350" };
@@ -171,7 +171,7 @@ namespace IgnitedSteel.Tests
             Assert.NotNull(Object.FindObjectOfType<VictoryPanelUI>());
             Assert.True(inventory.currentRunCurrency > currency);
 
-            // J30: the level's figures in its stats file (under the XML folder of the process's first start: AppPaths reads it once),
+            // The level's figures in its stats file (under the XML folder of the process's first start: AppPaths reads it once),
             // and the lifetime counters, kept in the General save for the next start.
             string stats = System.IO.File.ReadAllText(AppPaths.STREAMING_ASSETS_PATH + AppPaths.GET_LEVEL_STATS_XML_FILE_NAME("0"));
             Assert.Contains("<enemiesKilled>2</enemiesKilled>", stats);

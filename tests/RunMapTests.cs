@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>A new run from the hangar's Deploy to its act map (J5, J9).</summary>
+    /// <summary>A new run from the hangar's Deploy to its act map.</summary>
     public class RunMapTests
     {
         internal static RunManagerEntity Deploy(Play play)

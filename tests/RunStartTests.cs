@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>Starting a run: the intro dialog (J3), the tutorial's replay (J4), the hangar (J5), New Game+ (J6), permanent unlocks (J8).</summary>
+    /// <summary>Starting a run: the intro dialog, the tutorial's replay, the hangar, New Game+, permanent unlocks.</summary>
     public class RunStartTests
     {
         private static readonly string[] ToMenu = { "wait 120", "press Submit", "wait 60" };

@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>The act map of a run: contracts (J10), travel (J11), events (J21), store (J22), act change (J23).</summary>
+    /// <summary>The act map of a run: contracts, travel, events, store, act change.</summary>
     public class StarMapTests
     {
         internal static readonly string[] ToMainMenu = { "wait 120", "press Submit", "wait 60" };

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IgnitedSteel.Tests
 {
-    /// <summary>The game's systems around play: options, language, pause, credits, rich presence, audio, input (J26–J33).</summary>
+    /// <summary>The game's systems around play: options, language, pause, credits, rich presence, audio, input.</summary>
     public class SystemsTests
     {
         private static readonly string[] ToMainMenu = { "wait 120", "press Submit", "wait 60" };
