@@ -1,20 +1,28 @@
 using Characters;
-using Modules;
-using UnityEngine;
+using System.Collections.Generic;
 using Characters.Enemies;
 
-public class EnemyLogicTankBase : EnemyAbstractLogicAi
+public class EnemyLogicTankArea : EnemyLogicTankBase
 {
-    private const bool SHOULD_TARGET_ENEMIES = false;
-    private const bool SHOULD_TARGET_MECHAS = true;
-    private const bool SHOULD_TARGET_OBJECTIVES = true;
-
-    public EnemyLogicTankBase() : base(SHOULD_TARGET_ENEMIES, SHOULD_TARGET_MECHAS, SHOULD_TARGET_OBJECTIVES)
+    protected override int GetCharactersForWeight(IDamageable _myObjective, EnemyBehaviour _myself)
     {
+        int charactersInPath = 0;
 
+        List<TileBehaviour> area = new List<TileBehaviour>();
+        area = _myself.GetActiveModuleTilesEffectPosition(_myObjective.GetTileBehaviour());
+
+        for (int i = 0; i < area.Count; i++)
+        {
+            if (area[i].myEntity.CharacterInTile != null)
+            {
+                charactersInPath++;
+            }
+        }
+
+        return charactersInPath;
     }
     public override EnemyAbstractLogicAi NewInstance()
     {
-        return new EnemyLogicTankBase();
+        return new EnemyLogicTankArea();
     }
 }
