@@ -85,7 +85,7 @@ public class CombatEndPilotContainer : MonoBehaviour
         maxHeatUpgradeLvUp.SetTextFormat("<sprite=3> +{0}", _levelsAdded * (int)ExcelCSVParser.RetrieveValueFromStatDictionary(pilotCorreMechList, currentPilotID, 11));
         coolingRateUpgradeLvUp.SetTextFormat("<sprite=4> +{0}", _levelsAdded * (int)ExcelCSVParser.RetrieveValueFromStatDictionary(pilotCorreMechList, currentPilotID, 12));
         heatGainUpgradeLvUp.SetTextFormat("<sprite=5> +{0}", _levelsAdded * (int)ExcelCSVParser.RetrieveValueFromStatDictionary(pilotCorreMechList, currentPilotID, 13));
-        HeatPowerhUpgradeLvUp.SetTextFormat("<sprite=6> +{0}", _levelsAdded * (float)ExcelCSVParser.RetrieveValueFromStatDictionary(pilotCorreMechList, currentPilotID, 14));
+        HeatPowerhUpgradeLvUp.SetTextFormat("<sprite=6> +{0}", _levelsAdded * ExcelCSVParser.RetrieveValueFromStatDictionary(pilotCorreMechList, currentPilotID, 14));
 
     }
 
