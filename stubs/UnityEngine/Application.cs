@@ -45,7 +45,7 @@ namespace UnityEngine
 			if (!quitRequested || isQuitting) return;
 			isQuitting = true;
 			foreach (Component c in EngineLoop.live.ToArray())
-				if (!c.m_destroyed && c.m_enabledCalled) Magic.Call(c, Magic.Of(c.GetType()).OnApplicationQuit);
+				if (!c.m_destroyed && c.m_enabledCalled) UnityMessages.Call(c, UnityMessages.Of(c.GetType()).OnApplicationQuit);
 		}
 
 		internal static void ResetState()

@@ -71,9 +71,9 @@ namespace UnityEngine
 		{
 			var so = (ScriptableObject)Serializer.NewInstance(type);
 			Serializer.Prepare(so);
-			Magic m = Magic.Of(type);
-			Magic.Call(so, m.Awake);
-			Magic.Call(so, m.OnEnable);
+			UnityMessages m = UnityMessages.Of(type);
+			UnityMessages.Call(so, m.Awake);
+			UnityMessages.Call(so, m.OnEnable);
 			return so;
 		}
 	}

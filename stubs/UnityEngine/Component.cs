@@ -29,23 +29,23 @@ namespace UnityEngine
 		{
 			if (m_awoken) return;
 			m_awoken = true;
-			if (Magic.Of(GetType()).any) EngineLoop.live.Add(this);
-			Magic.Call(this, Magic.Of(GetType()).Awake);
+			if (UnityMessages.Of(GetType()).any) EngineLoop.live.Add(this);
+			UnityMessages.Call(this, UnityMessages.Of(GetType()).Awake);
 		}
 		internal void EnableNow()
 		{
 			if (m_enabledCalled || m_destroyed || !m_awoken) return;
 			m_enabledCalled = true;
-			Magic.Call(this, Magic.Of(GetType()).OnEnable);
+			UnityMessages.Call(this, UnityMessages.Of(GetType()).OnEnable);
 			if (this is Animator a && a.eventTarget != null) EngineLoop.ScheduleAnimationEvent(a.eventTarget, a.eventMethod, a.eventFrames);
 			else if (PrefabTable.AnimationEvents.TryGetValue(GetType().Name, out var ev)) EngineLoop.ScheduleAnimationEvent(this, ev.method, ev.frames);
-			if (!m_started) { if (Magic.Of(GetType()).any) EngineLoop.startQueue.Add(this); else m_started = true; }
+			if (!m_started) { if (UnityMessages.Of(GetType()).any) EngineLoop.startQueue.Add(this); else m_started = true; }
 		}
 		internal void DisableNow()
 		{
 			if (!m_enabledCalled) return;
 			m_enabledCalled = false;
-			Magic.Call(this, Magic.Of(GetType()).OnDisable);
+			UnityMessages.Call(this, UnityMessages.Of(GetType()).OnDisable);
 		}
 
 		internal void DestroyComponent(bool wasActive)
@@ -53,7 +53,7 @@ namespace UnityEngine
 			if (m_destroyed) return;
 			DisableNow();
 			if (this is MonoBehaviour mb) { mb.StopAllCoroutines(); mb.CancelInvoke(); }
-			if (m_awoken) Magic.Call(this, Magic.Of(GetType()).OnDestroy);
+			if (m_awoken) UnityMessages.Call(this, UnityMessages.Of(GetType()).OnDestroy);
 			m_destroyed = true;
 			EngineLoop.dirty = true;
 		}
@@ -110,17 +110,17 @@ namespace UnityEngine
 	}
 
 	// The message methods Unity calls by name (any visibility, inherited), found once per type.
-	internal sealed class Magic
+	internal sealed class UnityMessages
 	{
 		public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit;
 		internal bool any;
-		static readonly Dictionary<Type, Magic> cache = new Dictionary<Type, Magic>();
+		static readonly Dictionary<Type, UnityMessages> cache = new Dictionary<Type, UnityMessages>();
 
-		public static Magic Of(Type t)
+		public static UnityMessages Of(Type t)
 		{
-			if (cache.TryGetValue(t, out Magic m)) return m;
-			m = new Magic();
-			foreach (FieldInfo f in typeof(Magic).GetFields()) { var mi = FindMethod(t, f.Name, 0, true); f.SetValue(m, mi); m.any |= mi != null; }
+			if (cache.TryGetValue(t, out UnityMessages m)) return m;
+			m = new UnityMessages();
+			foreach (FieldInfo f in typeof(UnityMessages).GetFields()) { var mi = FindMethod(t, f.Name, 0, true); f.SetValue(m, mi); m.any |= mi != null; }
 			return cache[t] = m;
 		}
 

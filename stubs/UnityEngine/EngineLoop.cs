@@ -78,18 +78,18 @@ namespace UnityEngine
 				{
 					if (c.m_destroyed || c.m_started || !c.m_enabledCalled) continue;
 					c.m_started = true;
-					if (Magic.Call(c, Magic.Of(c.GetType()).Start) is IEnumerator e && c is MonoBehaviour mb && !mb.m_destroyed && mb.gameObject.activeInHierarchy) mb.StartCoroutine(e);
+					if (UnityMessages.Call(c, UnityMessages.Of(c.GetType()).Start) is IEnumerator e && c is MonoBehaviour mb && !mb.m_destroyed && mb.gameObject.activeInHierarchy) mb.StartCoroutine(e);
 				}
 			}
 		}
 
-		static void CallAll(Func<Magic, MethodInfo> pick)
+		static void CallAll(Func<UnityMessages, MethodInfo> pick)
 		{
 			foreach (Component c in live.ToArray())
 			{
 				if (c.m_destroyed || !c.m_enabledCalled || !c.m_started) continue;
-				MethodInfo m = pick(Magic.Of(c.GetType()));
-				if (m != null) Magic.Call(c, m);
+				MethodInfo m = pick(UnityMessages.Of(c.GetType()));
+				if (m != null) UnityMessages.Call(c, m);
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace UnityEngine
 				if (inv.owner == null) { invokes.Remove(inv); continue; }
 				if (inv.at > Time.timeAsDouble + 1e-9) continue;
 				if (inv.repeat >= 0f) inv.at += inv.repeat; else invokes.Remove(inv);
-				Magic.Call(inv.owner, inv.method);
+				UnityMessages.Call(inv.owner, inv.method);
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace UnityEngine
 			foreach (var ev in animationEvents.FindAll(e => e.frame <= Time.frameCount))
 			{
 				animationEvents.Remove(ev);
-				if (ev.target != null && ev.target.gameObject.activeInHierarchy) Magic.Call(ev.target, Magic.FindMethod(ev.target.GetType(), ev.method, 0));
+				if (ev.target != null && ev.target.gameObject.activeInHierarchy) UnityMessages.Call(ev.target, UnityMessages.FindMethod(ev.target.GetType(), ev.method, 0));
 			}
 		}
 

@@ -36,7 +36,7 @@ namespace UnityEngine
 		internal virtual void DestroyNow()
 		{
 			if (m_destroyed) return;
-			if (this is ScriptableObject) { Magic.Call(this, Magic.Of(GetType()).OnDisable); Magic.Call(this, Magic.Of(GetType()).OnDestroy); }
+			if (this is ScriptableObject) { UnityMessages.Call(this, UnityMessages.Of(GetType()).OnDisable); UnityMessages.Call(this, UnityMessages.Of(GetType()).OnDestroy); }
 			m_destroyed = true;
 		}
 
@@ -101,7 +101,7 @@ namespace UnityEngine
 				}
 				else { copy = (Object)memberwiseClone(original); copy.m_id = ++lastId; }
 				copy.name = original.name + "(Clone)";
-				if (copy is ScriptableObject) { Magic.Call(copy, Magic.Of(copy.GetType()).Awake); Magic.Call(copy, Magic.Of(copy.GetType()).OnEnable); }
+				if (copy is ScriptableObject) { UnityMessages.Call(copy, UnityMessages.Of(copy.GetType()).Awake); UnityMessages.Call(copy, UnityMessages.Of(copy.GetType()).OnEnable); }
 				return copy;
 			}
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
