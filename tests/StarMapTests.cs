@@ -51,6 +51,10 @@ namespace IgnitedSteel.Tests
             return node.MyEntity;
         }
 
+        // The weight entry of an event in the run's act map.
+        private static EventWeights EventWeight(string id) => Enumerable.Range(0, Run.currentActMapGeneratorEntity.EventsForThisRunCount)
+            .Select(Run.currentActMapGeneratorEntity.GetEventForThisRun).Single(e => e.GetID() == id);
+
         [Fact]
         public void AContractChosenAtTheActStartIsActiveAndOneBoughtInAStoreTakesItsPrice()
         {
@@ -108,6 +112,14 @@ namespace IgnitedSteel.Tests
 
             play.Do("click EventUIManager.OnFinishEventButton", "wait 150");
             Assert.All(planet.outgoing, next => Assert.True(next.canBeSelected));
+
+            // The run saved and continued: the event that appeared still counts as seen, and its count of events since goes on.
+            Assert.True(EventWeight(ev.id).haveIAppearedInGame);
+            int passed = EventWeight(ev.id).eventsPassedSinceMyLastAppearance;
+            IgnitedSteelSaves.SaveRunData(Run.Serialize());
+            play.Start(ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60");
+            Assert.True(EventWeight(ev.id).haveIAppearedInGame);
+            Assert.Equal(passed + 1, EventWeight(ev.id).eventsPassedSinceMyLastAppearance);
         }
 
         [Fact]

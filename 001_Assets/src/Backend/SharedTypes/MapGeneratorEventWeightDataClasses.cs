@@ -62,8 +62,9 @@ public class EventWeights : Modules.IUnlockable
         _currentWeight = saveData.CurrentWeight;
         _myEvent = eventData.EventInfoConstructor();
         myAct = (EventInfo.Acts)saveData.Act;
-        haveIAppearedInGame = false;
-        eventsPassedSinceMyLastAppearance = 0;
+        haveIAppearedInGame = saveData.HaveIAppearedInGame;
+        eventsPassedSinceMyLastAppearance = saveData.EventsPassedSinceMyLastAppearance;
+        amICurrentlyASecondPartEvent = saveData.AmICurrentlyASecondPartEvent;
     }
 
     public SaveGameStruct_MapGeneratorEventWeight Serialize()
@@ -74,7 +75,10 @@ public class EventWeights : Modules.IUnlockable
             EventId = myEvent.id,
             Act = (uint)myAct,
             CurrentWeight = _currentWeight,
-            InitialWeight = initialWeight
+            InitialWeight = initialWeight,
+            HaveIAppearedInGame = haveIAppearedInGame,
+            EventsPassedSinceMyLastAppearance = eventsPassedSinceMyLastAppearance,
+            AmICurrentlyASecondPartEvent = amICurrentlyASecondPartEvent
         };
     }
 

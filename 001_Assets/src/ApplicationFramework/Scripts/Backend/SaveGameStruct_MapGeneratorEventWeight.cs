@@ -10,5 +10,8 @@ namespace Backend
         public int CurrentWeight;
         public int InitialWeight;
         public uint Act;
+        public bool HaveIAppearedInGame;
+        public int EventsPassedSinceMyLastAppearance;
+        public bool AmICurrentlyASecondPartEvent;
     }
 }
