@@ -123,6 +123,25 @@ namespace IgnitedSteel.Tests
         }
 
         [Fact]
+        public void AfterAChainedEventUnlocksItsNextPartTheSavedRunStillContinuesWithTheChainAtItsFirstPart()
+        {
+            // The chained event "El Che Guevara" of act 2 comes first on the next event planet.
+            var play = new Play();
+            Visit<RunNodeTypeEvent>(play, RunMapTests.Deploy(play), (ref SaveGameStruct_Run save) =>
+            {
+                string chain = save.MapGenerator.AllEventsUnlockedForThisRun.First(e => e.EventId == Events.Event31ElCGuevara01.ID).Guid;
+                save.MapGenerator.GuidsEventsToLoadInThisAct = save.MapGenerator.GuidsEventsToLoadInThisAct.Prepend(chain).ToArray();
+            });
+            play.Do("click EventNodeOption#0.OnClick");
+            Assert.NotNull(EventWeight(Events.Event32ElCGuevara02.ID));
+
+            // Finishing saved the run; the game starts again and continues it.
+            play.Do("click EventUIManager.OnFinishEventButton", "wait 150").Start(ToMainMenu).Do("click MainMenuBehaviour.OnContinueButton", "wait 60");
+            Assert.NotNull(Object.FindObjectOfType<RunManagerBehaviour>());
+            Assert.NotNull(EventWeight(Events.Event31ElCGuevara01.ID));
+        }
+
+        [Fact]
         public void TheStoreSellsAModuleForItsPriceBuysItBackAndRefusesWhatCannotBePaid()
         {
             var play = new Play();

@@ -72,7 +72,7 @@ public class EventWeights : Modules.IUnlockable
         return new SaveGameStruct_MapGeneratorEventWeight()
         {
             Guid = EventWeightGuid.ToString(),
-            EventId = myEvent.id,
+            EventId = (myEvent.firstEventPart ?? myEvent).id,
             Act = (uint)myAct,
             CurrentWeight = _currentWeight,
             InitialWeight = initialWeight,
