@@ -64,7 +64,6 @@ public class EventWeights : Modules.IUnlockable
         myAct = (EventInfo.Acts)saveData.Act;
         haveIAppearedInGame = saveData.HaveIAppearedInGame;
         eventsPassedSinceMyLastAppearance = saveData.EventsPassedSinceMyLastAppearance;
-        amICurrentlyASecondPartEvent = saveData.AmICurrentlyASecondPartEvent;
     }
 
     public SaveGameStruct_MapGeneratorEventWeight Serialize()
@@ -77,8 +76,7 @@ public class EventWeights : Modules.IUnlockable
             CurrentWeight = _currentWeight,
             InitialWeight = initialWeight,
             HaveIAppearedInGame = haveIAppearedInGame,
-            EventsPassedSinceMyLastAppearance = eventsPassedSinceMyLastAppearance,
-            AmICurrentlyASecondPartEvent = amICurrentlyASecondPartEvent
+            EventsPassedSinceMyLastAppearance = eventsPassedSinceMyLastAppearance
         };
     }
 

@@ -12,6 +12,5 @@ namespace Backend
         public uint Act;
         public bool HaveIAppearedInGame;
         public int EventsPassedSinceMyLastAppearance;
-        public bool AmICurrentlyASecondPartEvent;
     }
 }
